@@ -436,6 +436,76 @@ namespace jp.dip.pellara.Dakoku.Com
             /// </summary>
             DELETED = ((sbyte)1),
         };
+
+        /// <summary>
+        /// 打刻修正画面の画面区分
+        /// </summary>
+        public enum ScreenType
+        {
+            打刻修正参照画面 = SCREEN_TYPE_SUB | SCREEN_TYPE_SEL,
+            打刻修正管理画面 = SCREEN_TYPE_USER | SCREEN_TYPE_UPD,
+            打刻修正管理画面_手動打刻 = SCREEN_TYPE_USER | SCREEN_TYPE_ADD,
+        }
+
+        /// <summary>
+        /// ユーザー選択画面の画面区分
+        /// </summary>
+        public enum Screen_Type
+        {
+            PARAM_UPD = SCREEN_TYPE_UPD,
+            PARAM_DEL = SCREEN_TYPE_DEL,
+            PARAM_SEL = SCREEN_TYPE_SEL,
+            PARAM_USER_USER = SCREEN_TYPE_USER,
+            PARAM_USER_SV = SCREEN_TYPE_KANRI,
+        }
+
+        /// <summary>
+        /// ユーザー種別（権限）
+        /// </summary>
+        public enum USER_TYPE
+        {
+            USER_TYPE_USER = AUTHORITY_TYPE_USER,
+            USER_TYPE_SUPERVISOR = AUTHORITY_TYPE_KANRI,
+        }
+
+        /// <summary>
+        /// ユーザー選択後に開く画面
+        /// </summary>
+        public enum SUB_SCREEN_OPNE
+        {
+            OPEN_SUB_SCREEN_SHUDOU = SCREEN_ID_SHUDOUDAKOKU,
+            OPEN_SUB_SCREEN_DAKOKU_EDIT = SCREEN_ID_DAKOKU_EDIT,
+        }
+
+        /// <summary>
+        /// 勤務時間設定の対象区分
+        /// </summary>
+        public enum KINJOUBASE_TYPE
+        {
+            KINMUBASE_TYPE_DEFAULT = 0,
+            KINMUBASE_TYPE_GROUP = 1,
+            KINMUBASE_TYPE_PERSONAL = 2,
+        }
+
+        /// <summary>
+        /// 集計の丸め単位（名称マスター区分8の名称ID）
+        /// </summary>
+        public enum SYUKEI_ROUND_UNIT
+        {
+            SYUKEI_ROUND_UNIT_HOUR = 1,
+            SYUKEI_ROUND_UNIT_MINUTE = 2,
+            SYUKEI_ROUND_UNIT_SECOND = 3,
+        }
+
+        /// <summary>
+        /// 集計の丸め方（名称マスター区分9の名称ID）
+        /// </summary>
+        public enum SYUKEI_ROUND_TYPE
+        {
+            SYUKEI_ROUND_TYPE_UP = 1,
+            SYUKEI_ROUND_TYPE_NEAR = 2,
+            SYUKEI_ROUND_TYPE_DOWN = 3,
+        }
         #endregion
     }
 }

@@ -5,7 +5,6 @@ namespace jp.dip.pellara.Dakoku.Data
     using System.Data;
     using System.Runtime.InteropServices;
     using jp.dip.pellara.Dakoku.Com;
-    using jp.dip.pellara.Dakoku.Exception;
 
     internal class CDakokuInfo : CDakokuData
     {

@@ -47,6 +47,16 @@ namespace jp.dip.pellara.Dakoku.Data
 								"wave_in",			//3
 								"wave_out",			//4
 								"yuko_fg"};			//5
+        /// <summary>
+        /// 状態の名称ID（名称マスター区分3）
+        /// </summary>
+        public enum MEISYO_NO
+        {
+            MEISYO_NO_SYUKIN = DakokuCom.KINTAI_SHUKIN,
+            MEISYO_NO_TAIKIN = DakokuCom.KINTAI_TAIKIN,
+            MEISYO_NO_KYUKEI = DakokuCom.KINTAI_KYUKEI,
+        }
+
         #region  Constructor
 
         /// <summary>

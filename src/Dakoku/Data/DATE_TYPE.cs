@@ -1,5 +1,4 @@
 using jp.dip.pellara.Design;
-using jp.dip.pellara.Utility;
 
 namespace jp.dip.pellara.Dakoku.Data {
 	/// <summary>

@@ -1,7 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using jp.dip.pellara.Dakoku.Conf;
-using jp.dip.pellara.Dakoku.Define;
 
 namespace jp.dip.pellara.Dakoku.ExControl {
     /// <summary>

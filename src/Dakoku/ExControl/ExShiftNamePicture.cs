@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
-using jp.dip.pellara.Dakoku.Conf;
-using jp.dip.pellara.Dakoku.Define;
 
 namespace jp.dip.pellara.Dakoku.ExControl {
     /// <summary>

@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using jp.dip.pellara.Dakoku.Com;
-using jp.dip.pellara.Dakoku.Properties;
 using jp.dip.pellara.Dakoku.Data;
 
 namespace jp.dip.pellara.Dakoku.Forms
