@@ -1,0 +1,87 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using jp.dip.pellara.Dakoku.Com;
+using jp.dip.pellara.Dakoku.Data;
+using jp.dip.pellara.Dakoku.Forms;
+using Xunit;
+
+namespace jp.dip.pellara.Dakoku.Tests
+{
+    public class MainWindowTests : TestDb
+    {
+        private static string Text(Control form, int index)
+        {
+            return form.Controls[index].Text;
+        }
+
+        [Fact]
+        public void ACardTouchPunchesInThenOutWithTheGreetingAndTheBoard()
+        {
+            int id = AddUser("山田", "0102030405060708");
+            using (FormMain main = new FormMain(DakokuCom.SCREEN_TYPE_MAIN))
+            {
+                main.Show();
+                DateTime now = DateTime.Now;
+                main.Touch("0102030405060708", now);
+                Assert.Equal(DakokuCom.MSG_FELICA_ON, Text(main, 1));
+                Assert.Equal("山田さん　出勤 " + now.ToString("HH:mm") + "　" + DakokuCom.DEFAULT_IN_1ST_MSG, Text(main, 2));
+                main.Touch("", now);
+                Assert.Equal(DakokuCom.MSG_FELICA_SET, Text(main, 1));
+                main.Touch("0102030405060708", now.AddSeconds(1));
+                Assert.Contains("退勤", Text(main, 2));
+                Assert.EndsWith(DakokuCom.DEFAULT_OUT_MSG, Text(main, 2));
+                main.Touch("0102030405060708", now.AddSeconds(2));
+                Assert.EndsWith(DakokuCom.DEFAULT_IN_2ND_MSG, Text(main, 2));
+
+                DataSet ds = new DataSet();
+                new CViewInfo().GetKintaiList(ref ds);
+                Assert.Equal("出勤", ds.Tables[0].Select("USER_ID = " + id)[0]["MEISYO"]);
+            }
+        }
+
+        [Fact]
+        public void AnUnknownCardIsNotPunchedAndAnAdministratorCardIsNoUserCard()
+        {
+            int admin = AddUser("管理", "0A0B0C0D0E0F0001", 1, DakokuCom.AUTHORITY_TYPE_KANRI);
+            using (FormMain main = new FormMain(DakokuCom.SCREEN_TYPE_MAIN))
+            {
+                main.Touch("0A0B0C0D0E0F0001", DateTime.Now);
+                Assert.Equal(DakokuCom.MSG_FELICA_NON, Text(main, 1));
+            }
+            Assert.False(new CDakokuInfo().ChkDakokuTime(admin, DateTime.Now, false));
+        }
+
+        [Fact]
+        public void TheCardCheckAcceptsOnlyACardOfTheAuthorityItAsksFor()
+        {
+            int user = AddUser("山田", "0102030405060708");
+            int admin = AddUser("管理", "0A0B0C0D0E0F0001", 1, DakokuCom.AUTHORITY_TYPE_KANRI);
+            using (FormFelicaChk chk = new FormFelicaChk(DakokuCom.SCREEN_TYPE_SUB | DakokuCom.SCREEN_TYPE_KANRI))
+            {
+                chk.CheckCard("0102030405060708");
+                Assert.Equal(DialogResult.None, chk.DialogResult);
+                Assert.Equal(DakokuCom.MSG_FELICA_NON, Text(chk, 0));
+                chk.CheckCard("0A0B0C0D0E0F0001");
+                Assert.Equal(DialogResult.OK, chk.DialogResult);
+                Assert.Equal(admin, chk.userId);
+            }
+            using (FormFelicaChk chk = new FormFelicaChk(DakokuCom.SCREEN_TYPE_MAIN | DakokuCom.SCREEN_TYPE_USER))
+            {
+                chk.CheckCard("0102030405060708");
+                Assert.Equal(user, chk.userId);
+            }
+        }
+
+        [Fact]
+        public void TheAdminMenuOpens()
+        {
+            using (FormManage manage = new FormManage())
+            {
+                manage.Show();
+                Assert.NotNull(manage.Icon);
+                manage.Close();
+            }
+        }
+    }
+}
