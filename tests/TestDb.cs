@@ -32,6 +32,8 @@ namespace jp.dip.pellara.Dakoku.Tests
                 resource.Add("StartupPath", Path.Combine(root, "bin"));
                 CDataBase.CreateInstance().setResource(resource);
             }
+            // a transaction that a screen under test left open ends with it
+            CDataBase.CreateInstance().rollback();
             new CDbConfig().InitDataBase(true);
         }
 

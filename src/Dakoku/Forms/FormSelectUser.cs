@@ -132,7 +132,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 			int index;
 			if (select_index == -1)
 			{
-				index = dataGridView.CurrentCell.RowIndex;
+				index = dataGridView.CurrentCell == null ? -1 : dataGridView.CurrentCell.RowIndex;
 			}
 			else
 			{

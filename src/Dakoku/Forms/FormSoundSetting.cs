@@ -59,8 +59,15 @@ namespace jp.dip.pellara.Dakoku.Forms {
       this.Close();
     }
 
+    protected override void OnFormClosed(FormClosedEventArgs e) {
+      if (this.commit)
+        this.m_objCSound.Rollback();
+      base.OnFormClosed(e);
+    }
+
     /// <summary>
-    /// With commit set, this form owns a transaction that btnInsert_Click commits or rolls back;
+    /// With commit set, this form owns a transaction that btnInsert_Click commits or rolls back
+    /// (closing without a save rolls it back);
     /// otherwise the caller applies the result, so the buttons read OK and Cancel.
     /// </summary>
     private void FormSoundSetting_Load(object sender, EventArgs e) {

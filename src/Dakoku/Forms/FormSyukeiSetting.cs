@@ -38,6 +38,13 @@ namespace jp.dip.pellara.Dakoku.Forms
         {
             Close();
         }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            if (commit)
+                m_objCProfile.Rollback();
+            base.OnFormClosed(e);
+        }
         /// <summary>
         /// 画面ロード
         /// </summary>
@@ -46,8 +53,8 @@ namespace jp.dip.pellara.Dakoku.Forms
             //登録有り
             if(commit)
             {
-                // The transaction opened here is ended by Commit or Rollback in btnOK_Click;
-                // closing the dialog without a save leaves it open.
+                // The transaction opened here is ended by Commit or Rollback in btnOK_Click, or
+                // rolled back when the dialog closes without a save.
                 m_objCProfile.BeginTransaction();
             }
             else

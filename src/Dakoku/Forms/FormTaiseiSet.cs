@@ -591,34 +591,35 @@ namespace jp.dip.pellara.Dakoku.Forms
 				return;
 			}
 			int intRow = dgv.CurrentCell.RowIndex;
+			int tab = Array.IndexOf(this.dgvTimeList, dgv);
 			if (intRow < 0)
 			{
 				return;
 			}
-			// "KAISHI_TIME1" plus the tab index names the visible columns
+			// "KAISHI_TIME1" plus the grid's tab index names the visible columns
 			// KAISHI_TIME10/KAISHI_TIME11. Their values are cast straight to DateTime, so these
 			// columns must be bound to date-time data.
-			if (dgv.Rows[intRow].Cells["KAISHI_TIME1" + this.tabMain.SelectedIndex.ToString()].Value != null)
+			if (dgv.Rows[intRow].Cells["KAISHI_TIME1" + tab.ToString()].Value != null)
 			{
-				dtpStart[this.tabMain.SelectedIndex].Value = (DateTime)dgv.Rows[intRow].Cells["KAISHI_TIME1" + this.tabMain.SelectedIndex.ToString()].Value;
+				dtpStart[tab].Value = (DateTime)dgv.Rows[intRow].Cells["KAISHI_TIME1" + tab.ToString()].Value;
 			}
-			if (dgv.Rows[intRow].Cells["SYURYO_TIME1" + this.tabMain.SelectedIndex.ToString()].Value != null)
+			if (dgv.Rows[intRow].Cells["SYURYO_TIME1" + tab.ToString()].Value != null)
 			{
-				dtpEnd[this.tabMain.SelectedIndex].Value = (DateTime)dgv.Rows[intRow].Cells["SYURYO_TIME1" + this.tabMain.SelectedIndex.ToString()].Value;
+				dtpEnd[tab].Value = (DateTime)dgv.Rows[intRow].Cells["SYURYO_TIME1" + tab.ToString()].Value;
 			}
-			if (dgv.Rows[intRow].Cells["KINMU_KBN" + this.tabMain.SelectedIndex.ToString()].Value != null)
+			if (dgv.Rows[intRow].Cells["KINMU_KBN" + tab.ToString()].Value != null)
 			{
-				cmbShubetu[this.tabMain.SelectedIndex].SelectedValue = (int)dgv.Rows[intRow].Cells["KINMU_KBN" + this.tabMain.SelectedIndex.ToString()].Value;
+				cmbShubetu[tab].SelectedValue = (int)dgv.Rows[intRow].Cells["KINMU_KBN" + tab.ToString()].Value;
 			}
-			if (dgv.Rows[intRow].Cells["ROUND_KBN" + this.tabMain.SelectedIndex.ToString()].Value != null)
+			if (dgv.Rows[intRow].Cells["ROUND_KBN" + tab.ToString()].Value != null)
 			{
-				if ((int)dgv.Rows[intRow].Cells["ROUND_KBN" + this.tabMain.SelectedIndex.ToString()].Value == 0)
+				if ((int)dgv.Rows[intRow].Cells["ROUND_KBN" + tab.ToString()].Value == 0)
 				{
-					rdoTimeSetOn[this.tabMain.SelectedIndex].Checked = true;
+					rdoTimeSetOn[tab].Checked = true;
 				}
 				else
 				{
-					rdoTimeSetOff[this.tabMain.SelectedIndex].Checked = true;
+					rdoTimeSetOff[tab].Checked = true;
 				}
 			}
 		}
