@@ -1,13 +1,21 @@
 #!/bin/sh
-# Builds the program and the tests, and runs the tests under Mono (in Xvfb when there is no display).
+# Builds the program and the tests, lays them out as the program is laid out (bin/ beside data/)
+# in a scratch folder, and runs the tests there under Mono (in Xvfb when there is no display).
 set -e
 . "$(dirname "$0")/env.sh"
-export FELICA_CARD_FILE="$root/tests/bin/card.txt"
-runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48"
 dotnet build "$root/tests/dakoku.Tests.csproj" -v q -nologo
-export HOME="$root/tests/bin/home"     # the program's "My Documents"
-mkdir -p "$HOME"
+runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48"
+stage=$(mktemp -d)
+mkdir -p "$stage/bin" "$stage/data" "$stage/home"
+cp -r "$root/tests/bin/." "$runner/." "$stage/bin/"
+cp "$root/bin/libFelicaLib.so" "$stage/bin/"
+cp "$root/data/master.mdb" "$root/data/template.xls" "$stage/data/"
+export FELICA_CARD_FILE="$stage/card.txt" HOME="$stage/home"   # HOME is the program's "My Documents"
+run="mono $stage/bin/xunit.console.exe $stage/bin/dakoku.Tests.dll -noappdomain -parallel none"
 if [ -z "$DISPLAY" ]; then
-  exec xvfb-run -a -s "-screen 0 1024x768x24" mono "$runner/xunit.console.exe" "$root/tests/bin/dakoku.Tests.dll" -noappdomain -parallel none
+  run="xvfb-run -a -s \"-screen 0 1024x768x24\" $run"
 fi
-exec mono "$runner/xunit.console.exe" "$root/tests/bin/dakoku.Tests.dll" -noappdomain -parallel none
+status=0
+eval "$run" || status=$?
+rm -rf "$stage"
+exit $status

@@ -1,9 +1,8 @@
 using System;
-using System.IO;
-using System.Reflection;
+using System.Linq;
+using System.Windows.Forms;
 using jp.dip.pellara.Data;
 using jp.dip.pellara.Dakoku.Data;
-using jp.dip.pellara.Design;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -11,30 +10,50 @@ using Xunit;
 namespace jp.dip.pellara.Dakoku.Tests
 {
     /// <summary>
-    /// Points the program's database at a fresh copy of the master database in a folder of its
-    /// own (bin/ beside data/, as the program is laid out), the way CSetting.Init does for the exe.
+    /// Starts each test on a fresh copy of the master database. The tests run from a bin folder
+    /// beside a data folder, as the program is laid out (scripts/test.sh).
     /// </summary>
     public abstract class TestDb
     {
-        private static string root;
+        private static bool started;
 
         protected TestDb()
         {
-            if (root == null)
+            if (!started)
             {
-                root = Path.Combine(Path.GetTempPath(), "dakoku-test-" + Guid.NewGuid().ToString("N"));
-                Directory.CreateDirectory(Path.Combine(root, "bin"));
-                Directory.CreateDirectory(Path.Combine(root, "data"));
-                string master = Path.Combine(Path.GetDirectoryName(typeof(TestDb).Assembly.Location), "../../data/master.mdb");
-                File.Copy(master, Path.Combine(root, "data/master.mdb"));
-                Assembly program = typeof(CDataBase).Assembly;
-                CResourceManager2 resource = new CResourceManager2(program.GetName().Name + ".RAccess", program);
-                resource.Add("StartupPath", Path.Combine(root, "bin"));
-                CDataBase.CreateInstance().setResource(resource);
+                // as Program does: the database beside the program's bin folder
+                new CSetting().Init();
+                started = true;
             }
             // a transaction that a screen under test left open ends with it
             CDataBase.CreateInstance().rollback();
             new CDbConfig().InitDataBase(true);
+        }
+
+        /// <summary>
+        /// Clicks a screen's button as a user would, answering each message box it shows with
+        /// the given answer.
+        /// </summary>
+        protected static void Click(Form form, string button, DialogResult answer = DialogResult.OK)
+        {
+            using (Timer timer = new Timer() { Interval = 50 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        box.DialogResult = answer;
+                    }
+                };
+                timer.Start();
+                ((Button)form.Controls.Find(button, true)[0]).PerformClick();
+            }
+        }
+
+        /// <summary>A screen's control by its name.</summary>
+        protected static T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
         }
 
         /// <summary>Adds a live user (authority 1) with a card, as the user registration does.</summary>

@@ -1657,7 +1657,8 @@ namespace jp.dip.pellara.Dakoku.Forms
             }
 
             if (TIME_SUB_DIR != null) {
-                Process.Start(TIME_SUB_DIR);
+                // Where no program opens folders, the folder is not opened.
+                try { Process.Start(TIME_SUB_DIR); } catch (System.ComponentModel.Win32Exception) { }
             }
 
             // Completion is sent back to the UI thread through Invoke. Everything above touches

@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using jp.dip.pellara.Dakoku.Com;
+using jp.dip.pellara.Dakoku.Data;
+using jp.dip.pellara.Dakoku.Forms;
+using Xunit;
+
+namespace jp.dip.pellara.Dakoku.Tests
+{
+    public class OutputTests : TestDb
+    {
+        [Fact]
+        public void TheMonthlyOutputWritesAFilePerUserOverEachUsersClosingPeriod()
+        {
+            int group = 0;
+            new CSoshikiInfo().AddGroup("営業", ref group);
+            int a = AddUser("山田", "0102030405060708");
+            int b = AddUser("佐藤", "1111111111111111", group);
+            new CProfile().UpdProfile(DakokuCom.PROFILE_KBN.PROFILE_KBN_SHIME, DakokuCom.PROFILE_TYPE.PROFILE_TYPE_PERSONAL, a, new[] { "True", "15" });
+            CDakokuInfo dakoku = new CDakokuInfo();
+            foreach (int user in new[] { a, b })
+            {
+                dakoku.SetDakoku(user, new DateTime(2026, 10, 20, 9, 0, 0));
+                dakoku.SetDakoku(user, new DateTime(2026, 10, 20, 18, 0, 0));
+                dakoku.SetDakoku(user, new DateTime(2026, 11, 10, 8, 30, 0));
+                dakoku.SetDakoku(user, new DateTime(2026, 11, 10, 17, 30, 0));
+            }
+
+            string dir = Path.Combine(Path.GetTempPath(), "dakoku-output-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            using (FormOutPut output = new FormOutPut())
+            {
+                output.Show();
+                Find<DateTimePicker>(output, "dtpOutYM").Value = new DateTime(2026, 11, 1);
+                Find<TextBox>(output, "txtOutDir").Text = dir;
+                Click(output, "btnOk");
+                DateTime limit = DateTime.Now.AddSeconds(30);
+                using (Timer timer = new Timer() { Interval = 50 })
+                {
+                    timer.Tick += delegate
+                    {
+                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                            box.DialogResult = DialogResult.OK;
+                    };
+                    timer.Start();
+                    while (output.DialogResult != DialogResult.OK && DateTime.Now < limit)
+                        Application.DoEvents();
+                }
+                Assert.Equal(DialogResult.OK, output.DialogResult);
+            }
+
+            string run = Directory.GetDirectories(dir).Single();
+            string first = File.ReadAllText(Path.Combine(run, "1_山田.xls"));
+            string second = File.ReadAllText(Path.Combine(run, "営業", "2_佐藤.xls"));
+            // 山田 closes on the 15th: 10/16 to 11/15; 佐藤 at the month's end: 11/1 to 11/30
+            Assert.Contains("x:num>" + (int)new DateTime(2026, 10, 16).ToOADate() + "</td>", first);
+            Assert.Contains("x:num>" + (int)new DateTime(2026, 11, 1).ToOADate() + "</td>", second);
+            Assert.DoesNotContain("x:num>" + (int)new DateTime(2026, 10, 20).ToOADate() + "</td>", second);
+            Assert.Contains("x:num>0.375</td><td class=xl28 x:num>0.75</td>", first);
+            Assert.Contains("x:num>0.354166666666667</td><td class=xl28 x:num>0.729166666666667</td>", second);
+            Assert.Contains("佐藤", second);
+            Assert.DoesNotContain("@@name@@", second);
+        }
+    }
+}
