@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using System.Linq;
 using System.Windows.Forms;
 using jp.dip.pellara.Data;
@@ -27,7 +29,11 @@ namespace jp.dip.pellara.Dakoku.Tests
             }
             // a transaction that a screen under test left open ends with it
             CDataBase.CreateInstance().rollback();
-            new CDbConfig().InitDataBase(true);
+            CDbConfig conf = new CDbConfig();
+            conf.InitDataBase(true);
+            // the version row as the program writes it (the runner is the entry assembly here)
+            string version = typeof(CDataBase).Assembly.GetCustomAttribute<AssemblyInformationalVersionAttribute>().InformationalVersion;
+            conf.UpdDefaultInfo(new Dictionary<string, string> { { "Version", version } });
         }
 
         /// <summary>
