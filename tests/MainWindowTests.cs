@@ -10,9 +10,9 @@ namespace jp.dip.pellara.Dakoku.Tests
 {
     public class MainWindowTests : TestDb
     {
-        private static string Text(Control form, int index)
+        private static string Text(Form form, string name)
         {
-            return form.Controls[index].Text;
+            return Find<Label>(form, name).Text;
         }
 
         [Fact]
@@ -24,15 +24,15 @@ namespace jp.dip.pellara.Dakoku.Tests
                 main.Show();
                 DateTime now = DateTime.Now;
                 main.Touch("0102030405060708", now);
-                Assert.Equal(DakokuCom.MSG_FELICA_ON, Text(main, 1));
-                Assert.Equal("山田さん　出勤 " + now.ToString("HH:mm") + "　" + DakokuCom.DEFAULT_IN_1ST_MSG, Text(main, 2));
+                Assert.Equal(DakokuCom.MSG_FELICA_ON, Text(main, "lblStatus"));
+                Assert.Equal("山田さん　出勤 " + now.ToString("HH:mm") + "　" + DakokuCom.DEFAULT_IN_1ST_MSG, Text(main, "lblMessage"));
                 main.Touch("", now);
-                Assert.Equal(DakokuCom.MSG_FELICA_SET, Text(main, 1));
+                Assert.Equal(DakokuCom.MSG_FELICA_SET, Text(main, "lblStatus"));
                 main.Touch("0102030405060708", now.AddSeconds(1));
-                Assert.Contains("退勤", Text(main, 2));
-                Assert.EndsWith(DakokuCom.DEFAULT_OUT_MSG, Text(main, 2));
+                Assert.Contains("退勤", Text(main, "lblMessage"));
+                Assert.EndsWith(DakokuCom.DEFAULT_OUT_MSG, Text(main, "lblMessage"));
                 main.Touch("0102030405060708", now.AddSeconds(2));
-                Assert.EndsWith(DakokuCom.DEFAULT_IN_2ND_MSG, Text(main, 2));
+                Assert.EndsWith(DakokuCom.DEFAULT_IN_2ND_MSG, Text(main, "lblMessage"));
 
                 DataSet ds = new DataSet();
                 new CViewInfo().GetKintaiList(ref ds);
@@ -47,7 +47,7 @@ namespace jp.dip.pellara.Dakoku.Tests
             using (FormMain main = new FormMain(DakokuCom.SCREEN_TYPE_MAIN))
             {
                 main.Touch("0A0B0C0D0E0F0001", DateTime.Now);
-                Assert.Equal(DakokuCom.MSG_FELICA_NON, Text(main, 1));
+                Assert.Equal(DakokuCom.MSG_FELICA_NON, Text(main, "lblStatus"));
             }
             Assert.False(new CDakokuInfo().ChkDakokuTime(admin, DateTime.Now, false));
         }
@@ -61,7 +61,7 @@ namespace jp.dip.pellara.Dakoku.Tests
             {
                 chk.CheckCard("0102030405060708");
                 Assert.Equal(DialogResult.None, chk.DialogResult);
-                Assert.Equal(DakokuCom.MSG_FELICA_NON, Text(chk, 0));
+                Assert.Equal(DakokuCom.MSG_FELICA_NON, Text(chk, "lblStatus"));
                 chk.CheckCard("0A0B0C0D0E0F0001");
                 Assert.Equal(DialogResult.OK, chk.DialogResult);
                 Assert.Equal(admin, chk.userId);

@@ -27,24 +27,24 @@ namespace jp.dip.pellara.Dakoku.Forms
         {
             this.dgvHoliday = new DataGridView()
             {
-                Location = new Point(12, 12), Size = new Size(520, 240), ReadOnly = true, AllowUserToAddRows = false,
+                Name = "dgvHoliday", Location = new Point(12, 12), Size = new Size(520, 240), ReadOnly = true, AllowUserToAddRows = false,
                 RowHeadersVisible = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, MultiSelect = false,
             };
-            this.cmbKind = new ComboBox() { Location = new Point(12, 262), Size = new Size(90, 23), DropDownStyle = ComboBoxStyle.DropDownList };
+            this.cmbKind = new ComboBox() { Name = "cmbKind", Location = new Point(12, 262), Size = new Size(90, 23), DropDownStyle = ComboBoxStyle.DropDownList };
             this.cmbKind.Items.AddRange(KINDS);
-            this.numYear = new NumericUpDown() { Location = new Point(108, 262), Size = new Size(64, 23), Minimum = 2000, Maximum = 2100, Value = DateTime.Today.Year };
-            this.numMonth = new NumericUpDown() { Location = new Point(176, 262), Size = new Size(44, 23), Minimum = 1, Maximum = 12 };
-            this.numDay = new NumericUpDown() { Location = new Point(224, 262), Size = new Size(44, 23), Minimum = 1, Maximum = 31 };
-            this.numCount = new NumericUpDown() { Location = new Point(272, 262), Size = new Size(40, 23), Minimum = 1, Maximum = 5 };
-            this.cmbWeek = new ComboBox() { Location = new Point(316, 262), Size = new Size(44, 23), DropDownStyle = ComboBoxStyle.DropDownList };
+            this.numYear = new NumericUpDown() { Name = "numYear", Location = new Point(108, 262), Size = new Size(64, 23), Minimum = 2000, Maximum = 2100, Value = DateTime.Today.Year };
+            this.numMonth = new NumericUpDown() { Name = "numMonth", Location = new Point(176, 262), Size = new Size(44, 23), Minimum = 1, Maximum = 12 };
+            this.numDay = new NumericUpDown() { Name = "numDay", Location = new Point(224, 262), Size = new Size(44, 23), Minimum = 1, Maximum = 31 };
+            this.numCount = new NumericUpDown() { Name = "numCount", Location = new Point(272, 262), Size = new Size(40, 23), Minimum = 1, Maximum = 5 };
+            this.cmbWeek = new ComboBox() { Name = "cmbWeek", Location = new Point(316, 262), Size = new Size(44, 23), DropDownStyle = ComboBoxStyle.DropDownList };
             this.cmbWeek.Items.AddRange(WEEKS);
             this.cmbWeek.SelectedIndex = 0;
-            this.txtName = new TextBox() { Location = new Point(364, 262), Size = new Size(168, 23) };
-            Label lbl = new Label() { Location = new Point(108, 288), Size = new Size(424, 18), Text = "年　　　　月　　日　　 第n　曜日　　名前" };
-            Button btnAdd = new Button() { Text = "追加", Location = new Point(12, 312), Size = new Size(90, 30) };
-            Button btnUpd = new Button() { Text = "更新", Location = new Point(108, 312), Size = new Size(90, 30) };
-            Button btnDel = new Button() { Text = "削除", Location = new Point(204, 312), Size = new Size(90, 30) };
-            Button btnClose = new Button() { Text = "終了", Location = new Point(442, 312), Size = new Size(90, 30) };
+            this.txtName = new TextBox() { Name = "txtName", Location = new Point(364, 262), Size = new Size(168, 23) };
+            Label lbl = new Label() { Name = "lbl", Location = new Point(108, 288), Size = new Size(424, 18), Text = "年　　　　月　　日　　 第n　曜日　　名前" };
+            Button btnAdd = new Button() { Name = "btnAdd", Text = "追加", Location = new Point(12, 312), Size = new Size(90, 30) };
+            Button btnUpd = new Button() { Name = "btnUpd", Text = "更新", Location = new Point(108, 312), Size = new Size(90, 30) };
+            Button btnDel = new Button() { Name = "btnDel", Text = "削除", Location = new Point(204, 312), Size = new Size(90, 30) };
+            Button btnClose = new Button() { Name = "btnClose", Text = "終了", Location = new Point(442, 312), Size = new Size(90, 30) };
             btnAdd.Click += delegate { Save(0); };
             btnUpd.Click += delegate { if (SelectedId() > 0) Save(SelectedId()); };
             btnDel.Click += new EventHandler(this.btnDel_Click);

@@ -23,10 +23,10 @@ namespace jp.dip.pellara.Dakoku.Forms
 
         public FormDirPickcerDialog()
         {
-            this.txtPath = new TextBox() { Location = new Point(12, 12), Size = new Size(380, 23) };
-            Button btnBrowse = new Button() { Text = "参照...", Location = new Point(398, 10), Size = new Size(74, 26) };
-            Button btnOK = new Button() { Text = "OK", Location = new Point(292, 48), Size = new Size(88, 30) };
-            Button btnCancel = new Button() { Text = "キャンセル", Location = new Point(384, 48), Size = new Size(88, 30), DialogResult = DialogResult.Cancel };
+            this.txtPath = new TextBox() { Name = "txtPath", Location = new Point(12, 12), Size = new Size(380, 23) };
+            Button btnBrowse = new Button() { Name = "btnBrowse", Text = "参照...", Location = new Point(398, 10), Size = new Size(74, 26) };
+            Button btnOK = new Button() { Name = "btnOK", Text = "OK", Location = new Point(292, 48), Size = new Size(88, 30) };
+            Button btnCancel = new Button() { Name = "btnCancel", Text = "キャンセル", Location = new Point(384, 48), Size = new Size(88, 30), DialogResult = DialogResult.Cancel };
             btnBrowse.Click += delegate
             {
                 using (FolderBrowserDialog dlg = new FolderBrowserDialog())

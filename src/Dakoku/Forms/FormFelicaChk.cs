@@ -19,8 +19,8 @@ namespace jp.dip.pellara.Dakoku.Forms
 
         public FormFelicaChk(int screenType) : base(screenType)
         {
-            this.lblStatus = new Label() { Font = new Font("MS UI Gothic", 14F), Location = new Point(12, 12), Size = new Size(400, 70), Text = DakokuCom.MSG_FELICA_SET };
-            this.btnCancel = new Button() { Text = "キャンセル", Location = new Point(312, 90), Size = new Size(100, 30), DialogResult = DialogResult.Cancel };
+            this.lblStatus = new Label() { Name = "lblStatus", Font = new Font("MS UI Gothic", 14F), Location = new Point(12, 12), Size = new Size(400, 70), Text = DakokuCom.MSG_FELICA_SET };
+            this.btnCancel = new Button() { Name = "btnCancel", Text = "キャンセル", Location = new Point(312, 90), Size = new Size(100, 30), DialogResult = DialogResult.Cancel };
             this.Controls.AddRange(new Control[] { lblStatus, btnCancel });
             this.CancelButton = btnCancel;
             this.ClientSize = new Size(424, 132);

@@ -29,29 +29,29 @@ namespace jp.dip.pellara.Dakoku.Forms
 
         public FormKokyu(int screenType) : base(screenType)
         {
-            this.utlTarget = new UTargetLabel() { Location = new Point(12, 12), Size = new Size(420, 40), Font = new Font("MS UI Gothic", 14.25F) };
-            Label lblWeek = new Label() { Location = new Point(12, 62), Size = new Size(110, 20), Text = "毎週の公休日" };
+            this.utlTarget = new UTargetLabel() { Name = "utlTarget", Location = new Point(12, 12), Size = new Size(420, 40), Font = new Font("MS UI Gothic", 14.25F) };
+            Label lblWeek = new Label() { Name = "lblWeek", Location = new Point(12, 62), Size = new Size(110, 20), Text = "毎週の公休日" };
             this.Controls.AddRange(new Control[] { utlTarget, lblWeek });
             for (int i = 0; i < 7; i++)
             {
-                chkWeek[i] = new CheckBox() { Location = new Point(124 + i * 44, 60), Size = new Size(44, 22), Text = WEEKS[i] };
+                chkWeek[i] = new CheckBox() { Name = "chkWeek" + i, Location = new Point(124 + i * 44, 60), Size = new Size(44, 22), Text = WEEKS[i] };
                 this.Controls.Add(chkWeek[i]);
             }
-            this.dtpMonth = new DateTimePicker() { Location = new Point(12, 92), Size = new Size(110, 23), Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy/MM", ShowUpDown = true };
+            this.dtpMonth = new DateTimePicker() { Name = "dtpMonth", Location = new Point(12, 92), Size = new Size(110, 23), Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy/MM", ShowUpDown = true };
             this.dgvDays = new DataGridView()
             {
-                Location = new Point(12, 122), Size = new Size(420, 150), ReadOnly = true, AllowUserToAddRows = false,
+                Name = "dgvDays", Location = new Point(12, 122), Size = new Size(420, 150), ReadOnly = true, AllowUserToAddRows = false,
                 RowHeadersVisible = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, MultiSelect = false,
             };
-            this.dtpDay = new DateTimePicker() { Location = new Point(12, 280), Size = new Size(130, 23), Format = DateTimePickerFormat.Short };
-            this.cmbType = new ComboBox() { Location = new Point(148, 280), Size = new Size(90, 23), DropDownStyle = ComboBoxStyle.DropDownList };
+            this.dtpDay = new DateTimePicker() { Name = "dtpDay", Location = new Point(12, 280), Size = new Size(130, 23), Format = DateTimePickerFormat.Short };
+            this.cmbType = new ComboBox() { Name = "cmbType", Location = new Point(148, 280), Size = new Size(90, 23), DropDownStyle = ComboBoxStyle.DropDownList };
             this.cmbType.Items.AddRange(new object[] { "出勤日", "休日" });
             this.cmbType.SelectedIndex = 1;
-            Button btnAdd = new Button() { Text = "追加", Location = new Point(244, 278), Size = new Size(90, 27) };
-            Button btnDel = new Button() { Text = "削除", Location = new Point(342, 278), Size = new Size(90, 27) };
-            Button btnReset = new Button() { Text = "設定を削除", Location = new Point(12, 316), Size = new Size(110, 30) };
-            Button btnOK = new Button() { Text = "登録", Location = new Point(240, 316), Size = new Size(92, 30) };
-            Button btnClose = new Button() { Text = "終了", Location = new Point(340, 316), Size = new Size(92, 30) };
+            Button btnAdd = new Button() { Name = "btnAdd", Text = "追加", Location = new Point(244, 278), Size = new Size(90, 27) };
+            Button btnDel = new Button() { Name = "btnDel", Text = "削除", Location = new Point(342, 278), Size = new Size(90, 27) };
+            Button btnReset = new Button() { Name = "btnReset", Text = "設定を削除", Location = new Point(12, 316), Size = new Size(110, 30) };
+            Button btnOK = new Button() { Name = "btnOK", Text = "登録", Location = new Point(240, 316), Size = new Size(92, 30) };
+            Button btnClose = new Button() { Name = "btnClose", Text = "終了", Location = new Point(340, 316), Size = new Size(92, 30) };
             this.dtpMonth.ValueChanged += delegate { DisplayDays(); };
             btnAdd.Click += new EventHandler(this.btnAdd_Click);
             btnDel.Click += new EventHandler(this.btnDel_Click);

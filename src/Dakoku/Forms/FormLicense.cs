@@ -27,10 +27,10 @@ namespace jp.dip.pellara.Dakoku.Forms
         public FormLicense(int mode, int screenType) : base(screenType)
         {
             _mode = mode;
-            this.lblMsg = new Label() { Location = new Point(12, 9), Size = new Size(560, 40), Font = new Font("MS UI Gothic", 11F) };
+            this.lblMsg = new Label() { Name = "lblMsg", Location = new Point(12, 9), Size = new Size(560, 40), Font = new Font("MS UI Gothic", 11F) };
             this.dgvLicense = new DataGridView()
             {
-                Location = new Point(12, 52), Size = new Size(560, 160), ReadOnly = true, AllowUserToAddRows = false,
+                Name = "dgvLicense", Location = new Point(12, 52), Size = new Size(560, 160), ReadOnly = true, AllowUserToAddRows = false,
                 RowHeadersVisible = false, AutoGenerateColumns = false,
             };
             this.dgvLicense.Columns.Add(new DataGridViewTextBoxColumn() { DataPropertyName = "HELP", HeaderText = "機能", Width = 160 });
@@ -38,7 +38,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             this.dgvLicense.Columns.Add(new DataGridViewTextBoxColumn() { DataPropertyName = "REGIST_DATE", HeaderText = "登録日", Width = 100 });
             this.dgvLicense.Columns.Add(new DataGridViewTextBoxColumn() { DataPropertyName = "START_DATE", HeaderText = "開始日", Width = 100 });
             this.dgvLicense.Columns.Add(new DataGridViewTextBoxColumn() { DataPropertyName = "LIMIT_DATE", HeaderText = "期限", Width = 100 });
-            this.btnOK = new Button() { Text = "OK", Location = new Point(472, 220), Size = new Size(100, 30), DialogResult = DialogResult.OK };
+            this.btnOK = new Button() { Name = "btnOK", Text = "OK", Location = new Point(472, 220), Size = new Size(100, 30), DialogResult = DialogResult.OK };
             this.Controls.AddRange(new Control[] { lblMsg, dgvLicense, btnOK });
             this.AcceptButton = btnOK;
             this.ClientSize = new Size(584, 262);

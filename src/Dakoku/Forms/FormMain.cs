@@ -40,12 +40,12 @@ namespace jp.dip.pellara.Dakoku.Forms
 
         private void InitializeComponent()
         {
-            this.lblClock = new Label() { Font = new Font("MS UI Gothic", 24F), Location = new Point(12, 9), Size = new Size(560, 40) };
-            this.lblStatus = new Label() { Font = new Font("MS UI Gothic", 14F), Location = new Point(12, 55), Size = new Size(760, 44), ForeColor = Color.Navy };
-            this.lblMessage = new Label() { Font = new Font("MS UI Gothic", 18F), Location = new Point(12, 100), Size = new Size(760, 40), ForeColor = Color.DarkRed };
+            this.lblClock = new Label() { Name = "lblClock", Font = new Font("MS UI Gothic", 24F), Location = new Point(12, 9), Size = new Size(560, 40) };
+            this.lblStatus = new Label() { Name = "lblStatus", Font = new Font("MS UI Gothic", 14F), Location = new Point(12, 55), Size = new Size(760, 44), ForeColor = Color.Navy };
+            this.lblMessage = new Label() { Name = "lblMessage", Font = new Font("MS UI Gothic", 18F), Location = new Point(12, 100), Size = new Size(760, 40), ForeColor = Color.DarkRed };
             this.dgvKintai = new DataGridView()
             {
-                Location = new Point(12, 145), Size = new Size(760, 340), ReadOnly = true,
+                Name = "dgvKintai", Location = new Point(12, 145), Size = new Size(760, 340), ReadOnly = true,
                 AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = false,
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoGenerateColumns = false,
                 Font = new Font("MS UI Gothic", 12F),
@@ -55,8 +55,8 @@ namespace jp.dip.pellara.Dakoku.Forms
             AddColumn("MEISYO", "状態", 110);
             AddColumn("DISP_SYUKIN", "出勤", 110);
             AddColumn("DISP_TAIKIN", "退勤", 110);
-            this.lblToukei = new Label() { Font = new Font("MS UI Gothic", 12F), Location = new Point(12, 495), Size = new Size(620, 50) };
-            this.btnKanri = new Button() { Text = "管理者メニュー", Location = new Point(642, 495), Size = new Size(130, 40) };
+            this.lblToukei = new Label() { Name = "lblToukei", Font = new Font("MS UI Gothic", 12F), Location = new Point(12, 495), Size = new Size(620, 50) };
+            this.btnKanri = new Button() { Name = "btnKanri", Text = "管理者メニュー", Location = new Point(642, 495), Size = new Size(130, 40) };
             this.btnKanri.Click += new EventHandler(this.btnKanri_Click);
             this.timer = new Timer() { Interval = 1000 };
             this.timer.Tick += new EventHandler(this.timer_Tick);

@@ -24,9 +24,9 @@ namespace jp.dip.pellara.Dakoku.Forms
         public FormProgress(string path)
         {
             _path = path;
-            this.lblInfo = new Label() { Location = new Point(12, 12), Size = new Size(360, 20), Text = "データを移行しています。" };
-            this.prgBar = new ProgressBar() { Location = new Point(12, 40), Size = new Size(360, 24) };
-            this.lblCount = new Label() { Location = new Point(12, 70), Size = new Size(360, 20), TextAlign = ContentAlignment.MiddleRight };
+            this.lblInfo = new Label() { Name = "lblInfo", Location = new Point(12, 12), Size = new Size(360, 20), Text = "データを移行しています。" };
+            this.prgBar = new ProgressBar() { Name = "prgBar", Location = new Point(12, 40), Size = new Size(360, 24) };
+            this.lblCount = new Label() { Name = "lblCount", Location = new Point(12, 70), Size = new Size(360, 20), TextAlign = ContentAlignment.MiddleRight };
             this.Controls.AddRange(new Control[] { lblInfo, prgBar, lblCount });
             this.ClientSize = new Size(384, 100);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;

@@ -18,13 +18,13 @@ namespace jp.dip.pellara.Dakoku.Forms
 
         public FormShudou(int screenType) : base(screenType)
         {
-            Label lbl1 = new Label() { Location = new Point(12, 15), Size = new Size(80, 20), Text = "打刻日時" };
-            this.dtpDate = new DateTimePicker() { Location = new Point(96, 12), Size = new Size(130, 23), Format = DateTimePickerFormat.Short };
-            this.dtpTime = new DateTimePicker() { Location = new Point(232, 12), Size = new Size(110, 23), Format = DateTimePickerFormat.Time, ShowUpDown = true };
-            Label lbl2 = new Label() { Location = new Point(12, 48), Size = new Size(80, 20), Text = "区分" };
-            this.cmbKind = new ComboBox() { Location = new Point(96, 45), Size = new Size(130, 23), DropDownStyle = ComboBoxStyle.DropDownList };
-            this.btnOK = new Button() { Text = "登録", Location = new Point(142, 85), Size = new Size(96, 30) };
-            Button btnClose = new Button() { Text = "終了", Location = new Point(246, 85), Size = new Size(96, 30), DialogResult = DialogResult.Cancel };
+            Label lbl1 = new Label() { Name = "lbl1", Location = new Point(12, 15), Size = new Size(80, 20), Text = "打刻日時" };
+            this.dtpDate = new DateTimePicker() { Name = "dtpDate", Location = new Point(96, 12), Size = new Size(130, 23), Format = DateTimePickerFormat.Short };
+            this.dtpTime = new DateTimePicker() { Name = "dtpTime", Location = new Point(232, 12), Size = new Size(110, 23), Format = DateTimePickerFormat.Time, ShowUpDown = true };
+            Label lbl2 = new Label() { Name = "lbl2", Location = new Point(12, 48), Size = new Size(80, 20), Text = "区分" };
+            this.cmbKind = new ComboBox() { Name = "cmbKind", Location = new Point(96, 45), Size = new Size(130, 23), DropDownStyle = ComboBoxStyle.DropDownList };
+            this.btnOK = new Button() { Name = "btnOK", Text = "登録", Location = new Point(142, 85), Size = new Size(96, 30) };
+            Button btnClose = new Button() { Name = "btnClose", Text = "終了", Location = new Point(246, 85), Size = new Size(96, 30), DialogResult = DialogResult.Cancel };
             this.btnOK.Click += new EventHandler(this.btnOK_Click);
             this.Controls.AddRange(new Control[] { lbl1, dtpDate, dtpTime, lbl2, cmbKind, btnOK, btnClose });
             this.CancelButton = btnClose;

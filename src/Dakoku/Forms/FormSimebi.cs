@@ -23,13 +23,13 @@ namespace jp.dip.pellara.Dakoku.Forms
 
         public FormSimebi(int screenType) : base(screenType)
         {
-            this.utlTarget = new UTargetLabel() { Location = new Point(12, 12), Size = new Size(400, 40), Font = new Font("MS UI Gothic", 14.25F) };
-            this.utcTarget = new UTargetCombo() { Location = new Point(12, 60), Size = new Size(300, 33) };
-            Label lbl1 = new Label() { Location = new Point(12, 106), Size = new Size(60, 20), Text = "毎月" };
-            this.numShime = new NumericUpDown() { Location = new Point(72, 104), Size = new Size(60, 23), Minimum = 1, Maximum = 31, Value = 31 };
-            Label lbl2 = new Label() { Location = new Point(138, 106), Size = new Size(274, 20), Text = "日締め（31日締めで末締め設定）" };
-            this.btnOK = new Button() { Text = "登録", Location = new Point(212, 140), Size = new Size(96, 30), Enabled = false };
-            this.btnClose = new Button() { Text = "終了", Location = new Point(316, 140), Size = new Size(96, 30) };
+            this.utlTarget = new UTargetLabel() { Name = "utlTarget", Location = new Point(12, 12), Size = new Size(400, 40), Font = new Font("MS UI Gothic", 14.25F) };
+            this.utcTarget = new UTargetCombo() { Name = "utcTarget", Location = new Point(12, 60), Size = new Size(300, 33) };
+            Label lbl1 = new Label() { Name = "lbl1", Location = new Point(12, 106), Size = new Size(60, 20), Text = "毎月" };
+            this.numShime = new NumericUpDown() { Name = "numShime", Location = new Point(72, 104), Size = new Size(60, 23), Minimum = 1, Maximum = 31, Value = 31 };
+            Label lbl2 = new Label() { Name = "lbl2", Location = new Point(138, 106), Size = new Size(274, 20), Text = "日締め（31日締めで末締め設定）" };
+            this.btnOK = new Button() { Name = "btnOK", Text = "登録", Location = new Point(212, 140), Size = new Size(96, 30), Enabled = false };
+            this.btnClose = new Button() { Name = "btnClose", Text = "終了", Location = new Point(316, 140), Size = new Size(96, 30) };
             this.btnOK.Click += new EventHandler(this.btnOK_Click);
             this.btnClose.Click += delegate { Close(); };
             this.utcTarget.Changed += new UTargetCombo.SelectChangeEventHandler(this.utcTarget_Changed);

@@ -25,15 +25,15 @@ namespace jp.dip.pellara.Dakoku.Forms
 
         public FormTimeEdit()
         {
-            Label lbl1 = new Label() { Location = new Point(12, 15), Size = new Size(60, 20), Text = "開始" };
-            this.dtpStart = new DateTimePicker() { Location = new Point(76, 12), Size = new Size(180, 23), Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy/MM/dd HH:mm" };
-            Label lbl2 = new Label() { Location = new Point(12, 45), Size = new Size(60, 20), Text = "終了" };
-            this.dtpEnd = new DateTimePicker() { Location = new Point(76, 42), Size = new Size(180, 23), Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy/MM/dd HH:mm" };
-            Label lbl3 = new Label() { Location = new Point(12, 75), Size = new Size(60, 20), Text = "勤務区分" };
-            this.cmbKinmu = new ExMeisyoCombo() { Location = new Point(76, 72), Size = new Size(180, 23), DropDownStyle = ComboBoxStyle.DropDownList };
-            Button btnOK = new Button() { Text = "OK", Location = new Point(12, 110), Size = new Size(78, 30) };
-            Button btnDel = new Button() { Text = "削除", Location = new Point(96, 110), Size = new Size(78, 30) };
-            Button btnCancel = new Button() { Text = "キャンセル", Location = new Point(180, 110), Size = new Size(78, 30), DialogResult = DialogResult.Cancel };
+            Label lbl1 = new Label() { Name = "lbl1", Location = new Point(12, 15), Size = new Size(60, 20), Text = "開始" };
+            this.dtpStart = new DateTimePicker() { Name = "dtpStart", Location = new Point(76, 12), Size = new Size(180, 23), Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy/MM/dd HH:mm" };
+            Label lbl2 = new Label() { Name = "lbl2", Location = new Point(12, 45), Size = new Size(60, 20), Text = "終了" };
+            this.dtpEnd = new DateTimePicker() { Name = "dtpEnd", Location = new Point(76, 42), Size = new Size(180, 23), Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy/MM/dd HH:mm" };
+            Label lbl3 = new Label() { Name = "lbl3", Location = new Point(12, 75), Size = new Size(60, 20), Text = "勤務区分" };
+            this.cmbKinmu = new ExMeisyoCombo() { Name = "cmbKinmu", Location = new Point(76, 72), Size = new Size(180, 23), DropDownStyle = ComboBoxStyle.DropDownList };
+            Button btnOK = new Button() { Name = "btnOK", Text = "OK", Location = new Point(12, 110), Size = new Size(78, 30) };
+            Button btnDel = new Button() { Name = "btnDel", Text = "削除", Location = new Point(96, 110), Size = new Size(78, 30) };
+            Button btnCancel = new Button() { Name = "btnCancel", Text = "キャンセル", Location = new Point(180, 110), Size = new Size(78, 30), DialogResult = DialogResult.Cancel };
             btnOK.Click += new EventHandler(this.btnOK_Click);
             btnDel.Click += new EventHandler(this.btnDel_Click);
             this.Controls.AddRange(new Control[] { lbl1, dtpStart, lbl2, dtpEnd, lbl3, cmbKinmu, btnOK, btnDel, btnCancel });

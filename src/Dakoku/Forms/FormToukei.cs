@@ -24,20 +24,20 @@ namespace jp.dip.pellara.Dakoku.Forms
         {
             this.dgvToukei = new DataGridView()
             {
-                Location = new Point(12, 12), Size = new Size(420, 200), ReadOnly = true, AllowUserToAddRows = false,
+                Name = "dgvToukei", Location = new Point(12, 12), Size = new Size(420, 200), ReadOnly = true, AllowUserToAddRows = false,
                 RowHeadersVisible = false, AutoGenerateColumns = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, MultiSelect = false,
             };
             this.dgvToukei.Columns.Add(new DataGridViewTextBoxColumn() { DataPropertyName = "TARGET_NAME", HeaderText = "対象", Width = 160 });
             this.dgvToukei.Columns.Add(new DataGridViewTextBoxColumn() { DataPropertyName = "TOUKEI_NAME", HeaderText = "統計", Width = 150 });
             this.dgvToukei.Columns.Add(new DataGridViewCheckBoxColumn() { DataPropertyName = "YUKO_FG", HeaderText = "表示", Width = 60 });
-            this.cmbToukei = new ExMeisyoCombo() { Location = new Point(12, 222), Size = new Size(120, 23), DropDownStyle = ComboBoxStyle.DropDownList };
-            this.chkAll = new CheckBox() { Location = new Point(140, 222), Size = new Size(60, 23), Text = "全体", Checked = true };
-            this.cmbSoshiki = new ExSoshikiCombo() { Location = new Point(204, 222), Size = new Size(140, 23), DropDownStyle = ComboBoxStyle.DropDownList, Enabled = false };
+            this.cmbToukei = new ExMeisyoCombo() { Name = "cmbToukei", Location = new Point(12, 222), Size = new Size(120, 23), DropDownStyle = ComboBoxStyle.DropDownList };
+            this.chkAll = new CheckBox() { Name = "chkAll", Location = new Point(140, 222), Size = new Size(60, 23), Text = "全体", Checked = true };
+            this.cmbSoshiki = new ExSoshikiCombo() { Name = "cmbSoshiki", Location = new Point(204, 222), Size = new Size(140, 23), DropDownStyle = ComboBoxStyle.DropDownList, Enabled = false };
             this.chkAll.CheckedChanged += delegate { cmbSoshiki.Enabled = !chkAll.Checked; };
-            Button btnAdd = new Button() { Text = "追加", Location = new Point(352, 220), Size = new Size(80, 27) };
-            Button btnDsp = new Button() { Text = "表示切替", Location = new Point(12, 258), Size = new Size(96, 30) };
-            Button btnDel = new Button() { Text = "削除", Location = new Point(114, 258), Size = new Size(96, 30) };
-            Button btnClose = new Button() { Text = "終了", Location = new Point(336, 258), Size = new Size(96, 30) };
+            Button btnAdd = new Button() { Name = "btnAdd", Text = "追加", Location = new Point(352, 220), Size = new Size(80, 27) };
+            Button btnDsp = new Button() { Name = "btnDsp", Text = "表示切替", Location = new Point(12, 258), Size = new Size(96, 30) };
+            Button btnDel = new Button() { Name = "btnDel", Text = "削除", Location = new Point(114, 258), Size = new Size(96, 30) };
+            Button btnClose = new Button() { Name = "btnClose", Text = "終了", Location = new Point(336, 258), Size = new Size(96, 30) };
             btnAdd.Click += new EventHandler(this.btnAdd_Click);
             btnDsp.Click += new EventHandler(this.btnDsp_Click);
             btnDel.Click += new EventHandler(this.btnDel_Click);
