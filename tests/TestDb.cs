@@ -56,6 +56,23 @@ namespace jp.dip.pellara.Dakoku.Tests
             }
         }
 
+        /// <summary>Lets the screens run until the condition holds (ten seconds at most).</summary>
+        protected static void WaitFor(Func<bool> condition)
+        {
+            DateTime limit = DateTime.Now.AddSeconds(10);
+            while (!condition() && DateTime.Now < limit)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>Puts a card on the stand-in reader ("" takes it off).</summary>
+        protected static void Card(string idm)
+        {
+            System.IO.File.WriteAllText(Environment.GetEnvironmentVariable("FELICA_CARD_FILE"), idm);
+        }
+
         /// <summary>A screen's control by its name.</summary>
         protected static T Find<T>(Form form, string name) where T : Control
         {

@@ -23,8 +23,8 @@ namespace jp.dip.pellara.Dakoku.ExControl
 
         public UTargetCombo()
         {
-            this.cmbMain = new ComboBox();
-            this.cmbSub = new ComboBox();
+            this.cmbMain = new ComboBox() { Name = "cmbMain" };
+            this.cmbSub = new ComboBox() { Name = "cmbSub" };
             this.cmbMain.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cmbSub.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cmbMain.SetBounds(0, 4, 150, 24);

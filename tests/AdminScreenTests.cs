@@ -1,0 +1,105 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using jp.dip.pellara.Dakoku.Com;
+using jp.dip.pellara.Dakoku.Data;
+using jp.dip.pellara.Dakoku.Forms;
+using Xunit;
+
+namespace jp.dip.pellara.Dakoku.Tests
+{
+    public class AdminScreenTests : TestDb
+    {
+        private static DialogResult RegisterUser(string name, string idm)
+        {
+            using (FormAddUser f = new FormAddUser((int)MDIMenuEntry.Kanri_Task_User_Add))
+            {
+                f.Show();
+                Card(idm);
+                WaitFor(() => Find<Label>(f, "lblFelica").Text == DakokuCom.MSG_FELICA_ON);
+                Find<TextBox>(f, "txtUserName").Text = name;
+                Click(f, "btnAddUser");
+                Card("");
+                return f.DialogResult;
+            }
+        }
+
+        [Fact]
+        public void AUserRegisteredWithACardClocksInAndACardAlreadyRegisteredIsRefused()
+        {
+            Assert.Equal(DialogResult.OK, RegisterUser("山田", "0102030405060708"));
+            Assert.Equal(DialogResult.None, RegisterUser("佐藤", "0102030405060708"));
+            int id = new CUserInfo().GetUserId("0102030405060708", DakokuCom.AUTHORITY_TYPE_USER);
+            Assert.True(id > 0);
+
+            using (FormMain main = new FormMain(DakokuCom.SCREEN_TYPE_MAIN))
+            {
+                main.Show();
+                main.Touch("0102030405060708", DateTime.Now);
+                Assert.StartsWith("山田さん　出勤", Find<Label>(main, "lblMessage").Text);
+            }
+        }
+
+        [Fact]
+        public void ABreakInTheCompanysWorkHoursPutsAClockedInUserOnBreak()
+        {
+            int id = AddUser("山田", "0102030405060708");
+            DateTime now = DateTime.Now;
+            using (FormTaiseiSet f = new FormTaiseiSet((int)MDIMenuEntry.Kanri_Task_Kinmu) { commit = true })
+            {
+                f.Show();
+                Find<ComboBox>(f, "cmbSub").SelectedIndex = 0;
+                Find<ComboBox>(f, "cmbShubetu1").SelectedValue = (int)DakokuCom.KINMU_KBN.KINMU_KBN_KYUKEI;
+                Find<DateTimePicker>(f, "dtpStart1").Value = now.Hour == 0 ? now.Date : now.AddHours(-1);
+                Find<DateTimePicker>(f, "dtpEnd1").Value = now.Hour == 23 ? now.Date.AddMinutes(1439) : now.AddHours(1);
+                Click(f, "btnAdd1");
+                Assert.Equal(1, Find<DataGridView>(f, "dgvTimeList1").Rows.Count);
+                Click(f, "btnReg");
+                Assert.Equal(DialogResult.OK, f.DialogResult);
+            }
+            new CDakokuInfo().SetDakoku(id, now.AddHours(-2));
+            new CDbConfig().CreateKintaiList();
+            DataSet ds = new DataSet();
+            new CViewInfo().GetKintaiList(ref ds);
+            Assert.Equal("休憩", ds.Tables[0].Rows[0]["MEISYO"]);
+        }
+
+        [Fact]
+        public void TheGroupsGreetingIsTheOneItsUsersGet()
+        {
+            int group = 0;
+            new CSoshikiInfo().AddGroup("営業", ref group);
+            int id = AddUser("山田", "0102030405060708", group);
+            using (FormSoundSetting f = new FormSoundSetting(DakokuCom.SCREEN_TYPE_SOSHIKI | DakokuCom.SCREEN_TYPE_USER | DakokuCom.SCREEN_TYPE_ADD) { groupNo = group, commit = true })
+            {
+                f.Show();
+                Find<ComboBox>(f, "cmbSub").SelectedIndex = 0;
+                Find<TextBox>(f, "txtFirst").Text = "営業部、おはよう";
+                Click(f, "btnInsert");
+                Assert.Equal(DialogResult.OK, f.DialogResult);
+            }
+            UserInfo u = new UserInfo() { user_id = id };
+            SoundInfo s = new SoundInfo() { strMsg_in_1st = DakokuCom.DEFAULT_IN_1ST_MSG };
+            new CSoundInfo().GetAllMySoundInfo(ref u, ref s);
+            Assert.Equal("営業部、おはよう", s.strMsg_in_1st);
+        }
+
+        [Fact]
+        public void OnlyTheKeyOfTheSelectedLicenceRegistersIt()
+        {
+            using (FormAddIn f = new FormAddIn())
+            {
+                f.Show();
+                ComboBox licences = Find<ComboBox>(f, "cmbLicense");
+                string key = licences.SelectedValue.ToString();
+                Find<TextBox>(f, "txtKey").Text = key + "x";
+                Click(f, "btnRegist");
+                Assert.Equal(2, new CLicenseInfo().ChkLicense(key));
+                Find<TextBox>(f, "txtKey").Text = key;
+                Click(f, "btnRegist");
+                Assert.Equal(1, new CLicenseInfo().ChkLicense(key));
+                Assert.Equal(2, ((DataTable)licences.DataSource).Rows.Count);
+            }
+        }
+    }
+}
