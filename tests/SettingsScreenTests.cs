@@ -1,0 +1,83 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Windows.Forms;
+using jp.dip.pellara.Dakoku.Com;
+using jp.dip.pellara.Dakoku.Data;
+using jp.dip.pellara.Dakoku.Forms;
+using Xunit;
+
+namespace jp.dip.pellara.Dakoku.Tests
+{
+    public class SettingsScreenTests : TestDb
+    {
+        private static DialogResult SaveGroup(FormAddGroup f, string name)
+        {
+            f.Show();
+            Find<TextBox>(f, "txtGroup").Text = name;
+            Click(f, "btnInsert");
+            DialogResult result = f.DialogResult;
+            f.Close();
+            return result;
+        }
+
+        [Fact]
+        public void AGroupIsAddedUnderAFreeNameAndKeepsItsOwnNameOnRenaming()
+        {
+            using (FormAddGroup f = new FormAddGroup((int)MDIMenuEntry.Kanri_Task_Group_Add) { commit = true })
+                Assert.Equal(DialogResult.OK, SaveGroup(f, "営業"));
+            using (FormAddGroup f = new FormAddGroup((int)MDIMenuEntry.Kanri_Task_Group_Add) { commit = true })
+                Assert.Equal(DialogResult.None, SaveGroup(f, " 営業 "));
+            int no = new CSoshikiInfo().GetGroupNo("営業");
+            using (FormAddGroup f = new FormAddGroup(DakokuCom.SCREEN_TYPE_USER | DakokuCom.SCREEN_TYPE_UPD) { groupNo = no })
+            {
+                f.Show();
+                Assert.Equal("営業", Find<TextBox>(f, "txtGroup").Text);
+                Click(f, "btnInsert");
+                Assert.Equal(DialogResult.OK, f.DialogResult);
+            }
+            DataSet ds = new DataSet();
+            new CSoshikiInfo().GetAllGroup(ref ds);
+            Assert.Equal(new[] { "未所属", "営業" }, Array.ConvertAll(ds.Tables[0].Select(), r => (string)r["GROUP_NAME"]));
+        }
+
+        [Fact]
+        public void TheStateLabelsSetInTheCommonSettingsAreShownOnTheBoard()
+        {
+            int id = AddUser("山田", "0102030405060708");
+            using (FormCommonSetting f = new FormCommonSetting())
+            {
+                f.Show();
+                Find<TextBox>(f, "txtSyukin").Text = "在席";
+                Click(f, "btnOK");
+                Assert.Equal(DialogResult.OK, f.DialogResult);
+            }
+            new CDakokuInfo().SetDakoku(id, DateTime.Now.AddMinutes(-1));
+            new CDbConfig().CreateKintaiList();
+            DataSet ds = new DataSet();
+            new CViewInfo().GetKintaiList(ref ds);
+            Assert.Equal("在席", ds.Tables[0].Rows[0]["MEISYO"]);
+        }
+
+        [Fact]
+        public void TheBackupSettingIsStoredAndTheFirstBackupMadeAtOnce()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "dakoku-backup-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            using (FormBackUp f = new FormBackUp())
+            {
+                f.Show();
+                Find<RadioButton>(f, "rdbtnBackup").Checked = true;
+                Find<TextBox>(f, "txtSaveFile").Text = dir;
+                Find<NumericUpDown>(f, "numUD").Value = 3;
+                Find<CheckBox>(f, "chkWithBackUp").Checked = true;
+                Click(f, "btnOK");
+            }
+            Assert.Single(Directory.GetFiles(dir, "backup*.mdb"));
+            DataSet ds = new DataSet();
+            Assert.True(new CDbConfig().GetBackUpInfo(ref ds));
+            Assert.Equal("3", ds.Tables[0].Select("column_name = 'dbbackup_span'")[0]["column_value"]);
+            Assert.Equal(dir, ds.Tables[0].Select("column_name = 'dbbackup_path'")[0]["column_value"]);
+        }
+    }
+}
