@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using jp.dip.pellara.Dakoku.Com;
 using jp.dip.pellara.Dakoku.Data;
@@ -100,6 +101,56 @@ namespace jp.dip.pellara.Dakoku.Tests
                 Assert.Equal(1, new CLicenseInfo().ChkLicense(key));
                 Assert.Equal(2, ((DataTable)licences.DataSource).Rows.Count);
             }
+        }
+
+        [Fact]
+        public void TheWorkHoursAppliedOverAPeriodBecomeShiftsOnWorkingDaysOnly()
+        {
+            using (FormTaiseiSet f = new FormTaiseiSet((int)MDIMenuEntry.Kanri_Task_Kinmu) { commit = true })
+            {
+                f.Show();
+                Find<ComboBox>(f, "cmbSub").SelectedIndex = 0;
+                Find<ComboBox>(f, "cmbShubetu1").SelectedValue = (int)DakokuCom.KINMU_KBN.KINMU_KBN_TUJYO;
+                Find<DateTimePicker>(f, "dtpStart1").Value = DateTime.Today.AddHours(9);
+                Find<DateTimePicker>(f, "dtpEnd1").Value = DateTime.Today.AddHours(17);
+                Click(f, "btnAdd1");
+                Click(f, "btnReg");
+                f.Close();
+            }
+            new CWeekHoliday().AddWeekHoliday(new WeekHolidayInfo() { calendar_year = -1, calendar_month = -1, calendar_day = -1, week_count = -1, week = 0, date_type = 1, date_name = "", kokyu_base_id = new CWeekHoliday().AddDefaultKokyu(DakokuCom.PROFILE_TYPE.PROFILE_TYPE_DEFAULT, 0) });
+
+            DateTime friday = new DateTime(2026, 12, 4), sunday = friday.AddDays(2);
+            using (FormShift f = new FormShift((int)MDIMenuEntry.Kanri_Task_Shift) { commit = true })
+            {
+                f.Show();
+                Find<DateTimePicker>(f, "dtpStart").Value = friday;
+                Find<DateTimePicker>(f, "dtpEnd").Value = sunday;
+                int answered = 0;
+                using (Timer timer = new Timer() { Interval = 50 })
+                {
+                    // the confirmation, then the worker's "反映しました。"
+                    timer.Tick += delegate
+                    {
+                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(b => b.GetType().Name == "MessageBoxForm").ToList())
+                        {
+                            box.DialogResult = DialogResult.OK;
+                            answered++;
+                        }
+                    };
+                    timer.Start();
+                    Find<Button>(f, "btnUpd").PerformClick();
+                    WaitFor(() => answered >= 2);
+                    DateTime until = DateTime.Now.AddMilliseconds(500);
+                    WaitFor(() => DateTime.Now > until);
+                }
+                Click(f, "btnReg");
+                Assert.Equal(DialogResult.OK, f.DialogResult);
+                f.Close();
+            }
+            CShift shift = new CShift();
+            ShiftInfo[] shifts = shift.GetShift(DakokuCom.PROFILE_TYPE.PROFILE_TYPE_DEFAULT, 0, friday, sunday);
+            Assert.Equal(new[] { "202612040900", "202612050900" }, Array.ConvertAll(shifts, x => x.kaishi_datetime));
+            Assert.Equal("202612041700", shifts[0].syuryo_datetime);
         }
     }
 }
