@@ -83,5 +83,27 @@ namespace jp.dip.pellara.Dakoku.Tests
                 manage.Close();
             }
         }
+
+        [Fact]
+        public void TheUsersOwnViewShowsThePunchesOfTheCardsOwner()
+        {
+            int id = AddUser("山田", "0102030405060708");
+            AddUser("佐藤", "1111111111111111");
+            CDakokuInfo dakoku = new CDakokuInfo();
+            dakoku.SetDakoku(id, DateTime.Today.AddHours(9));
+            dakoku.SetDakoku(id, DateTime.Today.AddHours(18));
+            using (FormFelicaChk chk = new FormFelicaChk(DakokuCom.SCREEN_TYPE_MAIN | DakokuCom.SCREEN_TYPE_USER))
+            using (FormDakokuEdit view = new FormDakokuEdit(DakokuCom.SCREEN_TYPE_SUB | DakokuCom.SCREEN_TYPE_SEL))
+            {
+                chk.CheckCard("0102030405060708");
+                view.userId = chk.userId;
+                view.Show();
+                DataGridView list = Find<DataGridView>(view, "dgvDakokuList");
+                Assert.Equal(1, list.Rows.Count);
+                Assert.Equal(DateTime.Today.AddHours(9), list.Rows[0].Cells["STRAT_TIME"].Value);
+                Assert.Equal(DateTime.Today.AddHours(18), list.Rows[0].Cells["END_TIME"].Value);
+                view.Close();
+            }
+        }
     }
 }

@@ -79,5 +79,50 @@ namespace jp.dip.pellara.Dakoku.Tests
             Assert.Equal("3", ds.Tables[0].Select("column_name = 'dbbackup_span'")[0]["column_value"]);
             Assert.Equal(dir, ds.Tables[0].Select("column_name = 'dbbackup_path'")[0]["column_value"]);
         }
+
+        [Fact]
+        public void UsersAreReorderedOnTrialButNotOnceTheTrialHasEnded()
+        {
+            int a = AddUser("山田", "0102030405060708");
+            int b = AddUser("佐藤", "1111111111111111");
+            Func<int[]> order = () =>
+            {
+                DataSet ds = new DataSet();
+                new CUserInfo().GetUserList(DakokuCom.AUTHORITY_TYPE_USER, false, ref ds);
+                return Array.ConvertAll(ds.Tables[0].Select(), r => (int)r["USER_ID"]);
+            };
+            using (FormSelectUser f = new FormSelectUser((int)MDIMenuEntry.Kanri_Task_User_Upd))
+            {
+                f.Show();
+                DataGridView list = Find<DataGridView>(f, "dgvUserList");
+                list.CurrentCell = list.Rows[1].Cells["USER_NAME"];
+                list.Rows[1].Selected = true;
+                Click(f, "btnUp");
+                Assert.Equal(new[] { b, a }, order());
+
+                jp.dip.pellara.Data.CDataBase.CreateInstance().update2("UPDATE T_LICENSE SET LIMIT_DATE='20000101'", new System.Collections.Hashtable());
+                list.CurrentCell = list.Rows[1].Cells["USER_NAME"];
+                list.Rows[1].Selected = true;
+                Click(f, "btnUp");
+                Assert.Equal(new[] { b, a }, order());
+            }
+        }
+
+        [Fact]
+        public void TheCompanysTotalsSettingIsTheOneItsUsersGet()
+        {
+            int id = AddUser("山田", "0102030405060708");
+            using (FormSyukeiSetting f = new FormSyukeiSetting((int)MDIMenuEntry.Kanri_Task_Syukei))
+            {
+                f.Show();
+                Find<ComboBox>(f, "cmbSub").SelectedIndex = 0;
+                Find<NumericUpDown>(f, "numUD1").Value = 15;
+                Click(f, "btnOK");
+                Assert.Equal(DialogResult.OK, f.DialogResult);
+                f.Close();
+            }
+            CProfile profile = new CProfile();
+            Assert.Equal("15", profile.GetStringByInfo(profile.GetProfileUser(DakokuCom.PROFILE_KBN.PROFILE_KBN_SYUKEI, id), "round_kaishi_span"));
+        }
     }
 }

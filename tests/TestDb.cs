@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using jp.dip.pellara.Data;
 using jp.dip.pellara.Dakoku.Data;
+using jp.dip.pellara.Dakoku.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -46,7 +47,7 @@ namespace jp.dip.pellara.Dakoku.Tests
             {
                 timer.Tick += delegate
                 {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" || f is FormHelp).ToList())
                     {
                         box.DialogResult = answer;
                     }
