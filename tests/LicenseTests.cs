@@ -20,7 +20,7 @@ namespace jp.dip.pellara.Dakoku.Tests
             Assert.False(license.RegistLicense(DakokuCom.LICENSE_TYPE_SYUKEI));
 
             // the trial of the others ends
-            CDataBase.CreateInstance().update2("UPDATE T_LICENSE SET LIMIT_DATE='20000101' WHERE REGIST_DATE IS NULL", new Hashtable());
+            CDataBase.CreateInstance().update2("UPDATE T_LICENSE SET START_DATE='20000101' WHERE REGIST_DATE IS NULL", new Hashtable());
             Assert.Equal(0, license.ChkLicense(DakokuCom.LICENSE_TYPE_SHIFT));
             Assert.Equal(1, license.ChkLicense(DakokuCom.LICENSE_TYPE_SYUKEI));
             Assert.False(license.RegistLicense("not a key"));

@@ -100,7 +100,7 @@ namespace jp.dip.pellara.Dakoku.Tests
                 Click(f, "btnUp");
                 Assert.Equal(new[] { b, a }, order());
 
-                jp.dip.pellara.Data.CDataBase.CreateInstance().update2("UPDATE T_LICENSE SET LIMIT_DATE='20000101'", new System.Collections.Hashtable());
+                jp.dip.pellara.Data.CDataBase.CreateInstance().update2("UPDATE T_LICENSE SET START_DATE='20000101'", new System.Collections.Hashtable());
                 list.CurrentCell = list.Rows[1].Cells["USER_NAME"];
                 list.Rows[1].Selected = true;
                 Click(f, "btnUp");
