@@ -11,7 +11,7 @@ cp -r "$root/tests/bin/." "$runner/." "$stage/bin/"
 cp "$root/bin/libFelicaLib.so" "$stage/bin/"
 cp "$root/data/master.mdb" "$root/data/template.xls" "$stage/data/"
 export FELICA_CARD_FILE="$stage/card.txt" HOME="$stage/home"   # HOME is the program's "My Documents"
-run="mono $stage/bin/xunit.console.exe $stage/bin/dakoku.Tests.dll -noappdomain -parallel none"
+run="mono $stage/bin/xunit.console.exe $stage/bin/dakoku.Tests.dll -noappdomain -parallel none $TEST_FILTER"
 if [ -z "$DISPLAY" ]; then
   run="xvfb-run -a -s \"-screen 0 1024x768x24\" $run"
 fi

@@ -38,6 +38,7 @@ namespace jp.dip.pellara.Dakoku.Tests
                 main.Show();
                 main.Touch("0102030405060708", DateTime.Now);
                 Assert.StartsWith("山田さん　出勤", Find<Label>(main, "lblMessage").Text);
+                main.Close();
             }
         }
 

@@ -37,6 +37,7 @@ namespace jp.dip.pellara.Dakoku.Tests
                 DataSet ds = new DataSet();
                 new CViewInfo().GetKintaiList(ref ds);
                 Assert.Equal("出勤", ds.Tables[0].Select("USER_ID = " + id)[0]["MEISYO"]);
+                main.Close();
             }
         }
 

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.Threading;
-using System.Windows.Forms;
 using System.IO;
 using jp.dip.pellara.Dakoku.Com;
 using jp.dip.pellara.Dakoku.Data;
@@ -27,18 +24,7 @@ namespace jp.dip.pellara.Dakoku.Tests
             conf.AddDefaultInfo(new Dictionary<string, string> { { DakokuCom.RESTORE_PATH, backup } });
 
             // the next start of the program carries it out
-            conf.dbclose();
-            using (Process program = Process.Start("mono", "\"" + Application.StartupPath + "/dakoku.exe\""))
-            {
-                DateTime limit = DateTime.Now.AddSeconds(60);
-                while (conf.chkReStore() != "" && DateTime.Now < limit)
-                {
-                    conf.dbclose();
-                    Thread.Sleep(200);
-                }
-                program.Kill();
-                program.WaitForExit();
-            }
+            RunProgramUntil(() => conf.chkReStore() == "");
 
             CUserInfo users = new CUserInfo();
             Assert.Equal(a, users.GetUserId("0102030405060708", DakokuCom.AUTHORITY_TYPE_USER));

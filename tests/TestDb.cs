@@ -74,6 +74,32 @@ namespace jp.dip.pellara.Dakoku.Tests
             System.IO.File.WriteAllText(Environment.GetEnvironmentVariable("FELICA_CARD_FILE"), idm);
         }
 
+        /// <summary>
+        /// Starts the program itself on this database and stops it once the condition holds (a
+        /// minute at most); the tests' own connection is closed while it runs.
+        /// </summary>
+        protected static void RunProgramUntil(Func<bool> condition)
+        {
+            CDbConfig conf = new CDbConfig();
+            conf.dbclose();
+            // the program names its copy of the database before an upgrade by the second
+            System.Threading.Thread.Sleep(1100);
+            using (System.Diagnostics.Process program = System.Diagnostics.Process.Start("mono", "\"" + Application.StartupPath + "/dakoku.exe\""))
+            {
+                DateTime limit = DateTime.Now.AddSeconds(60);
+                while (!condition() && DateTime.Now < limit)
+                {
+                    conf.dbclose();
+                    System.Threading.Thread.Sleep(200);
+                }
+                if (!program.HasExited)
+                {
+                    program.Kill();
+                }
+                program.WaitForExit();
+            }
+        }
+
         /// <summary>A screen's control by its name.</summary>
         protected static T Find<T>(Form form, string name) where T : Control
         {

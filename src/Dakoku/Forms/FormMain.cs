@@ -315,6 +315,15 @@ namespace jp.dip.pellara.Dakoku.Forms
             this.timer.Start();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                this.timer.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         private void FormMain_FormClosed(object sender, FormClosedEventArgs e)
         {
             this.timer.Stop();
