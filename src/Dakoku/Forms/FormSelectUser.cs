@@ -613,7 +613,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 			this.dgvUserList.Name = "dgvUserList";
 			this.dgvUserList.ReadOnly = true;
 			this.dgvUserList.RowHeadersVisible = false;
-			this.dgvUserList.RowTemplate.Height = 21;
+			this.dgvUserList.RowTemplate.Height = 25;
 			this.dgvUserList.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
 			this.dgvUserList.Size = new System.Drawing.Size(429, 249);
 			this.dgvUserList.StandardTab = true;

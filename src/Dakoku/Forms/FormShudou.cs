@@ -15,6 +15,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         private DateTimePicker dtpTime;
         private ComboBox cmbKind;
         private Button btnOK;
+        private Button btnClose;
 
         public FormShudou(int screenType) : base(screenType)
         {
@@ -24,7 +25,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             Label lbl2 = new Label() { Name = "lbl2", Location = new Point(12, 48), Size = new Size(80, 20), Text = "区分" };
             this.cmbKind = new ComboBox() { Name = "cmbKind", Location = new Point(96, 45), Size = new Size(130, 23), DropDownStyle = ComboBoxStyle.DropDownList };
             this.btnOK = new Button() { Name = "btnOK", Text = "登録", Location = new Point(142, 85), Size = new Size(96, 30) };
-            Button btnClose = new Button() { Name = "btnClose", Text = "終了", Location = new Point(246, 85), Size = new Size(96, 30), DialogResult = DialogResult.Cancel };
+            this.btnClose = new Button() { Name = "btnClose", Text = "終了", Location = new Point(246, 85), Size = new Size(96, 30), DialogResult = DialogResult.Cancel };
             this.btnOK.Click += new EventHandler(this.btnOK_Click);
             this.Controls.AddRange(new Control[] { lbl1, dtpDate, dtpTime, lbl2, cmbKind, btnOK, btnClose });
             this.CancelButton = btnClose;
@@ -35,6 +36,11 @@ namespace jp.dip.pellara.Dakoku.Forms
 
         private void FormShudou_Load(object sender, EventArgs e)
         {
+            if (!commit)
+            {
+                btnOK.Text = "OK";
+                btnClose.Text = "キャンセル";
+            }
             //打刻できるのは出勤と退勤（休憩は出勤者一覧だけの状態）
             foreach (CDbConfig.MeisyoInfo info in new CDbConfig().GetMeisyo(DakokuCom.MEISYO_KBN.MEISYO_KBN_SYUTAI))
             {
