@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Linq;
 using System.Windows.Forms;
 using jp.dip.pellara.Dakoku.Com;
 using jp.dip.pellara.Dakoku.Data;
@@ -126,24 +125,10 @@ namespace jp.dip.pellara.Dakoku.Tests
                 f.Show();
                 Find<DateTimePicker>(f, "dtpStart").Value = friday;
                 Find<DateTimePicker>(f, "dtpEnd").Value = sunday;
-                int answered = 0;
-                using (Timer timer = new Timer() { Interval = 50 })
-                {
-                    // the confirmation, then the worker's "反映しました。"
-                    timer.Tick += delegate
-                    {
-                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(b => b.GetType().Name == "MessageBoxForm").ToList())
-                        {
-                            box.DialogResult = DialogResult.OK;
-                            answered++;
-                        }
-                    };
-                    timer.Start();
-                    Find<Button>(f, "btnUpd").PerformClick();
-                    WaitFor(() => answered >= 2);
-                    DateTime until = DateTime.Now.AddMilliseconds(500);
-                    WaitFor(() => DateTime.Now > until);
-                }
+                // the confirmation, then the thread's "反映しました。"
+                Click(f, "btnUpd", DialogResult.OK, 2);
+                DateTime until = DateTime.Now.AddMilliseconds(500);
+                WaitFor(() => DateTime.Now > until);
                 Click(f, "btnReg");
                 Assert.Equal(DialogResult.OK, f.DialogResult);
                 f.Close();

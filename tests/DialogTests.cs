@@ -87,7 +87,7 @@ namespace jp.dip.pellara.Dakoku.Tests
                 Find<TextBox>(f, "txtName").Text = "年末休暇";
                 Click(f, "btnAdd");
                 Click(f, "btnAdd");
-                Assert.Equal(1, ((DataTable)Find<DataGridView>(f, "dgvHoliday").DataSource).Select("名前 = '年末休暇'").Length);
+                Assert.Single(((DataTable)Find<DataGridView>(f, "dgvHoliday").DataSource).Select("名前 = '年末休暇'"));
             }
             Assert.True(holiday.IsNationalHoliday(new DateTime(2026, 12, 29)));
         }

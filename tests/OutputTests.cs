@@ -35,19 +35,8 @@ namespace jp.dip.pellara.Dakoku.Tests
                 output.Show();
                 Find<DateTimePicker>(output, "dtpOutYM").Value = new DateTime(2026, 11, 1);
                 Find<TextBox>(output, "txtOutDir").Text = dir;
-                Click(output, "btnOk");
-                DateTime limit = DateTime.Now.AddSeconds(30);
-                using (Timer timer = new Timer() { Interval = 50 })
-                {
-                    timer.Tick += delegate
-                    {
-                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                            box.DialogResult = DialogResult.OK;
-                    };
-                    timer.Start();
-                    while (output.DialogResult != DialogResult.OK && DateTime.Now < limit)
-                        Application.DoEvents();
-                }
+                // the confirmation, then "出力しました。" at the end of the output's thread
+                Click(output, "btnOk", DialogResult.OK, 2);
                 Assert.Equal(DialogResult.OK, output.DialogResult);
             }
 

@@ -39,10 +39,12 @@ namespace jp.dip.pellara.Dakoku.Tests
 
         /// <summary>
         /// Clicks a screen's button as a user would, answering each message box it shows with
-        /// the given answer.
+        /// the given answer; with a count, goes on answering until that many boxes were answered
+        /// (a screen's worker thread shows its own).
         /// </summary>
-        protected static void Click(Form form, string button, DialogResult answer = DialogResult.OK)
+        protected static void Click(Form form, string button, DialogResult answer = DialogResult.OK, int boxes = 0)
         {
+            int answered = 0;
             using (Timer timer = new Timer() { Interval = 50 })
             {
                 timer.Tick += delegate
@@ -50,17 +52,19 @@ namespace jp.dip.pellara.Dakoku.Tests
                     foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" || f is FormHelp).ToList())
                     {
                         box.DialogResult = answer;
+                        answered++;
                     }
                 };
                 timer.Start();
                 ((Button)form.Controls.Find(button, true)[0]).PerformClick();
+                WaitFor(() => answered >= boxes);
             }
         }
 
-        /// <summary>Lets the screens run until the condition holds (ten seconds at most).</summary>
+        /// <summary>Lets the screens run until the condition holds (half a minute at most).</summary>
         protected static void WaitFor(Func<bool> condition)
         {
-            DateTime limit = DateTime.Now.AddSeconds(10);
+            DateTime limit = DateTime.Now.AddSeconds(30);
             while (!condition() && DateTime.Now < limit)
             {
                 Application.DoEvents();
