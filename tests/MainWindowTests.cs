@@ -106,5 +106,42 @@ namespace jp.dip.pellara.Dakoku.Tests
                 view.Close();
             }
         }
+
+        [Fact]
+        public void TheFirstStartRegistersTheFirstAdministratorWithACard()
+        {
+            CUserInfo users = new CUserInfo();
+            Assert.Equal(0, users.GetUserCount(DakokuCom.AUTHORITY_TYPE_KANRI));
+            using (FormAddUser f = new FormAddUser(1, DakokuCom.SCREEN_TYPE_SUB | DakokuCom.SCREEN_TYPE_KANRI | DakokuCom.SCREEN_TYPE_ADD))
+            {
+                f.Show();
+                Find<TextBox>(f, "txtUserName").Text = "管理";
+                Click(f, "btnAddUser");
+                Assert.Equal(DialogResult.None, f.DialogResult);
+                Card("0A0B0C0D0E0F0001");
+                WaitFor(() => Find<Label>(f, "lblFelica").Text == DakokuCom.MSG_FELICA_ON);
+                Click(f, "btnAddUser");
+                Card("");
+                f.Close();
+            }
+            Assert.Equal(1, users.GetUserCount(DakokuCom.AUTHORITY_TYPE_KANRI));
+            Assert.Equal("0A0B0C0D0E0F0001", users.ChkAdmin(DakokuCom.AUTHORITY_TYPE_KANRI, users.GetAdminUserId()));
+        }
+
+        [Fact]
+        public void AnUnpluggedReaderIsShownOnTheMainWindowUntilItIsBack()
+        {
+            using (FormMain main = new FormMain(DakokuCom.SCREEN_TYPE_MAIN))
+            {
+                main.Show();
+                System.IO.File.Delete(Environment.GetEnvironmentVariable("FELICA_CARD_FILE"));
+                WaitFor(() => Text(main, "lblStatus") == DakokuCom.MSG_FELICA_ERR);
+                Assert.Equal(DakokuCom.MSG_FELICA_ERR, Text(main, "lblStatus"));
+                Card("");
+                WaitFor(() => Text(main, "lblStatus") == DakokuCom.MSG_FELICA_SET);
+                Assert.Equal(DakokuCom.MSG_FELICA_SET, Text(main, "lblStatus"));
+                main.Close();
+            }
+        }
     }
 }
