@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using jp.dip.pellara.Dakoku.Com;
 using jp.dip.pellara.Dakoku.Data;
@@ -123,6 +124,43 @@ namespace jp.dip.pellara.Dakoku.Tests
             }
             CProfile profile = new CProfile();
             Assert.Equal("15", profile.GetStringByInfo(profile.GetProfileUser(DakokuCom.PROFILE_KBN.PROFILE_KBN_SYUKEI, id), "round_kaishi_span"));
+        }
+
+        [Fact]
+        public void TheFolderPickedIsTheBackupFolderAndTheMainWindowBacksUpAtTheSetHour()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "dakoku-backup-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            using (FormBackUp f = new FormBackUp())
+            {
+                f.Show();
+                Find<RadioButton>(f, "rdbtnBackup").Checked = true;
+                using (Timer timer = new Timer() { Interval = 50 })
+                {
+                    timer.Tick += delegate
+                    {
+                        foreach (FormDirPickcerDialog picker in Application.OpenForms.OfType<FormDirPickcerDialog>().ToList())
+                        {
+                            picker.selectedPath = dir;
+                            Find<Button>(picker, "btnOK").PerformClick();
+                        }
+                    };
+                    timer.Start();
+                    Find<Button>(f, "btnOpenFDialog").PerformClick();
+                }
+                Assert.Equal(dir, Find<TextBox>(f, "txtSaveFile").Text);
+                Find<NumericUpDown>(f, "numUD").Value = DateTime.Now.Hour;
+                Find<CheckBox>(f, "chkWithBackUp").Checked = false;
+                Click(f, "btnOK");
+                f.Close();
+            }
+            Assert.Empty(Directory.GetFiles(dir, "backup*.mdb"));
+            using (FormMain main = new FormMain(DakokuCom.SCREEN_TYPE_MAIN))
+            {
+                main.Show();
+                main.Close();
+            }
+            Assert.Single(Directory.GetFiles(dir, "backup*.mdb"));
         }
     }
 }

@@ -78,6 +78,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         {
             this.lblStatus.Text = DakokuCom.MSG_FELICA_SET;
             RefreshKintai(true);
+            BackUp(DateTime.Now);
             ShowClock();
             StartFelica();
             this.timer.Start();
