@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Windows.Forms;
 using jp.dip.pellara.Dakoku.Com;
 using jp.dip.pellara.Dakoku.Data;
@@ -161,16 +160,6 @@ namespace jp.dip.pellara.Dakoku.Forms
         protected void AddSystemMenu()
         {
             MinimizeBox = true;
-        }
-
-        protected override void OnClosing(CancelEventArgs e)
-        {
-            base.OnClosing(e);
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            base.Dispose(disposing);
         }
     }
 
