@@ -146,5 +146,33 @@ namespace jp.dip.pellara.Dakoku.Tests
             }
             Assert.Single(shift.GetShift(second.target_type, 0, new DateTime(2026, 12, 1), new DateTime(2026, 12, 1)));
         }
+
+        [Fact]
+        public void APunchTimeChangedInTheEditGridIsSavedAndKeptBetweenItsNeighbours()
+        {
+            int id = AddUser("山田", "0102030405060708");
+            DateTime day = DateTime.Today.AddDays(-1);
+            new CDakokuInfo().SetDakoku(id, day.AddHours(9));
+            new CDakokuInfo().SetDakoku(id, day.AddHours(18));
+            using (FormDakokuEdit f = new FormDakokuEdit((int)DakokuCom.ScreenType.打刻修正管理画面) { userId = id })
+            {
+                f.Show();
+                DataGridView list = Find<DataGridView>(f, "dgvDakokuList");
+                list.CurrentCell = list.Rows[0].Cells["STRAT_TIME"];
+                Assert.True(list.BeginEdit(true));
+                DateTimePicker picker = (DateTimePicker)list.EditingControl;
+                Assert.Equal(day.AddHours(9), picker.Value);
+                Assert.Equal(day.AddHours(18).AddSeconds(-1), picker.MaxDate);
+                picker.Value = day.AddHours(8).AddMinutes(30);
+                list.EndEdit();
+                Application.DoEvents();
+                Assert.Equal(day.AddHours(8).AddMinutes(30), list.Rows[0].Cells["STRAT_TIME"].Value);
+                Click(f, "btnSave", DialogResult.OK, 2);
+                Assert.Equal(DialogResult.OK, f.DialogResult);
+            }
+            DataSet ds = new DataSet();
+            new CDakokuInfo().GetDakokuList(id, ref ds);
+            Assert.Equal("083000", ds.Tables[0].Rows[0]["DAKOKU_TIME"]);
+        }
     }
 }

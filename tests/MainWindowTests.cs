@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using jp.dip.pellara.Dakoku.Com;
 using jp.dip.pellara.Dakoku.Data;
@@ -74,13 +76,54 @@ namespace jp.dip.pellara.Dakoku.Tests
             }
         }
 
-        [Fact]
-        public void TheAdminMenuOpens()
+        /// <summary>
+        /// Clicks each button, cancels every screen that opens, and returns those screens.
+        /// </summary>
+        private static List<Form> OpenAndCancel(Form form, params string[] buttons)
         {
+            List<Form> opened = new List<Form>();
+            using (Timer timer = new Timer() { Interval = 50 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !opened.Contains(f)).ToList())
+                    {
+                        opened.Add(f);
+                        f.DialogResult = DialogResult.Cancel;
+                    }
+                };
+                timer.Start();
+                foreach (string button in buttons)
+                {
+                    Button b = Find<Button>(form, button);
+                    if (b.Parent is TabPage)
+                    {
+                        ((TabControl)b.Parent.Parent).SelectedTab = (TabPage)b.Parent;
+                    }
+                    b.PerformClick();
+                }
+            }
+            return opened;
+        }
+
+        [Fact]
+        public void TheScreensOfTheAdminMenuAndOfTheUserAndGroupDialogsAreDisposedOnceClosed()
+        {
+            List<Form> opened = new List<Form>();
             using (FormManage manage = new FormManage())
+            using (FormAddUser user = new FormAddUser((int)MDIMenuEntry.Kanri_Task_User_Add))
+            using (FormAddGroup group = new FormAddGroup((int)MDIMenuEntry.Kanri_Task_Group_Add))
             {
                 manage.Show();
-                Assert.NotNull(manage.Icon);
+                opened.AddRange(OpenAndCancel(manage, "btnAddUser", "btnUpdateUser", "btnAddGroup", "btnUpdGroup", "btnDakokuEdit", "btnKyukei", "btnCalender", "btnCommon"));
+                user.Show();
+                opened.AddRange(OpenAndCancel(user, "btnAddShozoku", "btnShime", "btnSyukei", "btnkyukei", "btnKokyu"));
+                group.Show();
+                opened.AddRange(OpenAndCancel(group, "btnSoundMsg", "btnShime", "btnSyukei", "btnkyukei", "btnKokyu"));
+                Assert.Equal(18, opened.Count);
+                Assert.All(opened, f => Assert.True(f.IsDisposed, f.GetType().Name));
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
                 manage.Close();
             }
         }

@@ -26,9 +26,12 @@ namespace jp.dip.pellara.Dakoku.ExControl
         /// <param name="dataGridViewCellStyle">スタイル</param>
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
-            // The base call must come first, because it creates the editing control that is cast
-            // on the next line.
-            base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+            // The base call must come first on .NET, where it sets up the grid's editing control
+            // that is cast on the next line. Mono's base puts its own text box in instead.
+            if (Type.GetType("Mono.Runtime") == null)
+            {
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+            }
 
             CalendarEditingControl Editor = (CalendarEditingControl)this.DataGridView.EditingControl;
 

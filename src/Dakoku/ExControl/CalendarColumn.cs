@@ -14,7 +14,7 @@ namespace jp.dip.pellara.Dakoku.ExControl
     }
 
     /// <summary>
-    /// CalendarCellの編集コントロール。日付列と時刻列は一つの日時を共有するため、値は日時のまま受け渡す
+    /// CalendarCellの編集コントロール。日付列と時刻列は一つの日時を共有するため、値は日付と時刻を併せた文字列で受け渡す
     /// </summary>
     public class CalendarEditingControl : DateTimePicker, IDataGridViewEditingControl
     {
@@ -24,7 +24,7 @@ namespace jp.dip.pellara.Dakoku.ExControl
 
         public object EditingControlFormattedValue
         {
-            get { return this.Value; }
+            get { return this.Value.ToString(); }
             set
             {
                 if (value is DateTime)

@@ -133,6 +133,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                 DialogResult = DialogResult.Abort;
                 Close();
             }
+            resFormSoundSetting.Dispose();
         }
 
         private void btnShime_Click(object sender, EventArgs e)
@@ -151,6 +152,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                 DialogResult = DialogResult.Abort;
                 Close();
             }
+            resFormSimebi.Dispose();
         }
 
         private void btnSyukei_Click(object sender, EventArgs e)
@@ -169,6 +171,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                 //ＤＢエラーが発生している場合は終了させる
                 Close();
             }
+            resFormSyukeiSetting.Dispose();
         }
 
         private void FormAddGroup_Load(object sender, EventArgs e)
@@ -234,12 +237,14 @@ namespace jp.dip.pellara.Dakoku.Forms
         private void btnkyukei_Click(object sender, EventArgs e)
         {
             //勤務時間設定(組織)画面をモーダルで表示&戻り値を判定する
-            var rtn = new FormTaiseiSet(512)
+            var f = new FormTaiseiSet(512)
             {
                 commit = false,
                 targetName = this.txtGroup.Text,
                 groupNo = this.groupNo
-            }.ShowDialog(this);
+            };
+            var rtn = f.ShowDialog(this);
+            f.Dispose();
 
             //ＤＢエラーが発生している場合は終了させる
             if (DialogResult.Abort == rtn)
@@ -294,12 +299,14 @@ namespace jp.dip.pellara.Dakoku.Forms
         private void btnKokyu_Click(object sender, EventArgs e)
         {
             //公休日設定(組織)画面をモーダルで表示&戻り値を判定する
-            var rtn = new FormKokyu(513)
+            var f = new FormKokyu(513)
             {
                 targetName = this.txtGroup.Text,
                 groupNo = this.groupNo,
                 commit = false
-            }.ShowDialog(this);
+            };
+            var rtn = f.ShowDialog(this);
+            f.Dispose();
 
             //ＤＢエラーが発生している場合は終了させる
             if (DialogResult.Abort == rtn)

@@ -433,6 +433,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             // The child gets commit = false, the same flag this form checks before calling Commit.
             frmGroup.commit = false;
             DialogResult col = frmGroup.ShowDialog(this as IWin32Window);
+            frmGroup.Dispose();
 
             //ICカードポーリング再開
             felica.IsPolling = true;
@@ -479,6 +480,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             // In register mode this is the placeholder row created in Load.
             frmSimebi.userId = userId;
             DialogResult col = frmSimebi.ShowDialog(this as IWin32Window);
+            frmSimebi.Dispose();
 
             //ICカードポーリング再開
             felica.IsPolling = true;
@@ -510,6 +512,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             frmSetting.targetName = this.txtUserName.Text;
             frmSetting.userId = userId;
             DialogResult col = frmSetting.ShowDialog(this as IWin32Window);
+            frmSetting.Dispose();
 
             //ICカードポーリング再開
             felica.IsPolling = true;
@@ -542,6 +545,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             frmSet.groupNo = (int)ecboSoshiki.SelectedValue;
             frmSet.userId = userId;
             DialogResult col = frmSet.ShowDialog(this as IWin32Window);
+            frmSet.Dispose();
 
             //ICカードポーリング再開
             felica.IsPolling = true;
@@ -575,6 +579,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             frmSet.groupNo = (int)ecboSoshiki.SelectedValue;
             frmSet.userId = userId;
             DialogResult col = frmSet.ShowDialog(this as IWin32Window);
+            frmSet.Dispose();
 
             //ICカードポーリング再開
             felica.IsPolling = true;

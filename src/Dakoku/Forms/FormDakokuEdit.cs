@@ -355,8 +355,9 @@ namespace jp.dip.pellara.Dakoku.Forms
                 this._ObjDakokuInfo.UpdDakokuTime(this.userId, this._BeforeTime, AfterTime);
             }
             // The grid is rebuilt after every edit because the change can move the stamp in the
-            // order and change how the stamps pair up.
-            this.DisplyList();
+            // order and change how the stamps pair up. It is rebuilt once the edit has ended:
+            // rebinding the grid inside its own commit commits the cell again, without end.
+            this.BeginInvoke(new MethodInvoker(this.DisplyList));
         }
 
         /// <summary>

@@ -60,6 +60,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         {
             FormAddUser f = new FormAddUser((int)MDIMenuEntry.Kanri_Task_User_Add);
             DialogResult dr = f.ShowDialog(this);
+            f.Dispose();
             if (dr == DialogResult.OK)
             {
                 _retCode = DialogResult.OK;
@@ -70,6 +71,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         {
             FormSelectUser f = new FormSelectUser((int)MDIMenuEntry.Kanri_Task_User_Upd);
             DialogResult dr = f.ShowDialog(this);
+            f.Dispose();
             if (dr == DialogResult.OK)
             {
                 _retCode = DialogResult.OK;
@@ -80,6 +82,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         {
             FormSelectUser f = new FormSelectUser((int)MDIMenuEntry.Kanri_Task_User_Del);
             DialogResult dr = f.ShowDialog(this);
+            f.Dispose();
             if (dr == DialogResult.OK)
             {
                 _retCode = DialogResult.OK;
@@ -96,6 +99,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                 userId = clsUser.GetAdminUserId(),
             };
             DialogResult dr = f.ShowDialog(this);
+            f.Dispose();
             if (dr == DialogResult.OK)
             {
                 _retCode = DialogResult.OK;
@@ -109,6 +113,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                 commit = true,
             };
             DialogResult dr = f.ShowDialog(this);
+            f.Dispose();
             if (dr == DialogResult.OK)
             {
                 _retCode = DialogResult.OK;
@@ -119,6 +124,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         {
             FormSelectGroup f = new FormSelectGroup((int)MDIMenuEntry.Kanri_Task_Group_Upd);
             DialogResult dr = f.ShowDialog(this);
+            f.Dispose();
             if (dr == DialogResult.OK)
             {
                 _retCode = DialogResult.OK;
@@ -129,6 +135,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         {
             FormSelectGroup f = new FormSelectGroup((int)MDIMenuEntry.Kanri_Task_Group_Del);
             DialogResult dr = f.ShowDialog(this);
+            f.Dispose();
             if (dr == DialogResult.OK)
             {
                 _retCode = DialogResult.OK;
@@ -145,6 +152,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                 NextScreen = 1
             };
             DialogResult dr = f.ShowDialog(this);
+            f.Dispose();
             if (dr == DialogResult.OK)
             {
                 _retCode = DialogResult.OK;
@@ -158,6 +166,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                 NextScreen = 2
             };
             DialogResult dr = f.ShowDialog(this);
+            f.Dispose();
             if (dr == DialogResult.OK)
             {
                 _retCode = DialogResult.OK;
@@ -169,12 +178,14 @@ namespace jp.dip.pellara.Dakoku.Forms
             // The dialog result is ignored, so report output never changes _retCode.
             FormOutPut f = new FormOutPut();
             f.ShowDialog(this);
+            f.Dispose();
         }
 
         private void btnShime_Click(object sender, EventArgs e)
         {
             FormSimebi f = new FormSimebi((int)MDIMenuEntry.Kanri_Task_Simebi);
             DialogResult dr = f.ShowDialog(this);
+            f.Dispose();
             if (dr == DialogResult.OK)
             {
                 _retCode = DialogResult.OK;
@@ -185,6 +196,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         {
             FormSyukeiSetting f = new FormSyukeiSetting((int)MDIMenuEntry.Kanri_Task_Syukei);
             DialogResult dr = f.ShowDialog(this);
+            f.Dispose();
             if (dr == DialogResult.OK)
             {
                 _retCode = DialogResult.OK;
@@ -198,6 +210,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                 commit = true,
             };
             DialogResult dr = f.ShowDialog(this);
+            f.Dispose();
             if (dr == DialogResult.OK)
             {
                 _retCode = DialogResult.OK;
@@ -211,6 +224,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                 commit = true,
             };
             DialogResult dr = f.ShowDialog(this);
+            f.Dispose();
             if (dr == DialogResult.OK)
             {
                 _retCode = DialogResult.OK;
@@ -226,6 +240,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         {
             FormConfig f = new FormConfig();
             DialogResult dr = f.ShowDialog(this);
+            f.Dispose();
             // Retry from the config dialog is taken to mean a restore was carried out. The screen
             // then closes straight away and reports Retry, not OK.
             if (dr == DialogResult.Retry)
@@ -252,6 +267,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             // This passes the same menu entry as adding a user, not an entry of its own.
             FormToukei f = new FormToukei((int)MDIMenuEntry.Kanri_Task_User_Add);
             DialogResult dr = f.ShowDialog(this);
+            f.Dispose();
             if (dr == DialogResult.OK)
             {
                 _retCode = DialogResult.OK;
@@ -267,6 +283,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         {
             FormAddIn f = new FormAddIn();
             DialogResult dr = f.ShowDialog(this);
+            f.Dispose();
             if (dr == DialogResult.OK)
             {
                 _retCode = DialogResult.OK;
@@ -281,6 +298,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                 commit = true,
             };
             DialogResult dr = f.ShowDialog(this);
+            f.Dispose();
             if (dr == DialogResult.OK)
             {
                 _retCode = DialogResult.OK;
@@ -296,6 +314,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                 commit = false,
             };
             DialogResult dr = f.ShowDialog(this);
+            f.Dispose();
             if (dr == DialogResult.OK)
             {
                 _retCode = DialogResult.OK;
@@ -311,6 +330,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         {
             FormCommonSetting f = new FormCommonSetting();
             DialogResult dr = f.ShowDialog(this);
+            f.Dispose();
             if (dr == DialogResult.OK)
             {
                 _retCode = DialogResult.OK;

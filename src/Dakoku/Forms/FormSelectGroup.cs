@@ -76,6 +76,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                     // Opened modally with this form as owner; the list is refreshed only if the
                     // edit reports success.
                     FormAddG.ShowDialog(this);
+                    FormAddG.Dispose();
 
                     //組織追加の場合はリストボックスの中身を更新
                     if (FormAddG.Result == true)

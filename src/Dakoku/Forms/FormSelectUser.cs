@@ -276,6 +276,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 			FormAddUser objFormAddUser = new FormAddUser(userType | (int)DakokuCom.Screen_Type.PARAM_UPD);
 			objFormAddUser.userId = userId;
 			DialogResult res = objFormAddUser.ShowDialog(this);
+			objFormAddUser.Dispose();
 			if (res == DialogResult.OK)
 			{
 				_retCode = res;
@@ -297,6 +298,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 				FormShudou objFormShudou = new FormShudou(17);
 				objFormShudou.userId = userId;
 				DialogResult res = objFormShudou.ShowDialog(this);
+				objFormShudou.Dispose();
 				if (res == DialogResult.OK)
 				{
 					_retCode = res;
@@ -311,6 +313,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 				FormDakokuEdit objFormDakokuEdit = new FormDakokuEdit((int)DakokuCom.Screen_Type.PARAM_USER_USER | (int)DakokuCom.Screen_Type.PARAM_UPD);
 				objFormDakokuEdit.userId = userId;
 				DialogResult res = objFormDakokuEdit.ShowDialog(this);
+				objFormDakokuEdit.Dispose();
 				if (res == DialogResult.OK)
 				{
 					_retCode = res;
