@@ -42,7 +42,7 @@ namespace jp.dip.pellara.Dakoku.Tests
         }
 
         [Fact]
-        public void ABreakInTheCompanysWorkHoursPutsAClockedInUserOnBreak()
+        public void ABreakInTheCompanysWorkHoursPutsAClockedInUserOnBreakWithTheBreakSound()
         {
             int id = AddUser("山田", "0102030405060708");
             DateTime now = DateTime.Now;
@@ -50,6 +50,8 @@ namespace jp.dip.pellara.Dakoku.Tests
             {
                 f.Show();
                 Find<ComboBox>(f, "cmbSub").SelectedIndex = 0;
+                // an empty list has nothing to update or delete
+                Assert.False(Find<Button>(f, "btnDel1").Enabled || Find<Button>(f, "btnUpd1").Enabled);
                 Find<ComboBox>(f, "cmbShubetu1").SelectedValue = (int)DakokuCom.KINMU_KBN.KINMU_KBN_KYUKEI;
                 Find<DateTimePicker>(f, "dtpStart1").Value = now.Hour == 0 ? now.Date : now.AddHours(-1);
                 Find<DateTimePicker>(f, "dtpEnd1").Value = now.Hour == 23 ? now.Date.AddMinutes(1439) : now.AddHours(1);
@@ -59,10 +61,21 @@ namespace jp.dip.pellara.Dakoku.Tests
                 Assert.Equal(DialogResult.OK, f.DialogResult);
             }
             new CDakokuInfo().SetDakoku(id, now.AddHours(-2));
-            new CDbConfig().CreateKintaiList();
-            DataSet ds = new DataSet();
-            new CViewInfo().GetKintaiList(ref ds);
-            Assert.Equal("休憩", ds.Tables[0].Rows[0]["MEISYO"]);
+            // the break sound is a file whose last access is older than its content
+            string wave = System.IO.Path.GetTempFileName() + ".wav";
+            System.IO.File.Copy(System.IO.Path.Combine(CSoundInfo.GetWinDir(), "Media", "chimes.wav"), wave);
+            System.IO.File.SetLastAccessTime(wave, new DateTime(2000, 1, 1));
+            new CDbConfig().AddDefaultInfo(new System.Collections.Generic.Dictionary<string, string> { { DakokuCom.WAVE_KYUKEI, wave } });
+            using (FormMain main = new FormMain(DakokuCom.SCREEN_TYPE_MAIN))
+            {
+                main.Show();
+                DataSet ds = new DataSet();
+                new CViewInfo().GetKintaiList(ref ds);
+                Assert.Equal("休憩", ds.Tables[0].Rows[0]["MEISYO"]);
+                WaitFor(() => System.IO.File.GetLastAccessTime(wave).Year > 2000);
+                Assert.NotEqual(2000, System.IO.File.GetLastAccessTime(wave).Year);
+                main.Close();
+            }
         }
 
         [Fact]
@@ -113,6 +126,7 @@ namespace jp.dip.pellara.Dakoku.Tests
                 Find<ComboBox>(f, "cmbShubetu1").SelectedValue = (int)DakokuCom.KINMU_KBN.KINMU_KBN_TUJYO;
                 Find<DateTimePicker>(f, "dtpStart1").Value = DateTime.Today.AddHours(9);
                 Find<DateTimePicker>(f, "dtpEnd1").Value = DateTime.Today.AddHours(17);
+                Find<RadioButton>(f, "rdoTimeSetOff1").Checked = true;
                 Click(f, "btnAdd1");
                 Click(f, "btnReg");
                 f.Close();
@@ -137,6 +151,7 @@ namespace jp.dip.pellara.Dakoku.Tests
             ShiftInfo[] shifts = shift.GetShift(DakokuCom.PROFILE_TYPE.PROFILE_TYPE_DEFAULT, 0, friday, sunday);
             Assert.Equal(new[] { "202612040900", "202612050900" }, Array.ConvertAll(shifts, x => x.kaishi_datetime));
             Assert.Equal("202612041700", shifts[0].syuryo_datetime);
+            Assert.Equal(DakokuCom.KYUKEI_ROUND_KBN.KYUKEI_ROUND_KBN_FIXED, shifts[0].round_kbn);
         }
     }
 }

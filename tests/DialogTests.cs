@@ -87,7 +87,20 @@ namespace jp.dip.pellara.Dakoku.Tests
                 Find<TextBox>(f, "txtName").Text = "年末休暇";
                 Click(f, "btnAdd");
                 Click(f, "btnAdd");
-                Assert.Single(((DataTable)Find<DataGridView>(f, "dgvHoliday").DataSource).Select("名前 = '年末休暇'"));
+                DataGridView list = Find<DataGridView>(f, "dgvHoliday");
+                Assert.Single(((DataTable)list.DataSource).Select("名前 = '年末休暇'"));
+                // a row selected loads all its fields: 更新 without a change keeps it as it was
+                Find<NumericUpDown>(f, "numMonth").Value = 10;
+                Find<NumericUpDown>(f, "numDay").Value = 31;
+                foreach (DataGridViewRow row in list.Rows)
+                {
+                    if ((string)row.Cells["名前"].Value == "山の日")
+                    {
+                        list.CurrentCell = row.Cells["名前"];
+                    }
+                }
+                Click(f, "btnUpd");
+                Assert.Equal("8/11", ((DataTable)list.DataSource).Select("名前 = '山の日'")[0]["日付"]);
             }
             Assert.True(holiday.IsNationalHoliday(new DateTime(2026, 12, 29)));
         }

@@ -113,7 +113,7 @@ namespace jp.dip.pellara.Dakoku.Data
             ht.Add("3@KAISHI_DATETIME", si.kaishi_datetime);
             ht.Add("4@SYURYO_DATETIME", si.syuryo_datetime);
             ht.Add("5@KINMU_KBN", si.kinmu_kbn);
-            // round_kbn is not among the insert parameters.
+            ht.Add("6@ROUND_KBN", si.round_kbn);
             if (_iDataBase.insert("ADD_SHIFT", ht) > 0)
             {
                 // The same parameter table is passed to GET_IDENTITY. The new shift id is read

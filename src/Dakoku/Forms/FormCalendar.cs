@@ -14,6 +14,10 @@ namespace jp.dip.pellara.Dakoku.Forms
     {
         private static readonly string[] KINDS = { "指定日", "毎年", "毎月", "第n曜日", "毎週" };
         private static readonly string[] WEEKS = { "日", "月", "火", "水", "木", "金", "土" };
+        /// <summary>
+        /// 一覧に隠して持つ登録値の列
+        /// </summary>
+        private static readonly string[] RAW_COLUMNS = { "CALENDAR_YEAR", "CALENDAR_MONTH", "CALENDAR_DAY", "WEEK_COUNT", "WEEK" };
 
         private CNationalHoliday _holiday = new CNationalHoliday();
         private DataGridView dgvHoliday;
@@ -78,6 +82,10 @@ namespace jp.dip.pellara.Dakoku.Forms
             list.Columns.Add("種類", typeof(string));
             list.Columns.Add("日付", typeof(string));
             list.Columns.Add("名前", typeof(string));
+            foreach (string column in RAW_COLUMNS)
+            {
+                list.Columns.Add(column, typeof(int));
+            }
             DataSet ds = new DataSet();
             _holiday.GetNationalHolidayYmdList(ref ds);
             _holiday.GetNationalHolidayMdList(ref ds);
@@ -93,11 +101,15 @@ namespace jp.dip.pellara.Dakoku.Forms
                     int kind = y < 0 ? 4 : y > 0 ? 0 : n > 0 ? 3 : m > 0 ? 1 : 2;
                     string text = kind == 0 ? y + "/" + m + "/" + d : kind == 1 ? m + "/" + d : kind == 2 ? d + "日"
                                 : kind == 3 ? m + "月 第" + n + WEEKS[w] + "曜日" : WEEKS[w] + "曜日";
-                    list.Rows.Add((int)dr["CALENDAR_ID"], KINDS[kind], text, dr["DATE_NAME"].ToString());
+                    list.Rows.Add((int)dr["CALENDAR_ID"], KINDS[kind], text, dr["DATE_NAME"].ToString(), y, m, d, n, w);
                 }
             }
             dgvHoliday.DataSource = list;
             dgvHoliday.Columns["CALENDAR_ID"].Visible = false;
+            foreach (string column in RAW_COLUMNS)
+            {
+                dgvHoliday.Columns[column].Visible = false;
+            }
         }
 
         private int SelectedId()
@@ -111,7 +123,14 @@ namespace jp.dip.pellara.Dakoku.Forms
             {
                 return;
             }
-            cmbKind.SelectedIndex = Array.IndexOf(KINDS, dgvHoliday.CurrentRow.Cells["種類"].Value);
+            DataGridViewCellCollection cells = dgvHoliday.CurrentRow.Cells;
+            cmbKind.SelectedIndex = Array.IndexOf(KINDS, cells["種類"].Value);
+            // 種類で使う項目だけを読み込む（使わない項目は 0 か -1）
+            if (numYear.Enabled) numYear.Value = (int)cells["CALENDAR_YEAR"].Value;
+            if (numMonth.Enabled) numMonth.Value = (int)cells["CALENDAR_MONTH"].Value;
+            if (numDay.Enabled) numDay.Value = (int)cells["CALENDAR_DAY"].Value;
+            if (numCount.Enabled) numCount.Value = (int)cells["WEEK_COUNT"].Value;
+            if (cmbWeek.Enabled) cmbWeek.SelectedIndex = (int)cells["WEEK"].Value;
             txtName.Text = dgvHoliday.CurrentRow.Cells["名前"].Value.ToString();
         }
 

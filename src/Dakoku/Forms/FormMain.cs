@@ -30,6 +30,8 @@ namespace jp.dip.pellara.Dakoku.Forms
         private DateTime _lastLicenseCheck = DateTime.Today;
         //最後に自動バックアップした日
         private DateTime _lastBackUp = DateTime.MinValue;
+        //前回作り直した一覧で休憩中だったユーザー
+        private ArrayList _kyukeiUsers = new ArrayList();
 
         public FormMain(int screenType) : base(screenType)
         {
@@ -223,6 +225,22 @@ namespace jp.dip.pellara.Dakoku.Forms
                 view.Sort = "SYUKIN_MAX_TIME DESC";
             }
             this.dgvKintai.DataSource = view;
+            if (rebuild)
+            {
+                //新たに休憩に入ったユーザーがいれば休憩の音を鳴らす
+                ArrayList kyukei = new ArrayList();
+                bool blNew = false;
+                foreach (DataRow dr in ds.Tables["GET_USER_KINTA_LIST"].Select("DIV_WORK = " + DakokuCom.KINTAI_KYUKEI))
+                {
+                    kyukei.Add(dr["USER_ID"]);
+                    blNew |= !_kyukeiUsers.Contains(dr["USER_ID"]);
+                }
+                if (blNew)
+                {
+                    new CSoundInfo().PlayRestSound();
+                }
+                _kyukeiUsers = kyukei;
+            }
 
             ArrayList msgs = new CViewInfo().GetToukeiMsg();
             this.lblToukei.Text = string.Join("　", (string[])msgs.ToArray(typeof(string)));

@@ -266,6 +266,8 @@ namespace jp.dip.pellara.Dakoku.Forms
 					DspTimeList(j);
 				}
 			}
+			// 最初に表示するタブも、データがなければボタンを操作できないようにする
+			tabMain_SelectedIndexChanged(this.tabMain, EventArgs.Empty);
 			this.utlTarget.setTargetAndId(targetType , targetName);
 		}
 
