@@ -52,5 +52,32 @@ namespace jp.dip.pellara.Dakoku.Tests
             Assert.Contains("佐藤", second);
             Assert.DoesNotContain("@@name@@", second);
         }
+
+        [Fact]
+        public void TenExcel2007OutputsInARowEachKeepTheMimeHeaderAndCountEachDaysBreakOnce()
+        {
+            int a = AddUser("山田", "0102030405060708");
+            new CDakokuInfo().SetDakoku(a, new DateTime(2026, 11, 10, 9, 0, 0));
+            new CDakokuInfo().SetDakoku(a, new DateTime(2026, 11, 10, 18, 0, 0));
+            for (int i = 0; i < 10; i++)
+            {
+                string dir = Path.Combine(Path.GetTempPath(), "dakoku-output-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(dir);
+                using (FormOutPut output = new FormOutPut())
+                {
+                    output.Show();
+                    Find<DateTimePicker>(output, "dtpOutYM").Value = new DateTime(2026, 11, 1);
+                    Find<TextBox>(output, "txtOutDir").Text = dir;
+                    Find<CheckBox>(output, "chkExcel2007").Checked = true;
+                    Click(output, "btnOk", DialogResult.OK, 2);
+                    Assert.Equal(DialogResult.OK, output.DialogResult);
+                }
+                string file = File.ReadAllText(Path.Combine(Directory.GetDirectories(dir).Single(), "1_山田.mht"));
+                Assert.Contains("Content-Type: text/html; charset=\"shift_jis\"\r\n\r\n<html", file);
+                // the break total sums the break cells of the day rows (their date in column A)
+                // only, not those of their detail rows
+                Assert.Contains("x:fmla=3D'=3DSUMIF(INDIRECT(\"R8C1:", file);
+            }
+        }
     }
 }

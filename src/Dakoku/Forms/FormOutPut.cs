@@ -72,6 +72,22 @@ namespace jp.dip.pellara.Dakoku.Forms
         private DataSet _defaultSyukei;
 
         private Thread _thOutput;
+        //出力スレッドが使う画面の値（スレッドの開始前に読む）
+        private DateTime _outYM;
+        private bool _excel2007;
+        private bool _addYM;
+        private int _shime;
+        private bool _shimeSet;
+        private bool _syukeiSet;
+        private int _startSpan;
+        private int _startUnit;
+        private int _startType;
+        private int _endSpan;
+        private int _endUnit;
+        private int _endType;
+        private bool _kyukei;
+        private bool _syosai;
+        private string _outDir;
 
         #endregion
 
@@ -842,10 +858,27 @@ namespace jp.dip.pellara.Dakoku.Forms
             }
 
             prgOutput.Visible = true;
+            prgOutput.Minimum = 0;
+            prgOutput.Step = 1;
+            prgOutput.Focus();
             setControlEnable(false);
 
-            //コントロールへのスレッドからを許可する
-            Control.CheckForIllegalCrossThreadCalls = false;
+            //出力スレッドが使う画面の値は開始前に読んでおく
+            this._outYM = this.dtpOutYM.Value;
+            this._excel2007 = this.chkExcel2007.Checked;
+            this._addYM = this.chkAddYM.Checked;
+            this._shime = (int)this.numShime.Value;
+            this._shimeSet = this.radShimeSet.Checked;
+            this._syukeiSet = this.radSyukeiSet.Checked;
+            this._startSpan = (int)this.numStart.Value;
+            this._startUnit = (int)this.cboStartUnit.SelectedValue;
+            this._startType = (int)this.cboStartType.SelectedValue;
+            this._endSpan = (int)this.numEnd.Value;
+            this._endUnit = (int)this.cboEndUnit.SelectedValue;
+            this._endType = (int)this.cboEndType.SelectedValue;
+            this._kyukei = this.chkKyukei.Checked;
+            this._syosai = this.chkSyosai.Checked;
+            this._outDir = this.txtOutDir.Text;
 
             this._thOutput = new Thread(this.onOutputThread);
             this._thOutput.Start();
@@ -998,18 +1031,14 @@ namespace jp.dip.pellara.Dakoku.Forms
         /// </summary>
         private void onOutputThread ()
         {
-            prgOutput.Minimum = 0;
-            prgOutput.Step = 1;
-
-            prgOutput.Focus();
             string strFileSpec = ".xls";
-            if (this.chkExcel2007.Checked)
+            if (this._excel2007)
             {
                 strFileSpec = ".mht";
             }
-            if (this.chkAddYM.Checked)
+            if (this._addYM)
             {
-                strFileSpec = string.Format("({0:yyyy-MM})",this.dtpOutYM.Value) + strFileSpec;
+                strFileSpec = string.Format("({0:yyyy-MM})",this._outYM) + strFileSpec;
             }
 
             // 該当年月とその前月の勤務時間データを取得する
@@ -1019,7 +1048,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             // 04-01 to 05-31, which covers closing-day periods that begin in the previous month.
             // The names are swapped relative to their meaning, but they are used consistently
             // below.
-            DateTime dt_start = new DateTime(dtpOutYM.Value.Year, dtpOutYM.Value.Month , 1);
+            DateTime dt_start = new DateTime(_outYM.Year, _outYM.Month , 1);
             DateTime dt_end = dt_start.AddMonths(-1);
             dt_start = dt_start.AddMonths(1).AddDays(-1);
 
@@ -1029,8 +1058,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             CDakokuInfo.DakokuListInfo[] dakoku_list_info =  new CDakokuInfo().GetSummryDakokuList(dt_end, dt_start);
 
             // データ件数をプログレスバーに設定
-            this.prgOutput.Maximum = dakoku_list_info.Length;
-            this.prgOutput.Value = 0;
+            setProgress(dakoku_list_info.Length, 0);
 
             // 打刻データをTime情報に整形する。
             ArrayList time_array = new ArrayList();
@@ -1073,20 +1101,17 @@ namespace jp.dip.pellara.Dakoku.Forms
                 time_array.Add (span_dakoku);
                 last_time = span_dakoku;
 
-                this.prgOutput.PerformStep();
+                stepProgress();
             }
 
-            this.prgOutput.Maximum = kinmu_shift_info.Length;
-            this.prgOutput.Value = 0;
+            setProgress(kinmu_shift_info.Length, 0);
 
             // 打刻データを勤務時間で分割する
             foreach (CViewInfo.KinmuShiftInfo info in kinmu_shift_info)
             {
                 // The bar is re-ranged to count the detail rows of this user. Afterwards the outer
                 // count is restored from before and stepped once.
-                int before = this.prgOutput.Value;
-                this.prgOutput.Maximum = info.info.Length;
-                this.prgOutput.Value = 0;
+                int before = setProgress(info.info.Length, 0);
                 foreach (KinmuDetailInfo kinmu in info.info)
                 {
                     int ii = 0;
@@ -1189,11 +1214,10 @@ namespace jp.dip.pellara.Dakoku.Forms
                             ii++;
                         }
                     }
-                    this.prgOutput.PerformStep();
+                    stepProgress();
                 }
-                this.prgOutput.Maximum = kinmu_shift_info.Length;
-                this.prgOutput.Value = before;
-                this.prgOutput.PerformStep();
+                setProgress(kinmu_shift_info.Length, before);
+                stepProgress();
             }
 
             //htmlテンプレート情報
@@ -1220,8 +1244,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             DataSet dsAllUser = new DataSet();
             cUser.GetUserList(1, false, ref dsAllUser);
 
-            this.prgOutput.Maximum = dsAllUser.Tables[0].Rows.Count;
-            this.prgOutput.Value = 0;
+            setProgress(dsAllUser.Tables[0].Rows.Count, 0);
 
             // File numbers are zero-padded to the digit count of the user total. Example: 120
             // users gives "001_" up to "120_", so the files sort in order.
@@ -1248,8 +1271,8 @@ namespace jp.dip.pellara.Dakoku.Forms
 
                 //--締め日--
                 //パラメータ取得
-                int shime_day = (int)numShime.Value;
-                if (radShimeSet.Checked)
+                int shime_day = _shime;
+                if (_shimeSet)
                 {
                     // プロファイルから取得
                     CProfile prof = new CProfile();
@@ -1269,8 +1292,8 @@ namespace jp.dip.pellara.Dakoku.Forms
                 // day of the selected month.
                 if (shime_day == 31)
                 {
-                    last_date = new DateTime(dtpOutYM.Value.Year, dtpOutYM.Value.Month , 1);
-                    now_date = new DateTime(dtpOutYM.Value.Year, dtpOutYM.Value.Month , 1);
+                    last_date = new DateTime(_outYM.Year, _outYM.Month , 1);
+                    now_date = new DateTime(_outYM.Year, _outYM.Month , 1);
                     now_date = now_date.AddMonths(1);
                     now_date = now_date.AddDays(-1);
                 }
@@ -1279,29 +1302,29 @@ namespace jp.dip.pellara.Dakoku.Forms
                     // Counts down from the closing day until the date exists in the selected
                     // month. Example: day 30 in February falls back to the 28th (or the 29th in a
                     // leap year). The loop has an empty body.
-                    for (int init_day = shime_day; ! DateTime.TryParse (string.Format ("{0:yyyy/MM}/{1}", dtpOutYM.Value, init_day), out now_date); init_day--);
+                    for (int init_day = shime_day; ! DateTime.TryParse (string.Format ("{0:yyyy/MM}/{1}", _outYM, init_day), out now_date); init_day--);
                     // The period starts the day after the closing day in the previous month. If
                     // that day does not exist (example: 30+1 in April), it falls back to the 1st
                     // of the selected month.
-                    if (! DateTime.TryParse (string.Format ("{0:yyyy/MM}/{1}", this.dtpOutYM.Value.AddMonths(-1), (shime_day + 1)), out last_date))
+                    if (! DateTime.TryParse (string.Format ("{0:yyyy/MM}/{1}", this._outYM.AddMonths(-1), (shime_day + 1)), out last_date))
                     {
-                        last_date = new DateTime(dtpOutYM.Value.Year, dtpOutYM.Value.Month , 1);
+                        last_date = new DateTime(_outYM.Year, _outYM.Month , 1);
                     }
                 }
 
                 //-------丸め込み処理----
-                int detail_span = (int)numStart.Value;
-                int detail_unit = (int)cboStartUnit.SelectedValue;
-                int detail_type = (int)cboStartType.SelectedValue;
+                int detail_span = _startSpan;
+                int detail_unit = _startUnit;
+                int detail_type = _startType;
 
-                int block_span = (int)numEnd.Value;
-                int block_unit = (int)cboEndUnit.SelectedValue;
-                int block_type = (int)cboEndType.SelectedValue;
-                bool output_kyukei = chkKyukei.Checked;
-                bool output_detail = chkSyosai.Checked;
+                int block_span = _endSpan;
+                int block_unit = _endUnit;
+                int block_type = _endType;
+                bool output_kyukei = _kyukei;
+                bool output_detail = _syosai;
 
                 //プロファイルの値を優先
-                if (radSyukeiSet.Checked)
+                if (_syukeiSet)
                 {
                     // プロファイルから取得
                     CProfile prof = new CProfile();
@@ -1622,19 +1645,20 @@ namespace jp.dip.pellara.Dakoku.Forms
                     soBlank = soBlank.Replace ("@@style@@", " ");
                 }
 
-                if (this.chkExcel2007.Checked) {
+                if (this._excel2007) {
                     // For the 2007 option the HTML is wrapped as a MIME single-file page. Every
                     // "=" becomes "=3D" as quoted-printable requires. This has to run after all
-                    // formulas are inserted, because they contain "=".
-                    soBlank = "MIME-Version: 1.0\r\nX-Document-Type: Worksheet\r\nContent-Transfer-Encoding: quoted-printable\r\nContent-Type: text/html; charset=\"shift_jis\"\r\n\r\n" + soBlank;
+                    // formulas are inserted, because they contain "=", and before the MIME header
+                    // is put in front, whose own "=" stays.
                     soBlank = soBlank.Replace("=", "=3D");
+                    soBlank = "MIME-Version: 1.0\r\nX-Document-Type: Worksheet\r\nContent-Transfer-Encoding: quoted-printable\r\nContent-Type: text/html; charset=\"shift_jis\"\r\n\r\n" + soBlank;
                 }
 
                 // One subfolder per run, named by the start time of the run, is created when the
                 // first file is written. If there are no users, no folder is made and nothing is
                 // opened.
                 if (TIME_SUB_DIR == null) {
-                    TIME_SUB_DIR = txtOutDir.Text;
+                    TIME_SUB_DIR = _outDir;
                     TIME_SUB_DIR += "\\" + soTmp;
                     if (! Directory.Exists (TIME_SUB_DIR)) {
                         Directory.CreateDirectory (TIME_SUB_DIR);
@@ -1653,7 +1677,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                 sw.Write(soBlank);
                 sw.Close();
                 file_no++;
-                this.prgOutput.PerformStep();
+                stepProgress();
             }
 
             if (TIME_SUB_DIR != null) {
@@ -1661,8 +1685,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                 try { Process.Start(TIME_SUB_DIR); } catch (System.ComponentModel.Win32Exception) { }
             }
 
-            // Completion is sent back to the UI thread through Invoke. Everything above touches
-            // controls directly from the worker thread.
+            // Completion is sent back to the UI thread through Invoke, as the progress is.
             this.Invoke(new EventEndOutput(onEndOutput));
         }
 
@@ -1677,6 +1700,29 @@ namespace jp.dip.pellara.Dakoku.Forms
             MessageBox.Show(this, "出力しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
             this._thOutput = null;
             this.DialogResult = DialogResult.OK;
+        }
+
+        /// <summary>
+        /// 出力スレッドからプログレスバーの範囲と値を画面のスレッドで設定し、設定前の値を返す
+        /// </summary>
+        private int setProgress(int maximum, int value)
+        {
+            int before = 0;
+            this.Invoke(new MethodInvoker(delegate
+            {
+                before = this.prgOutput.Value;
+                this.prgOutput.Maximum = maximum;
+                this.prgOutput.Value = value;
+            }));
+            return before;
+        }
+
+        /// <summary>
+        /// 出力スレッドからプログレスバーを画面のスレッドで一つ進める
+        /// </summary>
+        private void stepProgress()
+        {
+            this.Invoke(new MethodInvoker(this.prgOutput.PerformStep));
         }
 
         /// <summary>
