@@ -74,6 +74,3 @@ INSERT INTO T_CALENDAR (CALENDAR_YEAR, CALENDAR_MONTH, CALENDAR_DAY, WEEK_COUNT,
   (0, 5, 3, 0, 0, 1, '憲法記念日'), (0, 5, 4, 0, 0, 1, 'みどりの日'), (0, 5, 5, 0, 0, 1, 'こどもの日'), (0, 8, 11, 0, 0, 1, '山の日'),
   (0, 11, 3, 0, 0, 1, '文化の日'), (0, 11, 23, 0, 0, 1, '勤労感謝の日'),
   (0, 1, 0, 2, 1, 1, '成人の日'), (0, 7, 0, 3, 1, 1, '海の日'), (0, 9, 0, 3, 1, 1, '敬老の日'), (0, 10, 0, 2, 1, 1, 'スポーツの日');
-
--- the company's work hours: present but not in use until set
-INSERT INTO T_KINMU_BASE (TARGET_TYPE, TARGET_ID, DEL_FG, MUKO_FG) VALUES (0, 0, 0, 1);

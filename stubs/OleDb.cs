@@ -2,9 +2,10 @@
 // It gives CAccsessData the System.Data.OleDb classes and members it uses and hands every
 // statement on to SQLite through Mono.Data.Sqlite: the ".mdb" files are SQLite databases.
 // Like Jet it binds "?" markers by position and ignores surplus parameters, returns integers
-// as Int32, answers SELECT @@IDENTITY with the last inserted id, and gives SQLite the Jet
-// date functions that the statements use (Date, DateAdd, Format, TimeSerial, Year, Month, Day,
-// Weekday, Int, CLng). SQLite's errors come back as OleDbException.
+// as Int32, answers SELECT @@IDENTITY with the last inserted id, joins text with "&", takes
+// Mid for a part of a text, and gives SQLite the Jet date functions that the statements use
+// (Date, DateAdd, Format, TimeSerial, Year, Month, Day, Weekday, Int, CLng). SQLite's errors
+// come back as OleDbException.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -19,7 +20,7 @@ namespace System.Data.OleDb
         public OleDbException(string message, Exception inner) : base(message, inner) { }
     }
 
-    public class OleDbConnection : IDisposable
+    public class OleDbConnection
     {
         internal SqliteConnection Sqlite;
 
@@ -53,11 +54,6 @@ namespace System.Data.OleDb
         public void Close()
         {
             Sqlite.Close();
-        }
-
-        public void Dispose()
-        {
-            Sqlite.Dispose();
         }
 
         public OleDbTransaction BeginTransaction()
@@ -96,7 +92,7 @@ namespace System.Data.OleDb
         }
     }
 
-    public class OleDbCommand : IDisposable
+    public class OleDbCommand
     {
         private OleDbConnection connection;
 
@@ -117,7 +113,7 @@ namespace System.Data.OleDb
         /// </summary>
         internal SqliteCommand Build()
         {
-            string sql = CommandText.Replace("@@IDENTITY", "last_insert_rowid()");
+            string sql = Regex.Replace(CommandText.Replace("@@IDENTITY", "last_insert_rowid()").Replace("&", "||"), @"\bMid\(", "substr(");
             SqliteCommand cmd = new SqliteCommand(sql, connection.Sqlite);
             int markers = Regex.Matches(Regex.Replace(sql, "'[^']*'", ""), @"\?").Count;
             for (int i = 0; i < markers && i < Parameters.Values.Count; i++)

@@ -78,7 +78,7 @@ namespace jp.dip.pellara.Dakoku.Tests
             CNationalHoliday holiday = new CNationalHoliday();
             Assert.True(holiday.IsNationalHoliday(new DateTime(2027, 1, 11)));   // 成人の日, the 2nd Monday
             Assert.False(holiday.IsNationalHoliday(new DateTime(2026, 12, 29)));
-            using (FormCalendar f = new FormCalendar() { commit = false })
+            using (FormCalendar f = new FormCalendar())
             {
                 f.Show();
                 Find<ComboBox>(f, "cmbKind").SelectedIndex = 1;

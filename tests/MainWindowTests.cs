@@ -124,6 +124,8 @@ namespace jp.dip.pellara.Dakoku.Tests
                 Assert.All(opened, f => Assert.True(f.IsDisposed, f.GetType().Name));
                 GC.Collect();
                 GC.WaitForPendingFinalizers();
+                group.Close();
+                user.Close();
                 manage.Close();
             }
         }

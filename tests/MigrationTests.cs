@@ -19,7 +19,10 @@ namespace jp.dip.pellara.Dakoku.Tests
     {
         private static readonly string Version = typeof(CDataBase).Assembly.GetCustomAttribute<AssemblyInformationalVersionAttribute>().InformationalVersion;
 
-        /// <summary>Builds the old database through the program's own data layer, then puts it in place.</summary>
+        /// <summary>
+        /// Builds the old database through the program's own data layer, then puts it in place. A
+        /// statement's "?" takes the licence key of the closing-day feature.
+        /// </summary>
         private static void OldDatabase(params string[] statements)
         {
             string path = Path.Combine(Path.GetTempPath(), "dakoku-old-" + Guid.NewGuid().ToString("N") + ".mdb");
@@ -30,7 +33,12 @@ namespace jp.dip.pellara.Dakoku.Tests
             IDataBase old = CDataBase.Create(resource);
             foreach (string sql in statements)
             {
-                Assert.True(old.update2(sql, new Hashtable()) >= 0, sql);
+                Hashtable values = new Hashtable();
+                if (sql.Contains("?"))
+                {
+                    values.Add("1@LICENSE", DakokuCom.LICENSE_TYPE_SHIMEBI);
+                }
+                Assert.True(old.update2(sql, values) >= 0, sql);
             }
             old.disconnect();
             new CDbConfig().dbclose();
@@ -101,7 +109,7 @@ namespace jp.dip.pellara.Dakoku.Tests
                 "INSERT INTO T_GROUP VALUES (5, '営業', 20)",
                 "INSERT INTO FeLiCaマスタ VALUES ('AAAA000000000001', '管理', 9, NULL, NULL), ('BBBB000000000002', '山田', 1, 5, 15)",
                 "INSERT INTO 出退勤テーブル VALUES ('BBBB000000000002', '20261201', '090000', 1, 0, 0), ('BBBB000000000002', '20261201', '120000', 2, 0, 1)",
-                "INSERT INTO ライセンス VALUES ('20250101', '20241201', 30, 7, '" + DakokuCom.LICENSE_TYPE_SHIMEBI + "')");
+                "INSERT INTO ライセンス VALUES ('20250101', '20241201', 30, 7, ?)");
             Upgrade();
             int id = new CUserInfo().GetUserId("BBBB000000000002", DakokuCom.AUTHORITY_TYPE_USER);
             CProfile profile = new CProfile();

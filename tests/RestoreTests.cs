@@ -42,8 +42,9 @@ namespace jp.dip.pellara.Dakoku.Tests
             conf.AddDefaultInfo(new Dictionary<string, string> { { DakokuCom.RESET_FLAG, "True" } });
 
             Assert.True(conf.chkInit() > 0);
-            conf.InitDataBase(true);
-            conf.DelDefaultInfo(DakokuCom.RESET_FLAG);
+
+            // the next start of the program carries it out
+            RunProgramUntil(() => conf.chkInit() == 0);
 
             Assert.Equal(-1, new CUserInfo().GetUserId("0102030405060708", DakokuCom.AUTHORITY_TYPE_USER));
             Assert.Equal(0, conf.chkInit());

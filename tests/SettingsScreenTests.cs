@@ -3,6 +3,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using jp.dip.pellara.Data;
 using jp.dip.pellara.Dakoku.Com;
 using jp.dip.pellara.Dakoku.Data;
 using jp.dip.pellara.Dakoku.Forms;
@@ -124,6 +125,25 @@ namespace jp.dip.pellara.Dakoku.Tests
             }
             CProfile profile = new CProfile();
             Assert.Equal("15", profile.GetStringByInfo(profile.GetProfileUser(DakokuCom.PROFILE_KBN.PROFILE_KBN_SYUKEI, id), "round_kaishi_span"));
+        }
+
+        [Fact]
+        public void TheSoundAndTotalsSettingsClosedUnsavedLeaveNoTransactionOpen()
+        {
+            Form[] screens = { new FormSoundSetting((int)MDIMenuEntry.Kanri_Task_Syukei) { commit = true }, new FormSyukeiSetting((int)MDIMenuEntry.Kanri_Task_Syukei) };
+            for (int i = 0; i < screens.Length; i++)
+            {
+                using (Form f = screens[i])
+                {
+                    f.Show();
+                    f.Close();
+                }
+                // a user added next is stored at once: no rollback of a transaction left open undoes it
+                string idm = "010203040506070" + i;
+                AddUser("山田", idm);
+                CDataBase.CreateInstance().rollback();
+                Assert.True(new CUserInfo().GetUserId(idm, DakokuCom.AUTHORITY_TYPE_USER) > 0, screens[i].GetType().Name);
+            }
         }
 
         [Fact]

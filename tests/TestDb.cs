@@ -28,8 +28,6 @@ namespace jp.dip.pellara.Dakoku.Tests
                 new CSetting().Init();
                 started = true;
             }
-            // a transaction that a screen under test left open ends with it
-            CDataBase.CreateInstance().rollback();
             CDbConfig conf = new CDbConfig();
             conf.InitDataBase(true);
             // the version row as the program writes it (the runner is the entry assembly here)

@@ -482,8 +482,6 @@ namespace jp.dip.pellara.Dakoku.Com
         /// </summary>
         public enum KINJOUBASE_TYPE
         {
-            KINMUBASE_TYPE_DEFAULT = 0,
-            KINMUBASE_TYPE_GROUP = 1,
             KINMUBASE_TYPE_PERSONAL = 2,
         }
 

@@ -12,21 +12,12 @@ namespace jp.dip.pellara.Dakoku.ExControl
         /// <summary>
         /// 組織一覧をセットする
         /// </summary>
-        /// <param name="b">true なら一覧を読み直す</param>
+        /// <param name="b">呼び出し側は常に true（一覧を読み直す）</param>
         public void setSoshiki(bool b)
         {
-            if (!b && this.DataSource != null)
-            {
-                return;
-            }
             DataSet ds = new DataSet();
             new CSoshikiInfo().GetAllGroup(ref ds);
-            DataTable dt = ds.Tables.Contains("GET_ALL_GROUP") ? ds.Tables["GET_ALL_GROUP"] : new DataTable();
-            if (!dt.Columns.Contains("GROUP_NO"))
-            {
-                dt.Columns.Add("GROUP_NO", typeof(int));
-                dt.Columns.Add("GROUP_NAME", typeof(string));
-            }
+            DataTable dt = ds.Tables["GET_ALL_GROUP"];
             // 値は int で取り出されるため、DataSource より先に項目を指定する
             this.DisplayMember = "GROUP_NAME";
             this.ValueMember = "GROUP_NO";

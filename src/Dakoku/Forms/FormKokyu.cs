@@ -49,16 +49,14 @@ namespace jp.dip.pellara.Dakoku.Forms
             this.cmbType.SelectedIndex = 1;
             Button btnAdd = new Button() { Name = "btnAdd", Text = "追加", Location = new Point(244, 278), Size = new Size(90, 27) };
             Button btnDel = new Button() { Name = "btnDel", Text = "削除", Location = new Point(342, 278), Size = new Size(90, 27) };
-            Button btnReset = new Button() { Name = "btnReset", Text = "設定を削除", Location = new Point(12, 316), Size = new Size(110, 30) };
             Button btnOK = new Button() { Name = "btnOK", Text = "登録", Location = new Point(240, 316), Size = new Size(92, 30) };
             Button btnClose = new Button() { Name = "btnClose", Text = "終了", Location = new Point(340, 316), Size = new Size(92, 30) };
             this.dtpMonth.ValueChanged += delegate { DisplayDays(); };
             btnAdd.Click += new EventHandler(this.btnAdd_Click);
             btnDel.Click += new EventHandler(this.btnDel_Click);
-            btnReset.Click += new EventHandler(this.btnReset_Click);
             btnOK.Click += new EventHandler(this.btnOK_Click);
             btnClose.Click += delegate { Close(); };
-            this.Controls.AddRange(new Control[] { dtpMonth, dgvDays, dtpDay, cmbType, btnAdd, btnDel, btnReset, btnOK, btnClose });
+            this.Controls.AddRange(new Control[] { dtpMonth, dgvDays, dtpDay, cmbType, btnAdd, btnDel, btnOK, btnClose });
             this.ClientSize = new Size(444, 358);
             this.Text = "公休日設定";
             this.Load += new EventHandler(this.FormKokyu_Load);
@@ -178,20 +176,6 @@ namespace jp.dip.pellara.Dakoku.Forms
                 _week.DelWeekHoliday((int)dgvDays.CurrentRow.Cells["CALENDAR_ID"].Value);
                 DisplayDays();
             }
-        }
-
-        /// <summary>
-        /// 自分の設定を削除して上位（組織・全体）の設定を使う
-        /// </summary>
-        private void btnReset_Click(object sender, EventArgs e)
-        {
-            _week.Delete(targetType, targetId);
-            _baseId = 0;
-            foreach (CheckBox chk in chkWeek)
-            {
-                chk.Checked = false;
-            }
-            DisplayDays();
         }
 
         private void btnOK_Click(object sender, EventArgs e)

@@ -60,10 +60,6 @@ namespace jp.dip.pellara.Dakoku.Forms
                     lblMsg.Text = "ライセンスの登録状況です。";
                     break;
             }
-            if (DataSource == null || DataSource.Tables.Count == 0)
-            {
-                return;
-            }
             DataTable dt = DataSource.Tables[0];
             dgvLicense.DataSource = dt;
 

@@ -16,11 +16,6 @@ namespace jp.dip.pellara.Dakoku.Forms
         private ProgressBar prgBar;
         private int _max = 0;
 
-        /// <summary>
-        /// 移行結果
-        /// </summary>
-        public CDbShift.SHIFT_RESULT Result { get; private set; }
-
         public FormProgress(string path)
         {
             _path = path;
@@ -39,12 +34,12 @@ namespace jp.dip.pellara.Dakoku.Forms
         private void FormProgress_Shown(object sender, EventArgs e)
         {
             this.Refresh();
-            Result = new CDbShift().ShiftDataBase(_path, this);
-            if (Result == CDbShift.SHIFT_RESULT.SHIFT_NG_UNKNOWN)
+            CDbShift.SHIFT_RESULT result = new CDbShift().ShiftDataBase(_path, this);
+            if (result == CDbShift.SHIFT_RESULT.SHIFT_NG_UNKNOWN)
             {
                 MessageBox.Show(this, "データベースのバージョンが不明なため、移行できませんでした。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-            else if (Result == CDbShift.SHIFT_RESULT.SHIFT_NG_ERR)
+            else if (result == CDbShift.SHIFT_RESULT.SHIFT_NG_ERR)
             {
                 MessageBox.Show(this, "データの移行に失敗しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
