@@ -24,9 +24,10 @@ namespace jp.dip.pellara.Dakoku.Tests
             conf.AddDefaultInfo(new Dictionary<string, string> { { DakokuCom.RESTORE_PATH, backup } });
 
             // the next start of the program carries it out
-            RunProgramUntil(() => conf.chkReStore() == "");
-
             CUserInfo users = new CUserInfo();
+            RunProgramUntil(() => conf.chkReStore() == "" && users.GetUserId("1111111111111111", DakokuCom.AUTHORITY_TYPE_USER) == -1
+                && users.GetUserId("0102030405060708", DakokuCom.AUTHORITY_TYPE_USER) == a);
+
             Assert.Equal(a, users.GetUserId("0102030405060708", DakokuCom.AUTHORITY_TYPE_USER));
             Assert.Equal(-1, users.GetUserId("1111111111111111", DakokuCom.AUTHORITY_TYPE_USER));
             Assert.Equal(DakokuCom.KINTAI_TAIKIN, new CDakokuInfo().SetDakoku(a, DateTime.Now));

@@ -89,7 +89,9 @@ namespace jp.dip.pellara.Dakoku.Tests
             using (System.Diagnostics.Process program = System.Diagnostics.Process.Start("mono", "\"" + Application.StartupPath + "/dakoku.exe\""))
             {
                 DateTime limit = DateTime.Now.AddSeconds(60);
-                while (!condition() && DateTime.Now < limit)
+                // the program may be replacing the database file just when it is read
+                Func<bool> holds = () => { try { return condition(); } catch (Exception) { return false; } };
+                while (!holds() && DateTime.Now < limit)
                 {
                     conf.dbclose();
                     System.Threading.Thread.Sleep(200);

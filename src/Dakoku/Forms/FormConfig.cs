@@ -311,6 +311,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 			this.Controls.Add(this.btnClose);
 			this.Controls.Add(this.btnBackUp);
 			this.Controls.Add(this.btnInitialize);
+			this.Font = new System.Drawing.Font("MS UI Gothic", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
 			this.Name = "FormConfig";
 			this.Text = "バックアップ・リストア";
 			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormConfig_FormClosing);

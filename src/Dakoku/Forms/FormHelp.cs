@@ -10,16 +10,16 @@ namespace jp.dip.pellara.Dakoku.Forms
     {
         public FormHelp(string message, string detailInfo, string detailInfo2)
         {
-            Label lblMsg = new Label() { Name = "lblMsg", Location = new Point(12, 9), Size = new Size(460, 90), Text = message, Font = new Font("MS UI Gothic", 11F) };
+            Label lblMsg = new Label() { Name = "lblMsg", Location = new Point(12, 9), Size = new Size(600, 130), Text = message, Font = new Font("MS UI Gothic", 11F) };
             TextBox txtDetail = new TextBox()
             {
-                Location = new Point(12, 105), Size = new Size(460, 100), Multiline = true, ReadOnly = true,
+                Location = new Point(12, 145), Size = new Size(600, 100), Multiline = true, ReadOnly = true,
                 ScrollBars = ScrollBars.Vertical, Text = detailInfo + "\r\n" + detailInfo2,
             };
-            Button btnOK = new Button() { Name = "btnOK", Text = "OK", Location = new Point(372, 215), Size = new Size(100, 30), DialogResult = DialogResult.OK };
+            Button btnOK = new Button() { Name = "btnOK", Text = "OK", Location = new Point(512, 255), Size = new Size(100, 30), DialogResult = DialogResult.OK };
             this.Controls.AddRange(new Control[] { lblMsg, txtDetail, btnOK });
             this.AcceptButton = btnOK;
-            this.ClientSize = new Size(484, 257);
+            this.ClientSize = new Size(624, 297);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

@@ -329,7 +329,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 			this.dtpStart1.Location = new System.Drawing.Point(81, 18);
 			this.dtpStart1.Name = "dtpStart1";
 			this.dtpStart1.ShowUpDown = true;
-			this.dtpStart1.Size = new System.Drawing.Size(76, 26);
+			this.dtpStart1.Size = new System.Drawing.Size(82, 26);
 			this.dtpStart1.TabIndex = 4;
 			this.dtpStart1.Tag = "1";
 			this.dtpStart1.Value = new System.DateTime(2009, 5, 26, 0, 0, 0, 0);
@@ -342,7 +342,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 			this.dtpEnd1.Location = new System.Drawing.Point(197, 18);
 			this.dtpEnd1.Name = "dtpEnd1";
 			this.dtpEnd1.ShowUpDown = true;
-			this.dtpEnd1.Size = new System.Drawing.Size(76, 26);
+			this.dtpEnd1.Size = new System.Drawing.Size(82, 26);
 			this.dtpEnd1.TabIndex = 5;
 			this.dtpEnd1.Tag = "1";
 			this.dtpEnd1.Value = new System.DateTime(2009, 5, 26, 0, 0, 0, 0);
@@ -610,7 +610,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 			this.dtpStart2.Location = new System.Drawing.Point(81, 18);
 			this.dtpStart2.Name = "dtpStart2";
 			this.dtpStart2.ShowUpDown = true;
-			this.dtpStart2.Size = new System.Drawing.Size(76, 26);
+			this.dtpStart2.Size = new System.Drawing.Size(82, 26);
 			this.dtpStart2.TabIndex = 4;
 			this.dtpStart2.Tag = "2";
 			this.dtpStart2.Value = new System.DateTime(2009, 5, 26, 0, 0, 0, 0);
@@ -623,7 +623,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 			this.dtpEnd2.Location = new System.Drawing.Point(197, 18);
 			this.dtpEnd2.Name = "dtpEnd2";
 			this.dtpEnd2.ShowUpDown = true;
-			this.dtpEnd2.Size = new System.Drawing.Size(76, 26);
+			this.dtpEnd2.Size = new System.Drawing.Size(82, 26);
 			this.dtpEnd2.TabIndex = 5;
 			this.dtpEnd2.Tag = "2";
 			this.dtpEnd2.Value = new System.DateTime(2009, 5, 26, 0, 0, 0, 0);

@@ -268,6 +268,11 @@ namespace jp.dip.pellara.Dakoku.Forms
 			}
 			// 最初に表示するタブも、データがなければボタンを操作できないようにする
 			tabMain_SelectedIndexChanged(this.tabMain, EventArgs.Empty);
+			// 一覧の列幅を一覧の大きさに合わせ直す（Monoでは配置前の大きさで計算されたままになる）
+			foreach (DataGridView dgv in dgvTimeList)
+			{
+				dgv.PerformLayout();
+			}
 			this.utlTarget.setTargetAndId(targetType , targetName);
 		}
 
