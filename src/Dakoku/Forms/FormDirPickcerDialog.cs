@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
@@ -11,6 +10,9 @@ namespace jp.dip.pellara.Dakoku.Forms
     public class FormDirPickcerDialog : Form
     {
         private TextBox txtPath;
+        private Button btnBrowse;
+        private Button btnOK;
+        private Button btnCancel;
 
         /// <summary>
         /// 選択されたフォルダ（初期フォルダを渡す）
@@ -21,42 +23,107 @@ namespace jp.dip.pellara.Dakoku.Forms
             set { txtPath.Text = value; }
         }
 
+        /// <summary>
+        /// 画面を作成する
+        /// </summary>
         public FormDirPickcerDialog()
         {
-            this.txtPath = new TextBox() { Name = "txtPath", Location = new Point(12, 12), Size = new Size(380, 23) };
-            Button btnBrowse = new Button() { Name = "btnBrowse", Text = "参照...", Location = new Point(398, 10), Size = new Size(74, 26) };
-            Button btnOK = new Button() { Name = "btnOK", Text = "OK", Location = new Point(292, 48), Size = new Size(88, 30) };
-            Button btnCancel = new Button() { Name = "btnCancel", Text = "キャンセル", Location = new Point(384, 48), Size = new Size(88, 30), DialogResult = DialogResult.Cancel };
-            btnBrowse.Click += delegate
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// 参照ボタン：フォルダを選ぶ
+        /// </summary>
+        private void btnBrowse_Click(object sender, EventArgs e)
+        {
+            using (FolderBrowserDialog dlg = new FolderBrowserDialog())
             {
-                using (FolderBrowserDialog dlg = new FolderBrowserDialog())
+                dlg.SelectedPath = txtPath.Text;
+                if (dlg.ShowDialog(this) == DialogResult.OK)
                 {
-                    dlg.SelectedPath = txtPath.Text;
-                    if (dlg.ShowDialog(this) == DialogResult.OK)
-                    {
-                        txtPath.Text = dlg.SelectedPath;
-                    }
+                    txtPath.Text = dlg.SelectedPath;
                 }
-            };
-            btnOK.Click += delegate
+            }
+        }
+
+        /// <summary>
+        /// OKボタン：あるフォルダなら閉じる
+        /// </summary>
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            if (!Directory.Exists(txtPath.Text))
             {
-                if (!Directory.Exists(txtPath.Text))
-                {
-                    MessageBox.Show(this, "フォルダが見つかりません。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    return;
-                }
-                this.DialogResult = DialogResult.OK;
-            };
-            this.Controls.AddRange(new Control[] { txtPath, btnBrowse, btnOK, btnCancel });
-            this.AcceptButton = btnOK;
-            this.CancelButton = btnCancel;
-            this.ClientSize = new Size(484, 90);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+                MessageBox.Show(this, "フォルダが見つかりません。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            this.DialogResult = DialogResult.OK;
+        }
+
+        #region Windows フォーム デザイナーで生成されたコード
+
+        private void InitializeComponent()
+        {
+            this.txtPath = new System.Windows.Forms.TextBox();
+            this.btnBrowse = new System.Windows.Forms.Button();
+            this.btnOK = new System.Windows.Forms.Button();
+            this.btnCancel = new System.Windows.Forms.Button();
+            this.SuspendLayout();
+            // 
+            // txtPath
+            // 
+            this.txtPath.Location = new System.Drawing.Point(12, 12);
+            this.txtPath.Name = "txtPath";
+            this.txtPath.Size = new System.Drawing.Size(380, 23);
+            this.txtPath.TabIndex = 0;
+            // 
+            // btnBrowse
+            // 
+            this.btnBrowse.Location = new System.Drawing.Point(398, 10);
+            this.btnBrowse.Name = "btnBrowse";
+            this.btnBrowse.Size = new System.Drawing.Size(74, 26);
+            this.btnBrowse.TabIndex = 1;
+            this.btnBrowse.Text = "参照...";
+            this.btnBrowse.Click += new System.EventHandler(this.btnBrowse_Click);
+            // 
+            // btnOK
+            // 
+            this.btnOK.Location = new System.Drawing.Point(292, 48);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new System.Drawing.Size(88, 30);
+            this.btnOK.TabIndex = 2;
+            this.btnOK.Text = "OK";
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
+            // 
+            // btnCancel
+            // 
+            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.btnCancel.Location = new System.Drawing.Point(384, 48);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(88, 30);
+            this.btnCancel.TabIndex = 3;
+            this.btnCancel.Text = "キャンセル";
+            // 
+            // FormDirPickcerDialog
+            // 
+            this.AcceptButton = this.btnOK;
+            this.CancelButton = this.btnCancel;
+            this.ClientSize = new System.Drawing.Size(484, 90);
+            this.Controls.Add(this.txtPath);
+            this.Controls.Add(this.btnBrowse);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
+            this.Name = "FormDirPickcerDialog";
             this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "フォルダの選択";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
         }
+
+        #endregion
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using jp.dip.pellara.FeLiCa;
 using jp.dip.pellara.Dakoku.Com;
@@ -13,18 +12,29 @@ namespace jp.dip.pellara.Dakoku.Forms
     /// </summary>
     public class FormFelicaChk : SubFormBase
     {
-        private Felica felica;
         private Label lblStatus;
         private Button btnCancel;
 
+        /// <summary>
+        /// カードリーダー
+        /// </summary>
+        private Felica felica;
+
+        /// <summary>
+        /// 画面区分を指定して画面を作成し、カードの読み取りを始める
+        /// </summary>
+        /// <param name="screenType">画面区分</param>
         public FormFelicaChk(int screenType) : base(screenType)
         {
-            this.lblStatus = new Label() { Name = "lblStatus", Font = new Font("MS UI Gothic", 14F), Location = new Point(12, 12), Size = new Size(400, 70), Text = DakokuCom.MSG_FELICA_SET };
-            this.btnCancel = new Button() { Name = "btnCancel", Text = "キャンセル", Location = new Point(312, 90), Size = new Size(100, 30), DialogResult = DialogResult.Cancel };
-            this.Controls.AddRange(new Control[] { lblStatus, btnCancel });
-            this.CancelButton = btnCancel;
-            this.ClientSize = new Size(424, 132);
-            this.Text = DakokuCom.chkType(screenType, DakokuCom.SCREEN_TYPE_KANRI) ? "管理者カードの確認" : "カードの確認";
+            InitializeComponent();
+            if (DakokuCom.chkType(screenType, DakokuCom.SCREEN_TYPE_KANRI))
+            {
+                this.Text = "管理者カードの確認";
+            }
+            else
+            {
+                this.Text = "カードの確認";
+            }
             if (DakokuCom.chkType(screenType, DakokuCom.SCREEN_TYPE_MAIN))
             {
                 this.ShowInTaskbar = true;
@@ -37,31 +47,55 @@ namespace jp.dip.pellara.Dakoku.Forms
             felica.FelicaPortErr += new ErrDelegate(felicaErr);
             felica.FelicaSystemReturn += new SysDelegate(felicaSystemReturn);
             felica.IsPolling = true;
-            this.FormClosed += new FormClosedEventHandler(this.FormFelicaChk_FormClosed);
         }
 
+        /// <summary>
+        /// カードが変わった（画面のスレッドで確認する）
+        /// </summary>
         private void felicaChange(string idm)
         {
             if (this.IsHandleCreated)
             {
-                this.BeginInvoke((MethodInvoker)delegate { CheckCard(idm); });
+                this.BeginInvoke(new EventDelegate(CheckCard), idm);
             }
         }
 
+        /// <summary>
+        /// カードリーダーのエラー
+        /// </summary>
         private void felicaErr()
         {
             if (this.IsHandleCreated)
             {
-                this.BeginInvoke((MethodInvoker)delegate { this.lblStatus.Text = DakokuCom.MSG_FELICA_ERR; });
+                this.BeginInvoke(new MethodInvoker(ShowFelicaErr));
             }
         }
 
+        /// <summary>
+        /// カードリーダーの復帰
+        /// </summary>
         private void felicaSystemReturn()
         {
             if (this.IsHandleCreated)
             {
-                this.BeginInvoke((MethodInvoker)delegate { this.lblStatus.Text = DakokuCom.MSG_FELICA_SET; });
+                this.BeginInvoke(new MethodInvoker(ShowFelicaSet));
             }
+        }
+
+        /// <summary>
+        /// カードリーダーのエラーを表示する
+        /// </summary>
+        private void ShowFelicaErr()
+        {
+            this.lblStatus.Text = DakokuCom.MSG_FELICA_ERR;
+        }
+
+        /// <summary>
+        /// カードを待っていることを表示する
+        /// </summary>
+        private void ShowFelicaSet()
+        {
+            this.lblStatus.Text = DakokuCom.MSG_FELICA_SET;
         }
 
         /// <summary>
@@ -74,7 +108,11 @@ namespace jp.dip.pellara.Dakoku.Forms
                 this.lblStatus.Text = DakokuCom.MSG_FELICA_SET;
                 return;
             }
-            int authority = DakokuCom.chkType(_ScreenType, DakokuCom.SCREEN_TYPE_KANRI) ? DakokuCom.AUTHORITY_TYPE_KANRI : DakokuCom.AUTHORITY_TYPE_USER;
+            int authority = DakokuCom.AUTHORITY_TYPE_USER;
+            if (DakokuCom.chkType(_ScreenType, DakokuCom.SCREEN_TYPE_KANRI))
+            {
+                authority = DakokuCom.AUTHORITY_TYPE_KANRI;
+            }
             int id = new CUserInfo().GetUserId(idm, authority);
             if (id <= 0)
             {
@@ -86,6 +124,9 @@ namespace jp.dip.pellara.Dakoku.Forms
             this.DialogResult = DialogResult.OK;
         }
 
+        /// <summary>
+        /// 閉じたらカードの読み取りをやめる
+        /// </summary>
         private void FormFelicaChk_FormClosed(object sender, FormClosedEventArgs e)
         {
             felica.IsPolling = false;
@@ -93,5 +134,45 @@ namespace jp.dip.pellara.Dakoku.Forms
             felica.FelicaPortErr -= new ErrDelegate(felicaErr);
             felica.FelicaSystemReturn -= new SysDelegate(felicaSystemReturn);
         }
+
+        #region Windows フォーム デザイナーで生成されたコード
+
+        private void InitializeComponent()
+        {
+            this.lblStatus = new System.Windows.Forms.Label();
+            this.btnCancel = new System.Windows.Forms.Button();
+            this.SuspendLayout();
+            // 
+            // lblStatus
+            // 
+            this.lblStatus.Font = new System.Drawing.Font("MS UI Gothic", 14F);
+            this.lblStatus.Location = new System.Drawing.Point(12, 12);
+            this.lblStatus.Name = "lblStatus";
+            this.lblStatus.Size = new System.Drawing.Size(400, 70);
+            this.lblStatus.TabIndex = 0;
+            this.lblStatus.Text = DakokuCom.MSG_FELICA_SET;
+            // 
+            // btnCancel
+            // 
+            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.btnCancel.Location = new System.Drawing.Point(312, 90);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(100, 30);
+            this.btnCancel.TabIndex = 1;
+            this.btnCancel.Text = "キャンセル";
+            // 
+            // FormFelicaChk
+            // 
+            this.CancelButton = this.btnCancel;
+            this.ClientSize = new System.Drawing.Size(424, 132);
+            this.Controls.Add(this.lblStatus);
+            this.Controls.Add(this.btnCancel);
+            this.Name = "FormFelicaChk";
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormFelicaChk_FormClosed);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
     }
 }

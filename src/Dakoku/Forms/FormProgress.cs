@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using jp.dip.pellara.Dakoku.Data;
 
@@ -10,27 +9,33 @@ namespace jp.dip.pellara.Dakoku.Forms
     /// </summary>
     public class FormProgress : Form
     {
-        private string _path;
         private Label lblInfo;
-        private Label lblCount;
         private ProgressBar prgBar;
+        private Label lblCount;
+
+        /// <summary>
+        /// 移行元のデータベース
+        /// </summary>
+        private string _path;
+
+        /// <summary>
+        /// 移行する件数
+        /// </summary>
         private int _max = 0;
 
+        /// <summary>
+        /// 移行元のデータベースを指定して画面を作成する
+        /// </summary>
+        /// <param name="path">移行元のデータベース</param>
         public FormProgress(string path)
         {
+            InitializeComponent();
             _path = path;
-            this.lblInfo = new Label() { Name = "lblInfo", Location = new Point(12, 12), Size = new Size(360, 20), Text = "データを移行しています。" };
-            this.prgBar = new ProgressBar() { Name = "prgBar", Location = new Point(12, 40), Size = new Size(360, 24) };
-            this.lblCount = new Label() { Name = "lblCount", Location = new Point(12, 70), Size = new Size(360, 20), TextAlign = ContentAlignment.MiddleRight };
-            this.Controls.AddRange(new Control[] { lblInfo, prgBar, lblCount });
-            this.ClientSize = new Size(384, 100);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.ControlBox = false;
-            this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = "データ移行";
-            this.Shown += new EventHandler(this.FormProgress_Shown);
         }
 
+        /// <summary>
+        /// 表示されたら移行を行い、終われば閉じる
+        /// </summary>
         private void FormProgress_Shown(object sender, EventArgs e)
         {
             this.Refresh();
@@ -46,6 +51,9 @@ namespace jp.dip.pellara.Dakoku.Forms
             this.Close();
         }
 
+        /// <summary>
+        /// プログレスバーの範囲を設定する
+        /// </summary>
         public void setRange(int max, int min)
         {
             prgBar.Minimum = min;
@@ -53,23 +61,35 @@ namespace jp.dip.pellara.Dakoku.Forms
             prgBar.Value = min;
         }
 
+        /// <summary>
+        /// 件数表示の分母を設定する
+        /// </summary>
         public void setLabelMax(int max)
         {
             _max = max;
             setLabelNow();
         }
 
+        /// <summary>
+        /// 処理中の内容を表示する
+        /// </summary>
         public void setInfo(string msg)
         {
             lblInfo.Text = msg;
             this.Refresh();
         }
 
+        /// <summary>
+        /// プログレスバーを最初に戻す
+        /// </summary>
         public void resetBar()
         {
             prgBar.Value = prgBar.Minimum;
         }
 
+        /// <summary>
+        /// プログレスバーを一つ進める
+        /// </summary>
         public void increment()
         {
             if (prgBar.Value < prgBar.Maximum)
@@ -78,15 +98,71 @@ namespace jp.dip.pellara.Dakoku.Forms
             }
         }
 
+        /// <summary>
+        /// プログレスバーの値を件数として表示する
+        /// </summary>
         public void setLabelNow()
         {
             setLabelNow(prgBar.Value);
         }
 
+        /// <summary>
+        /// 指定の件数を表示する
+        /// </summary>
         public void setLabelNow(int now)
         {
             lblCount.Text = now + " / " + _max;
             this.Refresh();
         }
+
+        #region Windows フォーム デザイナーで生成されたコード
+
+        private void InitializeComponent()
+        {
+            this.lblInfo = new System.Windows.Forms.Label();
+            this.prgBar = new System.Windows.Forms.ProgressBar();
+            this.lblCount = new System.Windows.Forms.Label();
+            this.SuspendLayout();
+            // 
+            // lblInfo
+            // 
+            this.lblInfo.Location = new System.Drawing.Point(12, 12);
+            this.lblInfo.Name = "lblInfo";
+            this.lblInfo.Size = new System.Drawing.Size(360, 20);
+            this.lblInfo.TabIndex = 0;
+            this.lblInfo.Text = "データを移行しています。";
+            // 
+            // prgBar
+            // 
+            this.prgBar.Location = new System.Drawing.Point(12, 40);
+            this.prgBar.Name = "prgBar";
+            this.prgBar.Size = new System.Drawing.Size(360, 24);
+            this.prgBar.TabIndex = 1;
+            // 
+            // lblCount
+            // 
+            this.lblCount.Location = new System.Drawing.Point(12, 70);
+            this.lblCount.Name = "lblCount";
+            this.lblCount.Size = new System.Drawing.Size(360, 20);
+            this.lblCount.TabIndex = 2;
+            this.lblCount.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            // 
+            // FormProgress
+            // 
+            this.ClientSize = new System.Drawing.Size(384, 100);
+            this.ControlBox = false;
+            this.Controls.Add(this.lblInfo);
+            this.Controls.Add(this.prgBar);
+            this.Controls.Add(this.lblCount);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.Name = "FormProgress";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "データ移行";
+            this.Shown += new System.EventHandler(this.FormProgress_Shown);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
     }
 }

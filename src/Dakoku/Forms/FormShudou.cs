@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using jp.dip.pellara.Dakoku.Com;
 using jp.dip.pellara.Dakoku.Data;
@@ -11,29 +10,26 @@ namespace jp.dip.pellara.Dakoku.Forms
     /// </summary>
     public class FormShudou : SubFormBase
     {
+        private Label lbl1;
         private DateTimePicker dtpDate;
         private DateTimePicker dtpTime;
+        private Label lbl2;
         private ComboBox cmbKind;
         private Button btnOK;
         private Button btnClose;
 
+        /// <summary>
+        /// 画面区分を指定して画面を作成する
+        /// </summary>
+        /// <param name="screenType">画面区分</param>
         public FormShudou(int screenType) : base(screenType)
         {
-            Label lbl1 = new Label() { Name = "lbl1", Location = new Point(12, 15), Size = new Size(80, 20), Text = "打刻日時" };
-            this.dtpDate = new DateTimePicker() { Name = "dtpDate", Location = new Point(96, 12), Size = new Size(130, 23), Format = DateTimePickerFormat.Short };
-            this.dtpTime = new DateTimePicker() { Name = "dtpTime", Location = new Point(232, 12), Size = new Size(110, 23), Format = DateTimePickerFormat.Time, ShowUpDown = true };
-            Label lbl2 = new Label() { Name = "lbl2", Location = new Point(12, 48), Size = new Size(80, 20), Text = "区分" };
-            this.cmbKind = new ComboBox() { Name = "cmbKind", Location = new Point(96, 45), Size = new Size(130, 23), DropDownStyle = ComboBoxStyle.DropDownList };
-            this.btnOK = new Button() { Name = "btnOK", Text = "登録", Location = new Point(142, 85), Size = new Size(96, 30) };
-            this.btnClose = new Button() { Name = "btnClose", Text = "終了", Location = new Point(246, 85), Size = new Size(96, 30), DialogResult = DialogResult.Cancel };
-            this.btnOK.Click += new EventHandler(this.btnOK_Click);
-            this.Controls.AddRange(new Control[] { lbl1, dtpDate, dtpTime, lbl2, cmbKind, btnOK, btnClose });
-            this.CancelButton = btnClose;
-            this.ClientSize = new Size(354, 127);
-            this.Text = "手動打刻";
-            this.Load += new EventHandler(this.FormShudou_Load);
+            InitializeComponent();
         }
 
+        /// <summary>
+        /// 画面ロード：区分と日時の初期値を設定する
+        /// </summary>
         private void FormShudou_Load(object sender, EventArgs e)
         {
             if (!commit)
@@ -51,7 +47,8 @@ namespace jp.dip.pellara.Dakoku.Forms
             }
             cmbKind.DisplayMember = "meisyo";
             cmbKind.SelectedIndex = 0;
-            DateTime min = DateTime.MinValue, max = DateTime.MaxValue;
+            DateTime min = DateTime.MinValue;
+            DateTime max = DateTime.MaxValue;
             new CDbConfig().GetDakokuDateSpan(ref min, ref max);
             dtpDate.MinDate = min;
             dtpDate.MaxDate = DateTime.Today;
@@ -59,6 +56,9 @@ namespace jp.dip.pellara.Dakoku.Forms
             dtpTime.Value = DateTime.Now;
         }
 
+        /// <summary>
+        /// 登録ボタン：指定の日時と区分で打刻する
+        /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
             CDakokuInfo objDakoku = new CDakokuInfo();
@@ -72,18 +72,118 @@ namespace jp.dip.pellara.Dakoku.Forms
             int kind = ((CDbConfig.MeisyoInfo)cmbKind.SelectedItem).meisyo_id;
 
             if (commit)
+            {
                 objDakoku.BeginTransaction();
+            }
             if (!objDakoku.SetDakokuWithUpdFg(userId, kind, dakokuTime))
             {
                 if (commit)
+                {
                     objDakoku.Rollback();
+                }
                 MessageBox.Show(this, "同じ日時の打刻が既に登録されています。", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
+            string sMsg = "反映";
             if (commit)
+            {
                 objDakoku.Commit();
-            MessageBox.Show(this, (commit ? "登録" : "反映") + "しました。", Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                sMsg = "登録";
+            }
+            MessageBox.Show(this, sMsg + "しました。", Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
             DialogResult = DialogResult.OK;
         }
+
+        #region Windows フォーム デザイナーで生成されたコード
+
+        private void InitializeComponent()
+        {
+            this.lbl1 = new System.Windows.Forms.Label();
+            this.dtpDate = new System.Windows.Forms.DateTimePicker();
+            this.dtpTime = new System.Windows.Forms.DateTimePicker();
+            this.lbl2 = new System.Windows.Forms.Label();
+            this.cmbKind = new System.Windows.Forms.ComboBox();
+            this.btnOK = new System.Windows.Forms.Button();
+            this.btnClose = new System.Windows.Forms.Button();
+            this.SuspendLayout();
+            // 
+            // lbl1
+            // 
+            this.lbl1.Location = new System.Drawing.Point(12, 15);
+            this.lbl1.Name = "lbl1";
+            this.lbl1.Size = new System.Drawing.Size(80, 20);
+            this.lbl1.TabIndex = 0;
+            this.lbl1.Text = "打刻日時";
+            // 
+            // dtpDate
+            // 
+            this.dtpDate.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+            this.dtpDate.Location = new System.Drawing.Point(96, 12);
+            this.dtpDate.Name = "dtpDate";
+            this.dtpDate.Size = new System.Drawing.Size(130, 23);
+            this.dtpDate.TabIndex = 1;
+            // 
+            // dtpTime
+            // 
+            this.dtpTime.Format = System.Windows.Forms.DateTimePickerFormat.Time;
+            this.dtpTime.Location = new System.Drawing.Point(232, 12);
+            this.dtpTime.Name = "dtpTime";
+            this.dtpTime.ShowUpDown = true;
+            this.dtpTime.Size = new System.Drawing.Size(110, 23);
+            this.dtpTime.TabIndex = 2;
+            // 
+            // lbl2
+            // 
+            this.lbl2.Location = new System.Drawing.Point(12, 48);
+            this.lbl2.Name = "lbl2";
+            this.lbl2.Size = new System.Drawing.Size(80, 20);
+            this.lbl2.TabIndex = 3;
+            this.lbl2.Text = "区分";
+            // 
+            // cmbKind
+            // 
+            this.cmbKind.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbKind.Location = new System.Drawing.Point(96, 45);
+            this.cmbKind.Name = "cmbKind";
+            this.cmbKind.Size = new System.Drawing.Size(130, 23);
+            this.cmbKind.TabIndex = 4;
+            // 
+            // btnOK
+            // 
+            this.btnOK.Location = new System.Drawing.Point(142, 85);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new System.Drawing.Size(96, 30);
+            this.btnOK.TabIndex = 5;
+            this.btnOK.Text = "登録";
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
+            // 
+            // btnClose
+            // 
+            this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.btnClose.Location = new System.Drawing.Point(246, 85);
+            this.btnClose.Name = "btnClose";
+            this.btnClose.Size = new System.Drawing.Size(96, 30);
+            this.btnClose.TabIndex = 6;
+            this.btnClose.Text = "終了";
+            // 
+            // FormShudou
+            // 
+            this.CancelButton = this.btnClose;
+            this.ClientSize = new System.Drawing.Size(354, 127);
+            this.Controls.Add(this.lbl1);
+            this.Controls.Add(this.dtpDate);
+            this.Controls.Add(this.dtpTime);
+            this.Controls.Add(this.lbl2);
+            this.Controls.Add(this.cmbKind);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnClose);
+            this.Name = "FormShudou";
+            this.Text = "手動打刻";
+            this.Load += new System.EventHandler(this.FormShudou_Load);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
     }
 }
