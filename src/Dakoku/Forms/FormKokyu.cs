@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Drawing;
 using System.Windows.Forms;
 using jp.dip.pellara.Dakoku.Com;
 using jp.dip.pellara.Dakoku.Data;
@@ -15,56 +14,58 @@ namespace jp.dip.pellara.Dakoku.Forms
     {
         private static readonly string[] WEEKS = { "日", "月", "火", "水", "木", "金", "土" };
 
-        private CWeekHoliday _week = new CWeekHoliday();
-        private int _baseId = 0;
-        private bool _saved = false;
         private UTargetLabel utlTarget;
-        private CheckBox[] chkWeek = new CheckBox[7];
+        private Label lblWeek;
+        private CheckBox chkWeek0;
+        private CheckBox chkWeek1;
+        private CheckBox chkWeek2;
+        private CheckBox chkWeek3;
+        private CheckBox chkWeek4;
+        private CheckBox chkWeek5;
+        private CheckBox chkWeek6;
         private DateTimePicker dtpMonth;
         private DataGridView dgvDays;
         private DateTimePicker dtpDay;
         private ComboBox cmbType;
+        private Button btnAdd;
+        private Button btnDel;
         private Button btnOK;
         private Button btnClose;
 
+        /// <summary>
+        /// 毎週の公休日のチェック（日曜から土曜）
+        /// </summary>
+        private CheckBox[] chkWeek;
+
+        /// <summary>
+        /// 公休日へのアクセス
+        /// </summary>
+        private CWeekHoliday _week = new CWeekHoliday();
+
+        /// <summary>
+        /// 対象の公休日設定のID（なければ 0）
+        /// </summary>
+        private int _baseId = 0;
+
+        /// <summary>
+        /// 登録（または反映）を終えたか
+        /// </summary>
+        private bool _saved = false;
+
+        /// <summary>
+        /// 画面区分を指定して画面を作成する
+        /// </summary>
+        /// <param name="screenType">画面区分</param>
         public FormKokyu(int screenType) : base(screenType)
         {
-            this.utlTarget = new UTargetLabel() { Name = "utlTarget", Location = new Point(12, 12), Size = new Size(420, 40), Font = new Font("MS UI Gothic", 14.25F) };
-            Label lblWeek = new Label() { Name = "lblWeek", Location = new Point(12, 62), Size = new Size(110, 20), Text = "毎週の公休日" };
-            this.Controls.AddRange(new Control[] { utlTarget, lblWeek });
-            for (int i = 0; i < 7; i++)
-            {
-                chkWeek[i] = new CheckBox() { Name = "chkWeek" + i, Location = new Point(124 + i * 44, 60), Size = new Size(44, 22), Text = WEEKS[i] };
-                this.Controls.Add(chkWeek[i]);
-            }
-            this.dtpMonth = new DateTimePicker() { Name = "dtpMonth", Location = new Point(12, 92), Size = new Size(110, 23), Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy/MM", ShowUpDown = true };
-            this.dgvDays = new DataGridView()
-            {
-                Name = "dgvDays", Location = new Point(12, 122), Size = new Size(420, 150), ReadOnly = true, AllowUserToAddRows = false,
-                RowHeadersVisible = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, MultiSelect = false,
-            };
-            this.dtpDay = new DateTimePicker() { Name = "dtpDay", Location = new Point(12, 280), Size = new Size(130, 23), Format = DateTimePickerFormat.Short };
-            this.cmbType = new ComboBox() { Name = "cmbType", Location = new Point(148, 280), Size = new Size(90, 23), DropDownStyle = ComboBoxStyle.DropDownList };
-            this.cmbType.Items.AddRange(new object[] { "出勤日", "休日" });
+            InitializeComponent();
             this.cmbType.SelectedIndex = 1;
-            Button btnAdd = new Button() { Name = "btnAdd", Text = "追加", Location = new Point(244, 278), Size = new Size(90, 27) };
-            Button btnDel = new Button() { Name = "btnDel", Text = "削除", Location = new Point(342, 278), Size = new Size(90, 27) };
-            Button btnOK = new Button() { Name = "btnOK", Text = "登録", Location = new Point(240, 316), Size = new Size(92, 30) };
-            Button btnClose = new Button() { Name = "btnClose", Text = "終了", Location = new Point(340, 316), Size = new Size(92, 30) };
-            this.dtpMonth.ValueChanged += delegate { DisplayDays(); };
-            btnAdd.Click += new EventHandler(this.btnAdd_Click);
-            btnDel.Click += new EventHandler(this.btnDel_Click);
-            btnOK.Click += new EventHandler(this.btnOK_Click);
-            btnClose.Click += delegate { Close(); };
-            this.Controls.AddRange(new Control[] { dtpMonth, dgvDays, dtpDay, cmbType, btnAdd, btnDel, btnOK, btnClose });
-            this.ClientSize = new Size(444, 358);
-            this.Text = "公休日設定";
-            this.Load += new EventHandler(this.FormKokyu_Load);
-            this.FormClosed += new FormClosedEventHandler(this.FormKokyu_FormClosed);
-            this.btnOK = btnOK;
-            this.btnClose = btnClose;
+            chkWeek = new CheckBox[] { chkWeek0, chkWeek1, chkWeek2, chkWeek3, chkWeek4, chkWeek5, chkWeek6 };
         }
 
+        /// <summary>
+        /// 画面ロード：毎週の公休日と月の休日・出勤日を表示する
+        /// </summary>
         private void FormKokyu_Load(object sender, EventArgs e)
         {
             if (commit)
@@ -85,6 +86,9 @@ namespace jp.dip.pellara.Dakoku.Forms
             DisplayDays();
         }
 
+        /// <summary>
+        /// 毎週の公休日の一覧
+        /// </summary>
         private DataRowCollection WeekRows()
         {
             WeekHolidayInfo info = new WeekHolidayInfo();
@@ -136,6 +140,17 @@ namespace jp.dip.pellara.Dakoku.Forms
             return _baseId > 0;
         }
 
+        /// <summary>
+        /// 月が変わったら一覧を表示し直す
+        /// </summary>
+        private void dtpMonth_ValueChanged(object sender, EventArgs e)
+        {
+            DisplayDays();
+        }
+
+        /// <summary>
+        /// 追加ボタン：日付を休日か出勤日として登録する（同じ日の登録は置き換える）
+        /// </summary>
         private void btnAdd_Click(object sender, EventArgs e)
         {
             if (!EnsureBase())
@@ -169,6 +184,9 @@ namespace jp.dip.pellara.Dakoku.Forms
             DisplayDays();
         }
 
+        /// <summary>
+        /// 削除ボタン：選択した日付の登録を削除する
+        /// </summary>
         private void btnDel_Click(object sender, EventArgs e)
         {
             if (dgvDays.CurrentRow != null)
@@ -178,15 +196,26 @@ namespace jp.dip.pellara.Dakoku.Forms
             }
         }
 
+        /// <summary>
+        /// 登録ボタン：毎週の公休日を登録する
+        /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
-            string sMsg = commit ? "登録" : "反映";
+            string sMsg = "反映";
+            if (commit)
+            {
+                sMsg = "登録";
+            }
             bool bRet = true;
             bool anyWeek = Array.Exists(chkWeek, c => c.Checked);
             if (anyWeek || _baseId != 0)
             {
                 bRet = EnsureBase();
-                DataRowCollection rows = bRet ? WeekRows() : null;
+                DataRowCollection rows = null;
+                if (bRet)
+                {
+                    rows = WeekRows();
+                }
                 for (int w = 0; bRet && w < 7; w++)
                 {
                     int id = 0;
@@ -201,7 +230,10 @@ namespace jp.dip.pellara.Dakoku.Forms
                     {
                         WeekHolidayInfo info = new WeekHolidayInfo();
                         info.clear();
-                        info.calendar_year = info.calendar_month = info.calendar_day = info.week_count = -1;
+                        info.calendar_year = -1;
+                        info.calendar_month = -1;
+                        info.calendar_day = -1;
+                        info.week_count = -1;
                         info.week = w;
                         info.date_type = 1;
                         info.date_name = WEEKS[w] + "曜日";
@@ -218,19 +250,34 @@ namespace jp.dip.pellara.Dakoku.Forms
             if (bRet)
             {
                 if (commit)
+                {
                     _week.Commit();
+                }
                 MessageBox.Show(this, sMsg + "しました。", Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 DialogResult = DialogResult.OK;
             }
             else
             {
                 if (commit)
+                {
                     _week.Rollback();
+                }
                 MessageBox.Show(this, sMsg + "中に問題が発生したため操作を終了します。\r\nお手数ですが再度登録をお願い致します。", Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 DialogResult = DialogResult.Abort;
             }
         }
 
+        /// <summary>
+        /// 終了ボタン
+        /// </summary>
+        private void btnClose_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        /// <summary>
+        /// 登録せずに閉じたら取り消す
+        /// </summary>
         private void FormKokyu_FormClosed(object sender, FormClosedEventArgs e)
         {
             if (commit && !_saved)
@@ -238,5 +285,211 @@ namespace jp.dip.pellara.Dakoku.Forms
                 _week.Rollback();
             }
         }
+
+        #region Windows フォーム デザイナーで生成されたコード
+
+        private void InitializeComponent()
+        {
+            this.utlTarget = new jp.dip.pellara.Dakoku.ExControl.UTargetLabel();
+            this.lblWeek = new System.Windows.Forms.Label();
+            this.chkWeek0 = new System.Windows.Forms.CheckBox();
+            this.chkWeek1 = new System.Windows.Forms.CheckBox();
+            this.chkWeek2 = new System.Windows.Forms.CheckBox();
+            this.chkWeek3 = new System.Windows.Forms.CheckBox();
+            this.chkWeek4 = new System.Windows.Forms.CheckBox();
+            this.chkWeek5 = new System.Windows.Forms.CheckBox();
+            this.chkWeek6 = new System.Windows.Forms.CheckBox();
+            this.dtpMonth = new System.Windows.Forms.DateTimePicker();
+            this.dgvDays = new System.Windows.Forms.DataGridView();
+            this.dtpDay = new System.Windows.Forms.DateTimePicker();
+            this.cmbType = new System.Windows.Forms.ComboBox();
+            this.btnAdd = new System.Windows.Forms.Button();
+            this.btnDel = new System.Windows.Forms.Button();
+            this.btnOK = new System.Windows.Forms.Button();
+            this.btnClose = new System.Windows.Forms.Button();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvDays)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // utlTarget
+            // 
+            this.utlTarget.Font = new System.Drawing.Font("MS UI Gothic", 14.25F);
+            this.utlTarget.Location = new System.Drawing.Point(12, 12);
+            this.utlTarget.Name = "utlTarget";
+            this.utlTarget.Size = new System.Drawing.Size(420, 40);
+            this.utlTarget.TabIndex = 0;
+            // 
+            // lblWeek
+            // 
+            this.lblWeek.Location = new System.Drawing.Point(12, 62);
+            this.lblWeek.Name = "lblWeek";
+            this.lblWeek.Size = new System.Drawing.Size(110, 20);
+            this.lblWeek.TabIndex = 1;
+            this.lblWeek.Text = "毎週の公休日";
+            // 
+            // chkWeek0
+            // 
+            this.chkWeek0.Location = new System.Drawing.Point(124, 60);
+            this.chkWeek0.Name = "chkWeek0";
+            this.chkWeek0.Size = new System.Drawing.Size(44, 22);
+            this.chkWeek0.TabIndex = 2;
+            this.chkWeek0.Text = "日";
+            // 
+            // chkWeek1
+            // 
+            this.chkWeek1.Location = new System.Drawing.Point(168, 60);
+            this.chkWeek1.Name = "chkWeek1";
+            this.chkWeek1.Size = new System.Drawing.Size(44, 22);
+            this.chkWeek1.TabIndex = 3;
+            this.chkWeek1.Text = "月";
+            // 
+            // chkWeek2
+            // 
+            this.chkWeek2.Location = new System.Drawing.Point(212, 60);
+            this.chkWeek2.Name = "chkWeek2";
+            this.chkWeek2.Size = new System.Drawing.Size(44, 22);
+            this.chkWeek2.TabIndex = 4;
+            this.chkWeek2.Text = "火";
+            // 
+            // chkWeek3
+            // 
+            this.chkWeek3.Location = new System.Drawing.Point(256, 60);
+            this.chkWeek3.Name = "chkWeek3";
+            this.chkWeek3.Size = new System.Drawing.Size(44, 22);
+            this.chkWeek3.TabIndex = 5;
+            this.chkWeek3.Text = "水";
+            // 
+            // chkWeek4
+            // 
+            this.chkWeek4.Location = new System.Drawing.Point(300, 60);
+            this.chkWeek4.Name = "chkWeek4";
+            this.chkWeek4.Size = new System.Drawing.Size(44, 22);
+            this.chkWeek4.TabIndex = 6;
+            this.chkWeek4.Text = "木";
+            // 
+            // chkWeek5
+            // 
+            this.chkWeek5.Location = new System.Drawing.Point(344, 60);
+            this.chkWeek5.Name = "chkWeek5";
+            this.chkWeek5.Size = new System.Drawing.Size(44, 22);
+            this.chkWeek5.TabIndex = 7;
+            this.chkWeek5.Text = "金";
+            // 
+            // chkWeek6
+            // 
+            this.chkWeek6.Location = new System.Drawing.Point(388, 60);
+            this.chkWeek6.Name = "chkWeek6";
+            this.chkWeek6.Size = new System.Drawing.Size(44, 22);
+            this.chkWeek6.TabIndex = 8;
+            this.chkWeek6.Text = "土";
+            // 
+            // dtpMonth
+            // 
+            this.dtpMonth.CustomFormat = "yyyy/MM";
+            this.dtpMonth.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.dtpMonth.Location = new System.Drawing.Point(12, 92);
+            this.dtpMonth.Name = "dtpMonth";
+            this.dtpMonth.ShowUpDown = true;
+            this.dtpMonth.Size = new System.Drawing.Size(110, 23);
+            this.dtpMonth.TabIndex = 9;
+            this.dtpMonth.ValueChanged += new System.EventHandler(this.dtpMonth_ValueChanged);
+            // 
+            // dgvDays
+            // 
+            this.dgvDays.AllowUserToAddRows = false;
+            this.dgvDays.Location = new System.Drawing.Point(12, 122);
+            this.dgvDays.MultiSelect = false;
+            this.dgvDays.Name = "dgvDays";
+            this.dgvDays.ReadOnly = true;
+            this.dgvDays.RowHeadersVisible = false;
+            this.dgvDays.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dgvDays.Size = new System.Drawing.Size(420, 150);
+            this.dgvDays.TabIndex = 10;
+            // 
+            // dtpDay
+            // 
+            this.dtpDay.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+            this.dtpDay.Location = new System.Drawing.Point(12, 280);
+            this.dtpDay.Name = "dtpDay";
+            this.dtpDay.Size = new System.Drawing.Size(130, 23);
+            this.dtpDay.TabIndex = 11;
+            // 
+            // cmbType
+            // 
+            this.cmbType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbType.Items.AddRange(new object[] {
+            "出勤日",
+            "休日"});
+            this.cmbType.Location = new System.Drawing.Point(148, 280);
+            this.cmbType.Name = "cmbType";
+            this.cmbType.Size = new System.Drawing.Size(90, 23);
+            this.cmbType.TabIndex = 12;
+            // 
+            // btnAdd
+            // 
+            this.btnAdd.Location = new System.Drawing.Point(244, 278);
+            this.btnAdd.Name = "btnAdd";
+            this.btnAdd.Size = new System.Drawing.Size(90, 27);
+            this.btnAdd.TabIndex = 13;
+            this.btnAdd.Text = "追加";
+            this.btnAdd.Click += new System.EventHandler(this.btnAdd_Click);
+            // 
+            // btnDel
+            // 
+            this.btnDel.Location = new System.Drawing.Point(342, 278);
+            this.btnDel.Name = "btnDel";
+            this.btnDel.Size = new System.Drawing.Size(90, 27);
+            this.btnDel.TabIndex = 14;
+            this.btnDel.Text = "削除";
+            this.btnDel.Click += new System.EventHandler(this.btnDel_Click);
+            // 
+            // btnOK
+            // 
+            this.btnOK.Location = new System.Drawing.Point(240, 316);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new System.Drawing.Size(92, 30);
+            this.btnOK.TabIndex = 15;
+            this.btnOK.Text = "登録";
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
+            // 
+            // btnClose
+            // 
+            this.btnClose.Location = new System.Drawing.Point(340, 316);
+            this.btnClose.Name = "btnClose";
+            this.btnClose.Size = new System.Drawing.Size(92, 30);
+            this.btnClose.TabIndex = 16;
+            this.btnClose.Text = "終了";
+            this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
+            // 
+            // FormKokyu
+            // 
+            this.ClientSize = new System.Drawing.Size(444, 358);
+            this.Controls.Add(this.utlTarget);
+            this.Controls.Add(this.lblWeek);
+            this.Controls.Add(this.chkWeek0);
+            this.Controls.Add(this.chkWeek1);
+            this.Controls.Add(this.chkWeek2);
+            this.Controls.Add(this.chkWeek3);
+            this.Controls.Add(this.chkWeek4);
+            this.Controls.Add(this.chkWeek5);
+            this.Controls.Add(this.chkWeek6);
+            this.Controls.Add(this.dtpMonth);
+            this.Controls.Add(this.dgvDays);
+            this.Controls.Add(this.dtpDay);
+            this.Controls.Add(this.cmbType);
+            this.Controls.Add(this.btnAdd);
+            this.Controls.Add(this.btnDel);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnClose);
+            this.Name = "FormKokyu";
+            this.Text = "公休日設定";
+            this.Load += new System.EventHandler(this.FormKokyu_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormKokyu_FormClosed);
+            ((System.ComponentModel.ISupportInitialize)(this.dgvDays)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
     }
 }
