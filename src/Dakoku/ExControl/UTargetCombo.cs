@@ -11,6 +11,9 @@ namespace jp.dip.pellara.Dakoku.ExControl
     /// </summary>
     public class UTargetCombo : UserControl
     {
+        /// <summary>
+        /// 選択が変わったときのイベントハンドラ
+        /// </summary>
         public delegate void SelectChangeEventHandler(object sender, EventArgs e);
 
         /// <summary>
@@ -21,25 +24,33 @@ namespace jp.dip.pellara.Dakoku.ExControl
         private ComboBox cmbMain;
         private ComboBox cmbSub;
 
+        /// <summary>
+        /// 自分の対象（最後に追加した選択肢）
+        /// </summary>
+        private DakokuCom.PROFILE_TYPE ownType = DakokuCom.PROFILE_TYPE.PROFILE_TYPE_INIT;
+
+        /// <summary>
+        /// コントロールを作成する
+        /// </summary>
         public UTargetCombo()
         {
-            this.cmbMain = new ComboBox() { Name = "cmbMain" };
-            this.cmbSub = new ComboBox() { Name = "cmbSub" };
-            this.cmbMain.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.cmbSub.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.cmbMain.SetBounds(0, 4, 150, 24);
-            this.cmbSub.SetBounds(156, 4, 120, 24);
-            this.cmbSub.Items.AddRange(new object[] { "使用する", "使用しない" });
+            InitializeComponent();
             this.cmbSub.SelectedIndex = 0;
-            this.cmbMain.SelectedIndexChanged += new EventHandler(this.cmb_SelectedIndexChanged);
-            this.cmbSub.SelectedIndexChanged += new EventHandler(this.cmb_SelectedIndexChanged);
-            this.Controls.Add(this.cmbMain);
-            this.Controls.Add(this.cmbSub);
         }
 
+        /// <summary>
+        /// 対象の選択肢
+        /// </summary>
         private class TargetItem
         {
+            /// <summary>
+            /// 対象区分
+            /// </summary>
             public DakokuCom.PROFILE_TYPE type;
+
+            /// <summary>
+            /// 表示する名前（「全体の設定」など）
+            /// </summary>
             public override string ToString()
             {
                 return GetTargetName(type) + "の設定";
@@ -61,6 +72,9 @@ namespace jp.dip.pellara.Dakoku.ExControl
             return "";
         }
 
+        /// <summary>
+        /// 対象か使用の選択が変わった：自分の対象のときだけ使用を選べる
+        /// </summary>
         private void cmb_SelectedIndexChanged(object sender, EventArgs e)
         {
             this.cmbSub.Enabled = (getTragetSelectValue() == this.ownType);
@@ -69,8 +83,6 @@ namespace jp.dip.pellara.Dakoku.ExControl
                 Changed(this, e);
             }
         }
-
-        private DakokuCom.PROFILE_TYPE ownType = DakokuCom.PROFILE_TYPE.PROFILE_TYPE_INIT;
 
         /// <summary>
         /// 選択肢を追加する（最後に追加したものが自分の対象）
@@ -83,9 +95,14 @@ namespace jp.dip.pellara.Dakoku.ExControl
             }
         }
 
+        /// <summary>
+        /// 選択肢を一つ追加する（自分の対象になる）
+        /// </summary>
         public void addComb(DakokuCom.PROFILE_TYPE type)
         {
-            this.cmbMain.Items.Add(new TargetItem() { type = type });
+            TargetItem item = new TargetItem();
+            item.type = type;
+            this.cmbMain.Items.Add(item);
             this.ownType = type;
         }
 
@@ -105,9 +122,19 @@ namespace jp.dip.pellara.Dakoku.ExControl
             this.cmbMain.SelectedIndex = index;
         }
 
+        /// <summary>
+        /// 使用するかを選択する
+        /// </summary>
         public void changeCmbSubSelection(bool inUse)
         {
-            this.cmbSub.SelectedIndex = inUse ? 0 : 1;
+            if (inUse)
+            {
+                this.cmbSub.SelectedIndex = 0;
+            }
+            else
+            {
+                this.cmbSub.SelectedIndex = 1;
+            }
         }
 
         /// <summary>
@@ -129,5 +156,45 @@ namespace jp.dip.pellara.Dakoku.ExControl
         {
             return this.cmbSub.SelectedIndex == 0;
         }
+
+        #region コンポーネント デザイナーで生成されたコード
+
+        private void InitializeComponent()
+        {
+            this.cmbMain = new System.Windows.Forms.ComboBox();
+            this.cmbSub = new System.Windows.Forms.ComboBox();
+            this.SuspendLayout();
+            // 
+            // cmbMain
+            // 
+            this.cmbMain.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbMain.Location = new System.Drawing.Point(0, 4);
+            this.cmbMain.Name = "cmbMain";
+            this.cmbMain.Size = new System.Drawing.Size(150, 24);
+            this.cmbMain.TabIndex = 0;
+            this.cmbMain.SelectedIndexChanged += new System.EventHandler(this.cmb_SelectedIndexChanged);
+            // 
+            // cmbSub
+            // 
+            this.cmbSub.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbSub.Items.AddRange(new object[] {
+            "使用する",
+            "使用しない"});
+            this.cmbSub.Location = new System.Drawing.Point(156, 4);
+            this.cmbSub.Name = "cmbSub";
+            this.cmbSub.Size = new System.Drawing.Size(120, 24);
+            this.cmbSub.TabIndex = 1;
+            this.cmbSub.SelectedIndexChanged += new System.EventHandler(this.cmb_SelectedIndexChanged);
+            // 
+            // UTargetCombo
+            // 
+            this.Controls.Add(this.cmbMain);
+            this.Controls.Add(this.cmbSub);
+            this.Name = "UTargetCombo";
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
     }
 }

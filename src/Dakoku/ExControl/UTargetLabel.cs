@@ -1,4 +1,3 @@
-using System.Drawing;
 using System.Windows.Forms;
 using jp.dip.pellara.Dakoku.Com;
 
@@ -11,13 +10,12 @@ namespace jp.dip.pellara.Dakoku.ExControl
     {
         private Label lblTarget;
 
+        /// <summary>
+        /// コントロールを作成する
+        /// </summary>
         public UTargetLabel()
         {
-            this.lblTarget = new Label();
-            this.lblTarget.Dock = DockStyle.Fill;
-            this.lblTarget.TextAlign = ContentAlignment.MiddleLeft;
-            this.lblTarget.BorderStyle = BorderStyle.Fixed3D;
-            this.Controls.Add(this.lblTarget);
+            InitializeComponent();
         }
 
         /// <summary>
@@ -29,5 +27,30 @@ namespace jp.dip.pellara.Dakoku.ExControl
         {
             this.lblTarget.Text = "【" + UTargetCombo.GetTargetName(type) + "】 " + name;
         }
+
+        #region コンポーネント デザイナーで生成されたコード
+
+        private void InitializeComponent()
+        {
+            this.lblTarget = new System.Windows.Forms.Label();
+            this.SuspendLayout();
+            // 
+            // lblTarget
+            // 
+            this.lblTarget.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+            this.lblTarget.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lblTarget.Name = "lblTarget";
+            this.lblTarget.TabIndex = 0;
+            this.lblTarget.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // UTargetLabel
+            // 
+            this.Controls.Add(this.lblTarget);
+            this.Name = "UTargetLabel";
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
     }
 }

@@ -207,7 +207,14 @@ namespace jp.dip.pellara.Dakoku.Forms
                 sMsg = "登録";
             }
             bool bRet = true;
-            bool anyWeek = Array.Exists(chkWeek, c => c.Checked);
+            bool anyWeek = false;
+            foreach (CheckBox chk in chkWeek)
+            {
+                if (chk.Checked)
+                {
+                    anyWeek = true;
+                }
+            }
             if (anyWeek || _baseId != 0)
             {
                 bRet = EnsureBase();

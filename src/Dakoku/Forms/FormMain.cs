@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Data;
-using System.Drawing;
 using System.Windows.Forms;
 using jp.dip.pellara.FeLiCa;
 using jp.dip.pellara.Dakoku.Com;
@@ -15,14 +14,24 @@ namespace jp.dip.pellara.Dakoku.Forms
     /// </summary>
     public class FormMain : SubFormBase
     {
-        private Felica felica;
+        private System.ComponentModel.IContainer components = null;
         private Label lblClock;
         private Label lblStatus;
         private Label lblMessage;
-        private Label lblToukei;
         private DataGridView dgvKintai;
+        private DataGridViewTextBoxColumn USER_NAME;
+        private DataGridViewTextBoxColumn GROUP_NAME;
+        private DataGridViewTextBoxColumn MEISYO;
+        private DataGridViewTextBoxColumn DISP_SYUKIN;
+        private DataGridViewTextBoxColumn DISP_TAIKIN;
+        private Label lblToukei;
         private Button btnKanri;
         private Timer timer;
+
+        /// <summary>
+        /// カードリーダー
+        /// </summary>
+        private Felica felica;
 
         //最後に一覧を作り直した分
         private DateTime _lastRefresh = DateTime.MinValue;
@@ -33,6 +42,10 @@ namespace jp.dip.pellara.Dakoku.Forms
         //前回作り直した一覧で休憩中だったユーザー
         private ArrayList _kyukeiUsers = new ArrayList();
 
+        /// <summary>
+        /// 画面区分を指定して画面を作成する
+        /// </summary>
+        /// <param name="screenType">画面区分</param>
         public FormMain(int screenType) : base(screenType)
         {
             InitializeComponent();
@@ -40,42 +53,9 @@ namespace jp.dip.pellara.Dakoku.Forms
             AddSystemMenu();
         }
 
-        private void InitializeComponent()
-        {
-            this.lblClock = new Label() { Name = "lblClock", Font = new Font("MS UI Gothic", 24F), Location = new Point(12, 9), Size = new Size(560, 40) };
-            this.lblStatus = new Label() { Name = "lblStatus", Font = new Font("MS UI Gothic", 14F), Location = new Point(12, 55), Size = new Size(760, 44), ForeColor = Color.Navy };
-            this.lblMessage = new Label() { Name = "lblMessage", Font = new Font("MS UI Gothic", 18F), Location = new Point(12, 100), Size = new Size(760, 40), ForeColor = Color.DarkRed };
-            this.dgvKintai = new DataGridView()
-            {
-                Name = "dgvKintai", Location = new Point(12, 145), Size = new Size(760, 340), ReadOnly = true,
-                AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = false,
-                SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoGenerateColumns = false,
-                Font = new Font("MS UI Gothic", 12F),
-            };
-            AddColumn("USER_NAME", "氏名", 240);
-            AddColumn("GROUP_NAME", "所属", 170);
-            AddColumn("MEISYO", "状態", 110);
-            AddColumn("DISP_SYUKIN", "出勤", 110);
-            AddColumn("DISP_TAIKIN", "退勤", 110);
-            this.lblToukei = new Label() { Name = "lblToukei", Font = new Font("MS UI Gothic", 12F), Location = new Point(12, 495), Size = new Size(620, 50) };
-            this.btnKanri = new Button() { Name = "btnKanri", Text = "管理者メニュー", Location = new Point(642, 495), Size = new Size(130, 40) };
-            this.btnKanri.Click += new EventHandler(this.btnKanri_Click);
-            this.timer = new Timer() { Interval = 1000 };
-            this.timer.Tick += new EventHandler(this.timer_Tick);
-
-            this.ClientSize = new Size(784, 550);
-            this.Controls.AddRange(new Control[] { lblClock, lblStatus, lblMessage, dgvKintai, lblToukei, btnKanri });
-            this.Text = "打刻";
-            this.StartPosition = FormStartPosition.CenterScreen;
-            this.Load += new EventHandler(this.FormMain_Load);
-            this.FormClosed += new FormClosedEventHandler(this.FormMain_FormClosed);
-        }
-
-        private void AddColumn(string name, string header, int width)
-        {
-            this.dgvKintai.Columns.Add(new DataGridViewTextBoxColumn() { DataPropertyName = name, Name = name, HeaderText = header, Width = width });
-        }
-
+        /// <summary>
+        /// 画面ロード：出勤者一覧・時計を表示し、カードの読み取りと時計を始める
+        /// </summary>
         private void FormMain_Load(object sender, EventArgs e)
         {
             this.lblStatus.Text = DakokuCom.MSG_FELICA_SET;
@@ -110,28 +90,61 @@ namespace jp.dip.pellara.Dakoku.Forms
             felica.FelicaSystemReturn -= new SysDelegate(felicaSystemReturn);
         }
 
+        /// <summary>
+        /// カードが変わった（画面のスレッドで打刻する）
+        /// </summary>
         private void felicaChange(string idm)
         {
             if (this.IsHandleCreated)
             {
-                this.BeginInvoke((MethodInvoker)delegate { Touch(idm, DateTime.Now); });
+                this.BeginInvoke(new EventDelegate(TouchNow), idm);
             }
         }
 
+        /// <summary>
+        /// カードリーダーのエラー
+        /// </summary>
         private void felicaErr()
         {
             if (this.IsHandleCreated)
             {
-                this.BeginInvoke((MethodInvoker)delegate { this.lblStatus.Text = DakokuCom.MSG_FELICA_ERR; });
+                this.BeginInvoke(new MethodInvoker(ShowFelicaErr));
             }
         }
 
+        /// <summary>
+        /// カードリーダーの復帰
+        /// </summary>
         private void felicaSystemReturn()
         {
             if (this.IsHandleCreated)
             {
-                this.BeginInvoke((MethodInvoker)delegate { this.lblStatus.Text = DakokuCom.MSG_FELICA_SET; });
+                this.BeginInvoke(new MethodInvoker(ShowFelicaSet));
             }
+        }
+
+        /// <summary>
+        /// カードリーダーのエラーを表示する
+        /// </summary>
+        private void ShowFelicaErr()
+        {
+            this.lblStatus.Text = DakokuCom.MSG_FELICA_ERR;
+        }
+
+        /// <summary>
+        /// カードを待っていることを表示する
+        /// </summary>
+        private void ShowFelicaSet()
+        {
+            this.lblStatus.Text = DakokuCom.MSG_FELICA_SET;
+        }
+
+        /// <summary>
+        /// 今の時刻で打刻する
+        /// </summary>
+        private void TouchNow(string idm)
+        {
+            Touch(idm, DateTime.Now);
         }
         #endregion
 
@@ -184,9 +197,22 @@ namespace jp.dip.pellara.Dakoku.Forms
             CSoundInfo objSound = new CSoundInfo();
             objSound.GetAllMySoundInfo(ref user, ref sound);
 
-            string msg = kind == DakokuCom.KINTAI_SHUKIN ? (blFirst ? sound.strMsg_in_1st : sound.strMsg_in_2nd) : sound.strMsg_out;
+            string msg = sound.strMsg_out;
+            string wave = sound.strWave_out;
+            if (kind == DakokuCom.KINTAI_SHUKIN)
+            {
+                wave = sound.strWave_in;
+                if (blFirst)
+                {
+                    msg = sound.strMsg_in_1st;
+                }
+                else
+                {
+                    msg = sound.strMsg_in_2nd;
+                }
+            }
             this.lblMessage.Text = user.user_name + "さん　" + GetStateName(kind) + " " + now.ToString("HH:mm") + "　" + msg;
-            objSound.Play(kind == DakokuCom.KINTAI_SHUKIN ? sound.strWave_in : sound.strWave_out);
+            objSound.Play(wave);
 
             RefreshKintai(false);
         }
@@ -246,11 +272,17 @@ namespace jp.dip.pellara.Dakoku.Forms
             this.lblToukei.Text = string.Join("　", (string[])msgs.ToArray(typeof(string)));
         }
 
+        /// <summary>
+        /// 時計を表示する
+        /// </summary>
         private void ShowClock()
         {
             this.lblClock.Text = DateTime.Now.ToString("yyyy/MM/dd (ddd) HH:mm:ss", new System.Globalization.CultureInfo("ja-JP"));
         }
 
+        /// <summary>
+        /// 毎秒：時計、一分ごとの一覧と自動バックアップ、日付が変わったらライセンスの警告
+        /// </summary>
         private void timer_Tick(object sender, EventArgs e)
         {
             ShowClock();
@@ -334,15 +366,9 @@ namespace jp.dip.pellara.Dakoku.Forms
             this.timer.Start();
         }
 
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-            {
-                this.timer.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
+        /// <summary>
+        /// 閉じたら時計とカードの読み取りを止める
+        /// </summary>
         private void FormMain_FormClosed(object sender, FormClosedEventArgs e)
         {
             this.timer.Stop();
@@ -351,5 +377,162 @@ namespace jp.dip.pellara.Dakoku.Forms
                 StopFelica();
             }
         }
+
+        /// <summary>
+        /// 使用中のリソースをすべてクリーンアップする
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows フォーム デザイナーで生成されたコード
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.lblClock = new System.Windows.Forms.Label();
+            this.lblStatus = new System.Windows.Forms.Label();
+            this.lblMessage = new System.Windows.Forms.Label();
+            this.dgvKintai = new System.Windows.Forms.DataGridView();
+            this.USER_NAME = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.GROUP_NAME = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.MEISYO = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.DISP_SYUKIN = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.DISP_TAIKIN = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.lblToukei = new System.Windows.Forms.Label();
+            this.btnKanri = new System.Windows.Forms.Button();
+            this.timer = new System.Windows.Forms.Timer(this.components);
+            ((System.ComponentModel.ISupportInitialize)(this.dgvKintai)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // lblClock
+            // 
+            this.lblClock.Font = new System.Drawing.Font("MS UI Gothic", 24F);
+            this.lblClock.Location = new System.Drawing.Point(12, 9);
+            this.lblClock.Name = "lblClock";
+            this.lblClock.Size = new System.Drawing.Size(560, 40);
+            this.lblClock.TabIndex = 0;
+            // 
+            // lblStatus
+            // 
+            this.lblStatus.Font = new System.Drawing.Font("MS UI Gothic", 14F);
+            this.lblStatus.ForeColor = System.Drawing.Color.Navy;
+            this.lblStatus.Location = new System.Drawing.Point(12, 55);
+            this.lblStatus.Name = "lblStatus";
+            this.lblStatus.Size = new System.Drawing.Size(760, 44);
+            this.lblStatus.TabIndex = 1;
+            // 
+            // lblMessage
+            // 
+            this.lblMessage.Font = new System.Drawing.Font("MS UI Gothic", 18F);
+            this.lblMessage.ForeColor = System.Drawing.Color.DarkRed;
+            this.lblMessage.Location = new System.Drawing.Point(12, 100);
+            this.lblMessage.Name = "lblMessage";
+            this.lblMessage.Size = new System.Drawing.Size(760, 40);
+            this.lblMessage.TabIndex = 2;
+            // 
+            // dgvKintai
+            // 
+            this.dgvKintai.AllowUserToAddRows = false;
+            this.dgvKintai.AllowUserToDeleteRows = false;
+            this.dgvKintai.AutoGenerateColumns = false;
+            this.dgvKintai.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.USER_NAME,
+            this.GROUP_NAME,
+            this.MEISYO,
+            this.DISP_SYUKIN,
+            this.DISP_TAIKIN});
+            this.dgvKintai.Font = new System.Drawing.Font("MS UI Gothic", 12F);
+            this.dgvKintai.Location = new System.Drawing.Point(12, 145);
+            this.dgvKintai.Name = "dgvKintai";
+            this.dgvKintai.ReadOnly = true;
+            this.dgvKintai.RowHeadersVisible = false;
+            this.dgvKintai.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dgvKintai.Size = new System.Drawing.Size(760, 340);
+            this.dgvKintai.TabIndex = 3;
+            // 
+            // USER_NAME
+            // 
+            this.USER_NAME.DataPropertyName = "USER_NAME";
+            this.USER_NAME.HeaderText = "氏名";
+            this.USER_NAME.Name = "USER_NAME";
+            this.USER_NAME.Width = 240;
+            // 
+            // GROUP_NAME
+            // 
+            this.GROUP_NAME.DataPropertyName = "GROUP_NAME";
+            this.GROUP_NAME.HeaderText = "所属";
+            this.GROUP_NAME.Name = "GROUP_NAME";
+            this.GROUP_NAME.Width = 170;
+            // 
+            // MEISYO
+            // 
+            this.MEISYO.DataPropertyName = "MEISYO";
+            this.MEISYO.HeaderText = "状態";
+            this.MEISYO.Name = "MEISYO";
+            this.MEISYO.Width = 110;
+            // 
+            // DISP_SYUKIN
+            // 
+            this.DISP_SYUKIN.DataPropertyName = "DISP_SYUKIN";
+            this.DISP_SYUKIN.HeaderText = "出勤";
+            this.DISP_SYUKIN.Name = "DISP_SYUKIN";
+            this.DISP_SYUKIN.Width = 110;
+            // 
+            // DISP_TAIKIN
+            // 
+            this.DISP_TAIKIN.DataPropertyName = "DISP_TAIKIN";
+            this.DISP_TAIKIN.HeaderText = "退勤";
+            this.DISP_TAIKIN.Name = "DISP_TAIKIN";
+            this.DISP_TAIKIN.Width = 110;
+            // 
+            // lblToukei
+            // 
+            this.lblToukei.Font = new System.Drawing.Font("MS UI Gothic", 12F);
+            this.lblToukei.Location = new System.Drawing.Point(12, 495);
+            this.lblToukei.Name = "lblToukei";
+            this.lblToukei.Size = new System.Drawing.Size(620, 50);
+            this.lblToukei.TabIndex = 4;
+            // 
+            // btnKanri
+            // 
+            this.btnKanri.Location = new System.Drawing.Point(642, 495);
+            this.btnKanri.Name = "btnKanri";
+            this.btnKanri.Size = new System.Drawing.Size(130, 40);
+            this.btnKanri.TabIndex = 5;
+            this.btnKanri.Text = "管理者メニュー";
+            this.btnKanri.Click += new System.EventHandler(this.btnKanri_Click);
+            // 
+            // timer
+            // 
+            this.timer.Interval = 1000;
+            this.timer.Tick += new System.EventHandler(this.timer_Tick);
+            // 
+            // FormMain
+            // 
+            this.ClientSize = new System.Drawing.Size(784, 550);
+            this.Controls.Add(this.lblClock);
+            this.Controls.Add(this.lblStatus);
+            this.Controls.Add(this.lblMessage);
+            this.Controls.Add(this.dgvKintai);
+            this.Controls.Add(this.lblToukei);
+            this.Controls.Add(this.btnKanri);
+            this.Name = "FormMain";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "打刻";
+            this.Load += new System.EventHandler(this.FormMain_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormMain_FormClosed);
+            ((System.ComponentModel.ISupportInitialize)(this.dgvKintai)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
     }
 }
