@@ -194,7 +194,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 			this.btnPrev.Location = new System.Drawing.Point(13, 41);
 			this.btnPrev.Margin = new System.Windows.Forms.Padding(4);
 			this.btnPrev.Name = "btnPrev";
-			this.btnPrev.Size = new System.Drawing.Size(60, 23);
+			this.btnPrev.Size = new System.Drawing.Size(60, 25);
 			this.btnPrev.TabIndex = 1;
 			this.btnPrev.Text = "前月";
 			this.btnPrev.UseVisualStyleBackColor = true;
@@ -205,7 +205,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 			this.btnNext.Location = new System.Drawing.Point(190, 41);
 			this.btnNext.Margin = new System.Windows.Forms.Padding(4);
 			this.btnNext.Name = "btnNext";
-			this.btnNext.Size = new System.Drawing.Size(60, 23);
+			this.btnNext.Size = new System.Drawing.Size(60, 25);
 			this.btnNext.TabIndex = 3;
 			this.btnNext.Text = "次月";
 			this.btnNext.UseVisualStyleBackColor = true;
@@ -568,7 +568,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 			// 
 			this.btnOutDir.Location = new System.Drawing.Point(321, 76);
 			this.btnOutDir.Name = "btnOutDir";
-			this.btnOutDir.Size = new System.Drawing.Size(49, 23);
+			this.btnOutDir.Size = new System.Drawing.Size(49, 25);
 			this.btnOutDir.TabIndex = 8;
 			this.btnOutDir.Text = "参照";
 			this.btnOutDir.UseVisualStyleBackColor = true;
