@@ -107,12 +107,13 @@ namespace jp.dip.pellara.Dakoku.Tests
         }
 
         [Fact]
-        public void TheScreensOfTheAdminMenuAndOfTheUserAndGroupDialogsAreDisposedOnceClosed()
+        public void TheScreensOfTheAdminMenuAndOfTheUserGroupAndOutputDialogsAreDisposedOnceClosed()
         {
             List<Form> opened = new List<Form>();
             using (FormManage manage = new FormManage())
             using (FormAddUser user = new FormAddUser((int)MDIMenuEntry.Kanri_Task_User_Add))
             using (FormAddGroup group = new FormAddGroup((int)MDIMenuEntry.Kanri_Task_Group_Add))
+            using (FormOutPut output = new FormOutPut())
             {
                 manage.Show();
                 opened.AddRange(OpenAndCancel(manage, "btnAddUser", "btnUpdateUser", "btnAddGroup", "btnUpdGroup", "btnDakokuEdit", "btnKyukei", "btnCalender", "btnCommon"));
@@ -120,10 +121,13 @@ namespace jp.dip.pellara.Dakoku.Tests
                 opened.AddRange(OpenAndCancel(user, "btnAddShozoku", "btnShime", "btnSyukei", "btnkyukei", "btnKokyu"));
                 group.Show();
                 opened.AddRange(OpenAndCancel(group, "btnSoundMsg", "btnShime", "btnSyukei", "btnkyukei", "btnKokyu"));
-                Assert.Equal(18, opened.Count);
+                output.Show();
+                opened.AddRange(OpenAndCancel(output, "btnShime", "btnSyukei", "btnKinmu"));
+                Assert.Equal(21, opened.Count);
                 Assert.All(opened, f => Assert.True(f.IsDisposed, f.GetType().Name));
                 GC.Collect();
                 GC.WaitForPendingFinalizers();
+                output.Close();
                 group.Close();
                 user.Close();
                 manage.Close();

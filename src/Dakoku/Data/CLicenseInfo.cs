@@ -225,6 +225,7 @@ namespace jp.dip.pellara.Dakoku.Data
 
                 FormHelp frm = new FormHelp(sb.ToString(), ds.Tables["GET_LICENSE_HELPINFO"].Rows[0]["DETAIL_INFO"].ToString(), ds.Tables["GET_LICENSE_HELPINFO"].Rows[0]["DETAIL_INFO2"].ToString());
                 frm.ShowDialog();
+                frm.Dispose();
 
             }
 

@@ -446,7 +446,9 @@ namespace jp.dip.pellara.Dakoku.ExControl
             frm.ShiftInfo = this._shift_info;
             frm.SetLimit(min_date, prev_kbn, max_date, next_kbn);
 
-            if (frm.ShowDialog() == DialogResult.OK)
+            DialogResult dr = frm.ShowDialog();
+            frm.Dispose();
+            if (dr == DialogResult.OK)
             {
                 // A shift_id of 0 returned from the editor means the shift was deleted there.
                 if (frm.ShiftInfo.shift_id == 0)

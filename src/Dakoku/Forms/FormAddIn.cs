@@ -36,6 +36,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             frmLicense.DataSource = ds;          //データを設定
 
             frmLicense.ShowDialog(this);
+            frmLicense.Dispose();
             // ShowDialog blocks until the license dialog closes, so the data set is no longer in
             // use when it is disposed here.
             ds.Dispose();

@@ -426,6 +426,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             // transaction, so it is saved or discarded along with the other edits.
             objForm.commit = false;
             objForm.ShowDialog(this);
+            objForm.Dispose();
 
             this.DisplyList();
         }

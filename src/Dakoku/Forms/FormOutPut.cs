@@ -789,6 +789,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         {
             FormSimebi frmSub = new FormSimebi(257);
             frmSub.ShowDialog(this);
+            frmSub.Dispose();
         }
 
         /// <summary>
@@ -798,6 +799,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         {
             FormSyukeiSetting frmSub = new FormSyukeiSetting(273);
             frmSub.ShowDialog(this);
+            frmSub.Dispose();
         }
 
         /// <summary>
@@ -808,6 +810,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             FormTaiseiSet frmSub = new FormTaiseiSet(256);
             frmSub.commit = true;
             frmSub.ShowDialog(this);
+            frmSub.Dispose();
         }
 
         /// <summary>
