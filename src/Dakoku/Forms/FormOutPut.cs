@@ -1710,13 +1710,17 @@ namespace jp.dip.pellara.Dakoku.Forms
         /// </summary>
         private int setProgress(int maximum, int value)
         {
-            int before = 0;
-            this.Invoke(new MethodInvoker(delegate
-            {
-                before = this.prgOutput.Value;
-                this.prgOutput.Maximum = maximum;
-                this.prgOutput.Value = value;
-            }));
+            return (int)this.Invoke(new EventSetProgress(setProgressBar), maximum, value);
+        }
+
+        /// <summary>
+        /// プログレスバーの範囲と値を設定し、設定前の値を返す（画面のスレッドで呼ぶ）
+        /// </summary>
+        private int setProgressBar(int maximum, int value)
+        {
+            int before = this.prgOutput.Value;
+            this.prgOutput.Maximum = maximum;
+            this.prgOutput.Value = value;
             return before;
         }
 
@@ -1857,6 +1861,11 @@ namespace jp.dip.pellara.Dakoku.Forms
         /// 出力終了イベント
         /// </summary>
         private delegate void EventEndOutput ();
+
+        /// <summary>
+        /// プログレスバーの範囲と値を設定するデリゲート
+        /// </summary>
+        private delegate int EventSetProgress(int maximum, int value);
 
         #endregion
 
