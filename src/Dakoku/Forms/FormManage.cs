@@ -418,7 +418,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             btnBkUp.Font = new System.Drawing.Font("MS UI Gothic", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
             btnBkUp.Location = new System.Drawing.Point(24, 28);
             btnBkUp.Name = "btnBkUp";
-            btnBkUp.Size = new System.Drawing.Size(165, 45);
+            btnBkUp.Size = new System.Drawing.Size(185, 45);
             btnBkUp.TabIndex = 1;
             btnBkUp.Text = "バックアップ・リストア";
             btnBkUp.UseVisualStyleBackColor = true;
