@@ -11,6 +11,27 @@ namespace jp.dip.pellara.Dakoku.Tests
 {
     public class OutputTests : TestDb
     {
+        /// <summary>
+        /// Outputs November 2026 into a new folder through the output screen and returns the
+        /// folder of the run.
+        /// </summary>
+        private static string Output(bool excel2007)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "dakoku-output-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            using (FormOutPut output = new FormOutPut())
+            {
+                output.Show();
+                Find<DateTimePicker>(output, "dtpOutYM").Value = new DateTime(2026, 11, 1);
+                Find<TextBox>(output, "txtOutDir").Text = dir;
+                Find<CheckBox>(output, "chkExcel2007").Checked = excel2007;
+                // the confirmation, then "出力しました。" at the end of the output's thread
+                Click(output, "btnOk", DialogResult.OK, 2);
+                Assert.Equal(DialogResult.OK, output.DialogResult);
+            }
+            return Directory.GetDirectories(dir).Single();
+        }
+
         [Fact]
         public void TheMonthlyOutputWritesAFilePerUserOverEachUsersClosingPeriod()
         {
@@ -28,19 +49,7 @@ namespace jp.dip.pellara.Dakoku.Tests
                 dakoku.SetDakoku(user, new DateTime(2026, 11, 10, 17, 30, 0));
             }
 
-            string dir = Path.Combine(Path.GetTempPath(), "dakoku-output-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            using (FormOutPut output = new FormOutPut())
-            {
-                output.Show();
-                Find<DateTimePicker>(output, "dtpOutYM").Value = new DateTime(2026, 11, 1);
-                Find<TextBox>(output, "txtOutDir").Text = dir;
-                // the confirmation, then "出力しました。" at the end of the output's thread
-                Click(output, "btnOk", DialogResult.OK, 2);
-                Assert.Equal(DialogResult.OK, output.DialogResult);
-            }
-
-            string run = Directory.GetDirectories(dir).Single();
+            string run = Output(false);
             string first = File.ReadAllText(Path.Combine(run, "1_山田.xls"));
             string second = File.ReadAllText(Path.Combine(run, "営業", "2_佐藤.xls"));
             // 山田 closes on the 15th: 10/16 to 11/15; 佐藤 at the month's end: 11/1 to 11/30
@@ -61,18 +70,7 @@ namespace jp.dip.pellara.Dakoku.Tests
             new CDakokuInfo().SetDakoku(a, new DateTime(2026, 11, 10, 18, 0, 0));
             for (int i = 0; i < 10; i++)
             {
-                string dir = Path.Combine(Path.GetTempPath(), "dakoku-output-" + Guid.NewGuid().ToString("N"));
-                Directory.CreateDirectory(dir);
-                using (FormOutPut output = new FormOutPut())
-                {
-                    output.Show();
-                    Find<DateTimePicker>(output, "dtpOutYM").Value = new DateTime(2026, 11, 1);
-                    Find<TextBox>(output, "txtOutDir").Text = dir;
-                    Find<CheckBox>(output, "chkExcel2007").Checked = true;
-                    Click(output, "btnOk", DialogResult.OK, 2);
-                    Assert.Equal(DialogResult.OK, output.DialogResult);
-                }
-                string file = File.ReadAllText(Path.Combine(Directory.GetDirectories(dir).Single(), "1_山田.mht"));
+                string file = File.ReadAllText(Path.Combine(Output(true), "1_山田.mht"));
                 Assert.Contains("Content-Type: text/html; charset=\"shift_jis\"\r\n\r\n<html", file);
                 // the break total sums the break cells of the day rows (their date in column A)
                 // only, not those of their detail rows
