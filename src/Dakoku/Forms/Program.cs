@@ -96,6 +96,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                 {//ユーザーが登録されていないとき（初回登録時）
                     FormAddUser _addUserForm = new FormAddUser(1, DakokuCom.SCREEN_TYPE_SUB | DakokuCom.SCREEN_TYPE_KANRI | DakokuCom.SCREEN_TYPE_ADD);
                     _addUserForm.ShowDialog();
+                    _addUserForm.Dispose();
                 }
                 else
                 {//初期化後再登録時
@@ -109,6 +110,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                         FormAddUser _addUserForm = new FormAddUser(1, DakokuCom.SCREEN_TYPE_SUB | DakokuCom.SCREEN_TYPE_KANRI | DakokuCom.SCREEN_TYPE_UPD);
                         _addUserForm.userId = _userId;
                         _addUserForm.ShowDialog();
+                        _addUserForm.Dispose();
                     }
                 }
 
@@ -121,6 +123,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 
                     FormMain _mainForm = new FormMain(DakokuCom.SCREEN_TYPE_MAIN);
                     _mainForm.ShowDialog();
+                    _mainForm.Dispose();
                     _mainForm = null;
                 }
             }
@@ -132,8 +135,10 @@ namespace jp.dip.pellara.Dakoku.Forms
                     FormDakokuEdit _Edit = new FormDakokuEdit(DakokuCom.SCREEN_TYPE_SUB | DakokuCom.SCREEN_TYPE_SEL);
                     _Edit.userId = _chkForm.userId;
                     _Edit.ShowDialog();
+                    _Edit.Dispose();
                     _Edit = null;
                 }
+                _chkForm.Dispose();
             }
 
             //後処理
