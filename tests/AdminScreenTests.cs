@@ -74,6 +74,15 @@ namespace jp.dip.pellara.Dakoku.Tests
                 Assert.Equal("休憩", ds.Tables[0].Rows[0]["MEISYO"]);
                 WaitFor(() => System.IO.File.GetLastAccessTime(wave).Year > 2000);
                 Assert.NotEqual(2000, System.IO.File.GetLastAccessTime(wave).Year);
+
+                // clocked out and in again within the minute, he goes back on break at the
+                // minute's rebuild, and the sound plays again
+                main.Touch("0102030405060708", DateTime.Now);
+                main.Touch("0102030405060708", DateTime.Now.AddSeconds(1));
+                System.IO.File.SetLastAccessTime(wave, new DateTime(2000, 1, 1));
+                typeof(FormMain).GetField("_lastRefresh", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(main, DateTime.MinValue);
+                WaitFor(() => System.IO.File.GetLastAccessTime(wave).Year > 2000);
+                Assert.NotEqual(2000, System.IO.File.GetLastAccessTime(wave).Year);
                 main.Close();
             }
         }

@@ -39,7 +39,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         private DateTime _lastLicenseCheck = DateTime.Today;
         //最後に自動バックアップした日
         private DateTime _lastBackUp = DateTime.MinValue;
-        //前回作り直した一覧で休憩中だったユーザー
+        //前回表示した一覧で休憩中だったユーザー
         private ArrayList _kyukeiUsers = new ArrayList();
 
         /// <summary>
@@ -251,22 +251,19 @@ namespace jp.dip.pellara.Dakoku.Forms
                 view.Sort = "SYUKIN_MAX_TIME DESC";
             }
             this.dgvKintai.DataSource = view;
-            if (rebuild)
+            //休憩中のユーザーを覚え、作り直しで新たに休憩に入ったユーザーがいれば休憩の音を鳴らす
+            ArrayList kyukei = new ArrayList();
+            bool blNew = false;
+            foreach (DataRow dr in ds.Tables["GET_USER_KINTA_LIST"].Select("DIV_WORK = " + DakokuCom.KINTAI_KYUKEI))
             {
-                //新たに休憩に入ったユーザーがいれば休憩の音を鳴らす
-                ArrayList kyukei = new ArrayList();
-                bool blNew = false;
-                foreach (DataRow dr in ds.Tables["GET_USER_KINTA_LIST"].Select("DIV_WORK = " + DakokuCom.KINTAI_KYUKEI))
-                {
-                    kyukei.Add(dr["USER_ID"]);
-                    blNew |= !_kyukeiUsers.Contains(dr["USER_ID"]);
-                }
-                if (blNew)
-                {
-                    new CSoundInfo().PlayRestSound();
-                }
-                _kyukeiUsers = kyukei;
+                kyukei.Add(dr["USER_ID"]);
+                blNew |= !_kyukeiUsers.Contains(dr["USER_ID"]);
             }
+            if (rebuild && blNew)
+            {
+                new CSoundInfo().PlayRestSound();
+            }
+            _kyukeiUsers = kyukei;
 
             ArrayList msgs = new CViewInfo().GetToukeiMsg();
             this.lblToukei.Text = string.Join("　", (string[])msgs.ToArray(typeof(string)));
