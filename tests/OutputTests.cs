@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using jp.dip.pellara.Dakoku.Com;
 using jp.dip.pellara.Dakoku.Data;
@@ -70,8 +72,13 @@ namespace jp.dip.pellara.Dakoku.Tests
             new CDakokuInfo().SetDakoku(a, new DateTime(2026, 11, 10, 18, 0, 0));
             for (int i = 0; i < 10; i++)
             {
-                string file = File.ReadAllText(Path.Combine(Output(true), "1_山田.mht"));
-                Assert.Contains("Content-Type: text/html; charset=\"shift_jis\"\r\n\r\n<html", file);
+                // the MIME header first, then a body in the charset that the header names
+                byte[] bytes = File.ReadAllBytes(Path.Combine(Output(true), "1_山田.mht"));
+                string ascii = Encoding.ASCII.GetString(bytes);
+                Assert.StartsWith("MIME-Version: 1.0\r\n", ascii);
+                string charset = Regex.Match(ascii, "charset=\"([^\"]+)\"\r\n\r\n<html").Groups[1].Value;
+                string file = Encoding.GetEncoding(charset).GetString(bytes);
+                Assert.Contains(">山田<", file);
                 // the break total sums the break cells of the day rows (their date in column A)
                 // only, not those of their detail rows
                 Assert.Contains("x:fmla=3D'=3DSUMIF(INDIRECT(\"R8C1:", file);

@@ -1654,7 +1654,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                     // formulas are inserted, because they contain "=", and before the MIME header
                     // is put in front, whose own "=" stays.
                     soBlank = soBlank.Replace("=", "=3D");
-                    soBlank = "MIME-Version: 1.0\r\nX-Document-Type: Worksheet\r\nContent-Transfer-Encoding: quoted-printable\r\nContent-Type: text/html; charset=\"shift_jis\"\r\n\r\n" + soBlank;
+                    soBlank = "MIME-Version: 1.0\r\nX-Document-Type: Worksheet\r\nContent-Transfer-Encoding: quoted-printable\r\nContent-Type: text/html; charset=\"" + Encoding.Default.WebName + "\"\r\n\r\n" + soBlank;
                 }
 
                 // One subfolder per run, named by the start time of the run, is created when the
@@ -1676,9 +1676,8 @@ namespace jp.dip.pellara.Dakoku.Forms
                     }
                 }
 
-                StreamWriter sw = new StreamWriter(OUT_DIR + "\\" + file_no.ToString().PadLeft(num_width, '0') + "_" + sUI.user_name + strFileSpec, false, Encoding.Default);
-                sw.Write(soBlank);
-                sw.Close();
+                // Written in the system's encoding with no byte-order mark (the .mht header names it).
+                File.WriteAllBytes(OUT_DIR + "\\" + file_no.ToString().PadLeft(num_width, '0') + "_" + sUI.user_name + strFileSpec, Encoding.Default.GetBytes(soBlank));
                 file_no++;
                 stepProgress();
             }
