@@ -128,7 +128,8 @@ namespace jp.dip.pellara.Dakoku.Tests
                 "CREATE TABLE T_PROFILE (target_kbn TINYINT, target_type TINYINT, target_id TEXT, param1 TEXT, param2 TEXT)",
                 "INSERT INTO T_GROUP VALUES (5, '営業')",
                 "INSERT INTO FeLiCaマスタ VALUES ('AAAA000000000001', '管理', 9, NULL), ('BBBB000000000002', '山田', 1, 5)",
-                "INSERT INTO T_PROFILE VALUES (0, 0, '0', 'msg_kyukei', 'お昼'), (0, 2, 'BBBB000000000002', 'msg_out', 'またね'), (1, 1, '5', 'shime_day', '10')");
+                "INSERT INTO T_PROFILE VALUES (0, 0, '0', 'msg_kyukei', 'お昼'), (0, 2, 'BBBB000000000002', 'msg_out', 'またね'), (1, 1, '5', 'shime_day', '10'),"
+                    + " (3, 0, '0', 'kyukei_auto', 'True'), (3, 0, '0', 'kyukei_time1', '4730:0000-2530:0000-0')");
             Upgrade();
             UserInfo u = new UserInfo();
             new CUserInfo().GetUserFromFelicaID("BBBB000000000002", DakokuCom.AUTHORITY_TYPE_USER, ref u);
@@ -138,6 +139,10 @@ namespace jp.dip.pellara.Dakoku.Tests
             CProfile profile = new CProfile();
             Assert.Equal("10", profile.GetStringByInfo(profile.GetProfileUser(DakokuCom.PROFILE_KBN.PROFILE_KBN_SHIME, u.user_id), "shime_day"));
             Assert.Equal("お昼", Array.Find(new CDbConfig().GetMeisyo(DakokuCom.MEISYO_KBN.MEISYO_KBN_SYUTAI), m => m.meisyo_id == 3).meisyo);
+            // a break from 23:30 to 1:30 the next day
+            DataSet ds = new DataSet();
+            Assert.Equal(1, new CSchedule().GetKinmuDetailList(DakokuCom.PROFILE_TYPE.PROFILE_TYPE_DEFAULT, 0, 0, ref ds));
+            Assert.Equal("2330-2530", ds.Tables[0].Rows[0]["KAISHI_TIME"] + "-" + ds.Tables[0].Rows[0]["SYURYO_TIME"]);
         }
 
         [Fact]

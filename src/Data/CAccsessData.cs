@@ -242,6 +242,8 @@ namespace jp.dip.pellara.Data {
 			if (m_OleDbCon != null) {
 				m_OleDbCon.Close();
 				m_OleDbCon = null;
+				// 接続と共にトランザクションも終わる
+				m_OleTransac = null;
 			}
 		}
 

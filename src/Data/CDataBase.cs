@@ -139,11 +139,8 @@ namespace jp.dip.pellara.Data {
 
 		// *** トランザクション処理を開始します ***
 		public void BeginTransaction() {
-			// With no prior data call m_pIDataBase is null and this does nothing, so no
-			// transaction is opened.
-			if (this.m_pIDataBase != null) {
-				this.m_pIDataBase.BeginTransaction();
-			}
+			this.Create();
+			this.m_pIDataBase.BeginTransaction();
 		}
 
 		// *** ロールバック処理が可能ならロールバックを行います ***

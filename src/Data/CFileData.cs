@@ -122,8 +122,8 @@ namespace jp.dip.pellara.Data {
 					CSVFileData = CSVFileData.Trim();
 					if (CSVFileData.Length != 0) {
 						string[] data = CSVFileData.Split('\0');
-						// Fails if a line has more fields than there are columns, which happens
-						// when the format has no "..." at the end.
+						// Fields past the format's columns are dropped when the format has no "..." at the end.
+						Array.Resize(ref data, Math.Min(data.Length, dt.Columns.Count));
 						dt.Rows.Add(data);
 					}
 				}

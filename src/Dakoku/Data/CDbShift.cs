@@ -241,12 +241,13 @@ namespace jp.dip.pellara.Dakoku.Data {
                     }
 
                     // 休憩区分の融合と表示統計変更と都道府県を登録する
-                    dbShift(DakokuCom.DAKOKU_DATABASE_FILE);
-                    // configDb uses its own connection to the main file, so the version is written
-                    // after the file has been replaced.
-                    configDb.setDbVersion();
+                    if (dbShift(DakokuCom.DAKOKU_DATABASE_FILE)) {
+                        // configDb uses its own connection to the main file, so the version is written
+                        // after the file has been replaced.
+                        configDb.setDbVersion();
 
-                    iResult = SHIFT_RESULT.SHIFT_OK;
+                        iResult = SHIFT_RESULT.SHIFT_OK;
+                    }
                     break;
                 default:
                     // The default branch is reached only by the five cases listed, so obj is
@@ -298,10 +299,17 @@ namespace jp.dip.pellara.Dakoku.Data {
                     obj.m_newIData = CDataBase.Create(ikouResource);
                     obj.m_objProg = m_objProg;
                     // データベースの移行を行う
-                    if ( obj.dbShift(strPrev) ) {
-                        iResult = SHIFT_RESULT.SHIFT_OK;
-                    } else {
-                        iResult = SHIFT_RESULT.SHIFT_NG_ERR;
+                    try {
+                        if ( obj.dbShift(strPrev) ) {
+                            iResult = SHIFT_RESULT.SHIFT_OK;
+                        } else {
+                            iResult = SHIFT_RESULT.SHIFT_NG_ERR;
+                        }
+                    } finally {
+                        // 例外で抜けても旧データベースは閉じる
+                        if (obj.m_oldIData != null) {
+                            obj.m_oldIData.disconnect();
+                        }
                     }
                     // Disconnect before the file operations so that ikou.mdb and the main file are
                     // not held open.
@@ -378,8 +386,8 @@ namespace jp.dip.pellara.Dakoku.Data {
             }
             // データベースは保存
             m_newIData.disconnect();
-            // Returns true even after a rollback, so callers cannot tell the two apart here.
-            return true;
+            // false after a rollback, so that the version is not stamped
+            return i > iPatchCount;
         }
 
         /// <summary>

@@ -210,7 +210,11 @@ namespace jp.dip.pellara.Dakoku.Data
             foreach (string key in _hsFelica2User.Keys)
             {
                 //管理者権限を取る
-                if (key.Substring(key.Length - 1, 1) == 9.ToString()) continue;
+                if (key.Substring(key.Length - 1, 1) == 9.ToString())
+                {
+                    AddValue();
+                    continue;
+                }
 
                 int user_id = (int)_hsFelica2User[key];
                 // Removes the one-character authority suffix to get back the card id, e.g. "01231"

@@ -146,6 +146,10 @@ namespace jp.dip.pellara.Dakoku.Data
                     {
                         //削除ユーザー追加
                         user_id = addDeleteUser(card_id);
+                        if (user_id == 0)
+                        {
+                            return false;
+                        }
                     }
 
                     // Date is yyyyMMdd and time hhmmss; e.g. "20120301" and "083015" give

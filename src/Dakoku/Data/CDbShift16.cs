@@ -98,7 +98,10 @@ namespace jp.dip.pellara.Dakoku.Data
                         // target and are migrated before this row's parameter is added.
                         if (target_kbn != target_kbn2 || target_type != target_type2 || target_id != target_id2)
                         {
-                            shiftForProfile(target_kbn, target_type, target_id, htWork);
+                            if (!shiftForProfile(target_kbn, target_type, target_id, htWork))
+                            {
+                                return false;
+                            }
                             htWork.Clear();
                         }
                     }
@@ -124,11 +127,10 @@ namespace jp.dip.pellara.Dakoku.Data
                 // means nothing is flushed.
                 if (target_kbn != (DakokuCom.PROFILE_KBN)255)
                 {
-                    shiftForProfile(target_kbn, target_type, target_id, htWork);
+                    return shiftForProfile(target_kbn, target_type, target_id, htWork);
                 }
             }
-            // Returns true even when the select finds nothing and even when a profile migration
-            // fails, because the results of shiftForProfile are not checked.
+            // Returns true when the select finds nothing; a failed profile migration returns false above.
             return true;
         }
 
@@ -210,7 +212,7 @@ namespace jp.dip.pellara.Dakoku.Data
             if (hash.Count > 0)
             {
                 hash.Add("yuko_fg", bool.TrueString);
-                addProfile(target_kbn, target_type, target_id, hash);
+                ret = addProfile(target_kbn, target_type, target_id, hash);
             }
             return ret;
         }
@@ -276,13 +278,13 @@ namespace jp.dip.pellara.Dakoku.Data
                     if (kyukeiInfo.iStartTime >= 2400)
                     {
                         // Values of 2400 or more are reduced modulo 2400, for example 2530 -> 130.
-                        // If the start ends up after the end, the end is moved forward by 4800.
+                        // If the start ends up after the end, the end is moved forward by 2400.
                         kyukeiInfo.iStartTime -= 2400 * (kyukeiInfo.iStartTime / 2400);
                         kyukeiInfo.iEndTime -= 2400 * (kyukeiInfo.iEndTime / 2400);
                         // 開始時刻が終了時刻を超える場合翌日になる。
                         if (kyukeiInfo.iStartTime > kyukeiInfo.iEndTime)
                         {
-                            kyukeiInfo.iEndTime += 2400 * 2;
+                            kyukeiInfo.iEndTime += 2400;
                         }
                     }
 

@@ -95,7 +95,7 @@ namespace jp.dip.pellara.Dakoku.Data
             if (System.IO.File.Exists(FilePath))
             {
                 // 拡張子チェック
-                if (System.IO.Path.GetExtension(FilePath) == ".wav")
+                if (string.Compare(System.IO.Path.GetExtension(FilePath), ".wav", true) == 0)
                 {
                     try
                     {
