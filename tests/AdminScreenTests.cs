@@ -1,8 +1,11 @@
 using System;
 using System.Data;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using jp.dip.pellara.Dakoku.Com;
 using jp.dip.pellara.Dakoku.Data;
+using jp.dip.pellara.Dakoku.ExControl;
 using jp.dip.pellara.Dakoku.Forms;
 using Xunit;
 
@@ -161,6 +164,43 @@ namespace jp.dip.pellara.Dakoku.Tests
             Assert.Equal(new[] { "202612040900", "202612050900" }, Array.ConvertAll(shifts, x => x.kaishi_datetime));
             Assert.Equal("202612041700", shifts[0].syuryo_datetime);
             Assert.Equal(DakokuCom.KYUKEI_ROUND_KBN.KYUKEI_ROUND_KBN_FIXED, shifts[0].round_kbn);
+        }
+
+        private static void Mouse(Control control, string handler, int x)
+        {
+            typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, 5, 0) });
+        }
+
+        [Fact]
+        public void AShiftBarEditedInItsDetailShowsItsNewTimes()
+        {
+            using (ExShiftTimePicture empty = new ExShiftTimePicture())
+            {
+                // the mouse over a chart that has no list yet
+                Mouse(empty, "OnMouseMove", 5);
+            }
+            ShiftInfo si = new ShiftInfo() { target_type = DakokuCom.PROFILE_TYPE.PROFILE_TYPE_DEFAULT, kinmu_kbn = DakokuCom.KINMU_KBN.KINMU_KBN_TUJYO };
+            si.dt_kaishi_datetime = DateTime.Today.AddHours(1);
+            si.dt_syuryo_datetime = DateTime.Today.AddHours(3);
+            new CShift().AddShift(si);
+            using (FormShift f = new FormShift((int)MDIMenuEntry.Kanri_Task_Shift) { commit = true })
+            using (Timer timer = new Timer() { Interval = 50 })
+            {
+                f.Show();
+                ExShiftTimeLabel bar = Find<ExShiftTimePicture>(f, "pboxTime").Controls.OfType<ExShiftTimeLabel>().Single();
+                timer.Tick += delegate
+                {
+                    foreach (FormTimeEdit edit in Application.OpenForms.OfType<FormTimeEdit>().ToList())
+                    {
+                        Find<DateTimePicker>(edit, "dtpEnd").Value = DateTime.Today.AddHours(4);
+                        Find<Button>(edit, "btnOK").PerformClick();
+                    }
+                };
+                timer.Start();
+                Mouse(bar, "OnMouseDoubleClick", 5);
+                Assert.Equal(string.Format("{0:G} - {1:G}", DateTime.Today.AddHours(1), DateTime.Today.AddHours(4)), bar.Text);
+                f.Close();
+            }
         }
     }
 }

@@ -95,6 +95,21 @@ namespace jp.dip.pellara.Dakoku.ExControl
         }
 
         /// <summary>
+        /// 罫線の破棄
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _BlackPen.Dispose();
+                _GrayPen.Dispose();
+                _DashPen.Dispose();
+                _DotPen.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
         /// ユーザ情報変更
         /// </summary>
         /// <remarks>ユーザ情報を更新したときに必要な再計算を行います</remarks>

@@ -138,17 +138,19 @@ namespace jp.dip.pellara.Dakoku.ExControl
                                                 Int32 target_id,
                                                 DateTime tm)
         {
-            ExShiftTimeLabel obj;
-            obj = new ExShiftTimeLabel();
-            return obj._objShift.GetLowerShift(target_type, target_id, tm);
+            using (ExShiftTimeLabel obj = new ExShiftTimeLabel())
+            {
+                return obj._objShift.GetLowerShift(target_type, target_id, tm);
+            }
         }
         public static ShiftInfo[] getOverShift(DakokuCom.PROFILE_TYPE target_type,
                                                Int32 target_id,
                                                DateTime tm)
         {
-            ExShiftTimeLabel obj;
-            obj = new ExShiftTimeLabel();
-            return obj._objShift.GetUpperShift(target_type, target_id, tm);
+            using (ExShiftTimeLabel obj = new ExShiftTimeLabel())
+            {
+                return obj._objShift.GetUpperShift(target_type, target_id, tm);
+            }
         }
 
         private void InitializeComponent()
@@ -459,6 +461,7 @@ namespace jp.dip.pellara.Dakoku.ExControl
                 }
                 this._shift_info = frm.ShiftInfo;
                 SetData();
+                setText();
             }
         }
     }

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using jp.dip.pellara.Dakoku.Com;
 using jp.dip.pellara.Dakoku.Data;
@@ -186,6 +187,10 @@ namespace jp.dip.pellara.Dakoku.ExControl
                 return;
 
             // 全てのラベル情報を再配置する
+            foreach (ExShiftTimeLabel label in this.Controls.OfType<ExShiftTimeLabel>().ToArray())
+            {
+                label.Dispose();
+            }
             this.Controls.Clear();
 
             // ツールヒント表示用ラベル
@@ -370,6 +375,7 @@ namespace jp.dip.pellara.Dakoku.ExControl
                 Rectangle rc = calcLabel(_select_row, _select_start, _select_end);
                 Brush brush = new SolidBrush(KINMU_COLOR[(int)_kinmu_kbn]);
                 g.FillRectangle(brush, rc);
+                brush.Dispose();
                 g.DrawRectangle(Pens.Black, rc);
             }
         }
@@ -434,7 +440,7 @@ namespace jp.dip.pellara.Dakoku.ExControl
         {
             // The tooltip is shown only over real rows. It assumes MouseEnter has already created
             // _objToolHint.
-            if ((e.Y / _LineHeight) + _vscr_pos < _aryData.Count)
+            if (_aryData != null && (e.Y / _LineHeight) + _vscr_pos < _aryData.Count)
             {
                 // The same rounding as MouseUp, so the tooltip shows the time that will be stored.
                 DateTime tt = _start_date.AddMinutes(convertPointToTime(ROUND_TYPE.RT_ROUND, e.X - _StartLeft));
