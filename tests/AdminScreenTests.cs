@@ -166,6 +166,27 @@ namespace jp.dip.pellara.Dakoku.Tests
             Assert.Equal(DakokuCom.KYUKEI_ROUND_KBN.KYUKEI_ROUND_KBN_FIXED, shifts[0].round_kbn);
         }
 
+        [Fact]
+        public void AWorkHourSlotAcrossMidnightOverAnEarlyMorningSlotIsRefused()
+        {
+            using (FormTaiseiSet f = new FormTaiseiSet((int)MDIMenuEntry.Kanri_Task_Kinmu) { commit = true })
+            {
+                f.Show();
+                Find<ComboBox>(f, "cmbSub").SelectedIndex = 0;
+                Find<ComboBox>(f, "cmbShubetu1").SelectedValue = (int)DakokuCom.KINMU_KBN.KINMU_KBN_TUJYO;
+                Find<RadioButton>(f, "rdoTimeSetOff1").Checked = true;
+                Find<DateTimePicker>(f, "dtpStart1").Value = DateTime.Today.AddHours(1);
+                Find<DateTimePicker>(f, "dtpEnd1").Value = DateTime.Today.AddHours(3);
+                Click(f, "btnAdd1");
+                Find<DateTimePicker>(f, "dtpStart1").Value = DateTime.Today.AddHours(22);
+                Find<DateTimePicker>(f, "dtpEnd1").Value = DateTime.Today.AddHours(6);
+                // 時間が重複しています
+                Click(f, "btnAdd1", DialogResult.OK, 1);
+                Assert.Equal(1, Find<DataGridView>(f, "dgvTimeList1").Rows.Count);
+                f.Close();
+            }
+        }
+
         private static void Mouse(Control control, string handler, int x)
         {
             typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, 5, 0) });

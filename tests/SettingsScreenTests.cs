@@ -101,12 +101,16 @@ namespace jp.dip.pellara.Dakoku.Tests
                 list.Rows[1].Selected = true;
                 Click(f, "btnUp");
                 Assert.Equal(new[] { b, a }, order());
+                Click(f, "btnDn");
+                Assert.Equal(new[] { a, b }, order());
+                // the user moved stays the current one, whom 更新 opens
+                Assert.Equal(b, list.CurrentRow.Cells["USER_ID"].Value);
 
                 jp.dip.pellara.Data.CDataBase.CreateInstance().update2("UPDATE T_LICENSE SET START_DATE='20000101'", new System.Collections.Hashtable());
                 list.CurrentCell = list.Rows[1].Cells["USER_NAME"];
                 list.Rows[1].Selected = true;
                 Click(f, "btnUp");
-                Assert.Equal(new[] { b, a }, order());
+                Assert.Equal(new[] { a, b }, order());
             }
         }
 

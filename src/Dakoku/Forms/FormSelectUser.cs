@@ -216,6 +216,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 			// 1, which is why that row is selected next.
 			DisplayUserList();
 
+			dgvUserList.CurrentCell = dgvUserList.Rows[index - 1].Cells["USER_NAME"];
 			dgvUserList.Rows[index - 1].Selected = true;
 			// Pass the index explicitly, because CurrentCell does not follow a row selected
 			// through Selected.
@@ -249,6 +250,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 
 			DisplayUserList();
 
+			dgvUserList.CurrentCell = dgvUserList.Rows[index + 1].Cells["USER_NAME"];
 			dgvUserList.Rows[index + 1].Selected = true;
 			listSelectionChanged(dgvUserList, (index + 1));
 

@@ -146,7 +146,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         private void vscShift_ValueChanged(object sender, System.EventArgs e)
         {
             // Skips the redraw while a clamp is in progress, because setVScrollBarWidth pushes the
-            // new list to both pictures straight after.
+            // clamped position and the new list to both pictures straight after.
             if (this._init)
                 return;
 
@@ -278,6 +278,8 @@ namespace jp.dip.pellara.Dakoku.Forms
                     this._init = true;
                     this.vscShift.Value = (this.vscShift.Maximum - this.vscShift.LargeChange) + 1;
                     this._init = false;
+                    this.pboxName.setVScrPos(this.vscShift.Value);
+                    this.pboxTime.setVScrPos(this.vscShift.Value);
                 }
             }
             else

@@ -62,7 +62,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             DataSet data = new DataSet();
             if (m_objCProfile.GetProfile(DakokuCom.PROFILE_KBN.PROFILE_KBN_SHIME, targetType, targetId, ref data) > 0)
             {
-                _ScreenType ^= (int)SCR_TYPE.SCR_TYPE_NEW;
+                _ScreenType &= ~(int)SCR_TYPE.SCR_TYPE_NEW;
                 _ScreenType |= (int)SCR_TYPE.SCR_TYPE_UPD;
             }
             else

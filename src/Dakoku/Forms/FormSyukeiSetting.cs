@@ -82,9 +82,8 @@ namespace jp.dip.pellara.Dakoku.Forms
             if((m_objCProfile.GetProfile(DakokuCom.PROFILE_KBN.PROFILE_KBN_SYUKEI, targetType, targetId, ref m_data)) > 0)
             {
                 // A stored profile exists for this target, so the screen turns from new into
-                // update. The XOR clears the new bit only if it was set; if it was not, the XOR
-                // sets it instead.
-                _ScreenType ^= (int)SCR_TYPE.SCR_TYPE_NEW;
+                // update: the new bit is cleared whether it was set or not.
+                _ScreenType &= ~(int)SCR_TYPE.SCR_TYPE_NEW;
                 _ScreenType |= (int)SCR_TYPE.SCR_TYPE_UPD;
             }
             else

@@ -849,7 +849,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 							}
 						}
 					}
-					if (blJ && strStartTime.CompareTo(kaishi_time) > 0 && strEndTime2.CompareTo(strEndTime4) < 0)
+					if (blJ && strStartTime3.CompareTo(strEndTime6) > 0 && strEndTime2.CompareTo(strEndTime5) < 0)
 					{
 						blCheck = true;
 					}
