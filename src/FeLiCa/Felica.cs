@@ -72,7 +72,10 @@ namespace jp.dip.pellara.FeLiCa
             proc.CreateNoWindow = true;
             proc.UseShellExecute = false;
             proc.Arguments = "start msdtc";
-            System.Diagnostics.Process.Start(proc);
+            using (System.Diagnostics.Process.Start(proc))
+            {
+                // 終了は待たずに、プロセスのハンドルだけを放す
+            }
 
             // Every pasori_open and pasori_close in polling uses this handle, so this method must
             // run before IsPolling is first set to true.

@@ -249,7 +249,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             //ＤＢエラーが発生している場合は終了させる
             if (DialogResult.Abort == rtn)
             {
-                Close();
+                DialogResult = DialogResult.Abort;
             }
         }
 
@@ -311,7 +311,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             //ＤＢエラーが発生している場合は終了させる
             if (DialogResult.Abort == rtn)
             {
-                Close();
+                DialogResult = DialogResult.Abort;
             }
         }
 

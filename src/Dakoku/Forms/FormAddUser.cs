@@ -255,6 +255,8 @@ namespace jp.dip.pellara.Dakoku.Forms
             felica.IsPolling = false;
             //カード変更通知解除
             felica.FelicaCardChange -= new EventDelegate(felicaChange);
+            felica.FelicaPortErr -= new ErrDelegate(felicaErr);
+            felica.FelicaSystemReturn -= new SysDelegate(felicaSystemReturn);
             //ロールバック
             _objCUserInfo.Rollback();
         }

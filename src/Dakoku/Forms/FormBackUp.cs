@@ -94,9 +94,11 @@ namespace jp.dip.pellara.Dakoku.Forms
         if (MessageBox.Show((IWin32Window) this, "この設定で登録しますか？", this.Text, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
           return;
         if (!this._objCDbcon.DelBackUpInfo())
+        {
           MessageBox.Show((IWin32Window) this, "バックアップ設定の削除に失敗しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-        else
-          MessageBox.Show((IWin32Window) this, "登録しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+          return;
+        }
+        MessageBox.Show((IWin32Window) this, "登録しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         // Cleared so that re-enabling backups later in this session inserts a fresh setting rather
         // than updating the deleted one.
         this._bkupEnable = false;
@@ -139,8 +141,6 @@ namespace jp.dip.pellara.Dakoku.Forms
         }
         MessageBox.Show((IWin32Window) this, "登録しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
       }
-      // Reached on the "no backup" path even when deletion failed, since that branch shows the
-      // error without returning.
       this.DialogResult = DialogResult.OK;
     }
 

@@ -731,9 +731,9 @@ namespace jp.dip.pellara.Dakoku.Forms
                 dsDefault = this._defaultShime;
             }
             setData(DakokuCom.PROFILE_KBN.PROFILE_KBN_SHIME, dsDefault);
-            // Clears the tables so the same DataSet can be reused for the SYUKEI read. When
-            // dsDefault was replaced by _defaultShime, this clears _defaultShime instead.
-            dsDefault.Tables.Clear();
+            // A new DataSet for the SYUKEI read, so that _defaultShime, when it stands here, keeps
+            // its tables.
+            dsDefault = new DataSet();
 
             //集計の設定値の搬送ファイルをデータセットに読み込み
             retShime = dataProf.GetProfile(DakokuCom.PROFILE_KBN.PROFILE_KBN_SYUKEI, DakokuCom.PROFILE_TYPE.PROFILE_TYPE_INIT, 0, ref this._defaultSyukei);

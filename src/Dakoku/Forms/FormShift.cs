@@ -316,6 +316,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 
             Brush foreBrush = new SolidBrush(color);
             g.FillRectangle(foreBrush, e.Bounds);
+            foreBrush.Dispose();
 
             g.DrawString(s, this.lstKinmu.Font, txBrush, e.Bounds.Left, e.Bounds.Top + 2);
             if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
@@ -370,10 +371,6 @@ namespace jp.dip.pellara.Dakoku.Forms
 
             this.prgHanei.Visible = true;
             this.setControlEnable(false);
-
-            // The worker thread below touches controls directly, and this switch turns off the
-            // cross-thread check for the whole process.
-            Control.CheckForIllegalCrossThreadCalls = false;
 
             this._thHanei = new Thread(new ThreadStart(this.onHaneiThread));
             this._thHanei.Start();
@@ -438,6 +435,11 @@ namespace jp.dip.pellara.Dakoku.Forms
                 e.Cancel = true;
                 return;
             }
+            // Closed by the window's close box, the changes are rolled back as by the End button.
+            if (commit == true)
+            {
+                this._objShift.Rollback();
+            }
 
             base.OnClosing(e);
         }
@@ -467,9 +469,23 @@ namespace jp.dip.pellara.Dakoku.Forms
         /// </summary>
         private void onHaneiThread()
         {
-            this.prgHanei.Minimum = 0;
-            this.prgHanei.Step = 1;
-            this.prgHanei.Focus();
+            // The period and the target are read, and the progress bar is set, on the UI thread.
+            bool blDefault = false;
+            DateTime dtStart = DateTime.MinValue, dtEnd = DateTime.MinValue;
+            int sosiki_id = 0;
+            this.Invoke(new MethodInvoker(delegate
+            {
+                this.prgHanei.Minimum = 0;
+                this.prgHanei.Step = 1;
+                this.prgHanei.Focus();
+                blDefault = this.cboTarget.SelectedIndex == 0;
+                dtStart = this.dtpStart.Value;
+                dtEnd = this.dtpEnd.Value;
+                if (!blDefault)
+                {
+                    sosiki_id = (int)this.ecboSoshiki.SelectedValue;
+                }
+            }));
 
             CSchedule sch = new CSchedule();
             System.Collections.Hashtable aryTarget = new System.Collections.Hashtable();
@@ -478,16 +494,15 @@ namespace jp.dip.pellara.Dakoku.Forms
             DataSet dsHoli = new DataSet();
             DataSet ds = new DataSet();
 
-            if (this.cboTarget.SelectedIndex == 0)
+            if (blDefault)
             {
                 this._objSch.GetKinmuForDefault(ref aryTarget);
                 // Loads the default templates, which are keyed by date type alone, and one row for
                 // each day in the period.
-                int cnt = this._objHori.GetCalendarBySpanForDefault(this.dtpStart.Value, this.dtpEnd.Value, ref dsHoli);
+                int cnt = this._objHori.GetCalendarBySpanForDefault(dtStart, dtEnd, ref dsHoli);
                 if (cnt > 0)
                 {
-                    this.prgHanei.Maximum = cnt;
-                    this.prgHanei.Value = 0;
+                    this.Invoke(new MethodInvoker(delegate { this.prgHanei.Maximum = cnt; this.prgHanei.Value = 0; }));
 
                     foreach (DataRow dr in dsHoli.Tables[0].Rows)
                     {
@@ -503,7 +518,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                         }
 
                         // カウント更新
-                        this.prgHanei.PerformStep();
+                        this.Invoke(new MethodInvoker(this.prgHanei.PerformStep));
                     }
                 }
 
@@ -512,11 +527,10 @@ namespace jp.dip.pellara.Dakoku.Forms
                 // keys and the old day rows are cleared first.
                 this._objSch.GetKinmuForGroup(ref aryTarget);
                 dsHoli.Tables.Clear();
-                cnt = this._objHori.GetCalendarBySpanForGroup(this.dtpStart.Value, this.dtpEnd.Value, ref dsHoli);
+                cnt = this._objHori.GetCalendarBySpanForGroup(dtStart, dtEnd, ref dsHoli);
                 if (cnt > 0)
                 {
-                    this.prgHanei.Maximum = cnt;
-                    this.prgHanei.Value = 0;
+                    this.Invoke(new MethodInvoker(delegate { this.prgHanei.Maximum = cnt; this.prgHanei.Value = 0; }));
 
                     int prevGr = -1;
                     DateTime prevdt = DateTime.MinValue;
@@ -546,7 +560,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                         prevdt = hdate;
 
                         // カウント更新
-                        this.prgHanei.PerformStep();
+                        this.Invoke(new MethodInvoker(this.prgHanei.PerformStep));
                     }
                 }
             }
@@ -554,12 +568,11 @@ namespace jp.dip.pellara.Dakoku.Forms
             {
                 this._objSch.GetKinmuForUser(ref aryTarget);
                 dsHoli.Tables.Clear();
-                int cnt = this._objHori.GetCalendarBySpanForUser(this.dtpStart.Value, this.dtpEnd.Value,
-                    (int)this.ecboSoshiki.SelectedValue, ref dsHoli);
+                int cnt = this._objHori.GetCalendarBySpanForUser(dtStart, dtEnd,
+                    sosiki_id, ref dsHoli);
                 if (cnt > 0)
                 {
-                    this.prgHanei.Maximum = cnt;
-                    this.prgHanei.Value = 0;
+                    this.Invoke(new MethodInvoker(delegate { this.prgHanei.Maximum = cnt; this.prgHanei.Value = 0; }));
 
                     int prevUser = -1;
                     DateTime prevdt = DateTime.MinValue;
@@ -588,15 +601,14 @@ namespace jp.dip.pellara.Dakoku.Forms
                         prevdt = hdate;
 
                         // カウント更新
-                        this.prgHanei.PerformStep();
+                        this.Invoke(new MethodInvoker(this.prgHanei.PerformStep));
                     }
                 }
             }
 
             if (aryShift.Count > 0)
             {
-                this.prgHanei.Maximum = aryShift.Count;
-                this.prgHanei.Value = 0;
+                this.Invoke(new MethodInvoker(delegate { this.prgHanei.Maximum = aryShift.Count; this.prgHanei.Value = 0; }));
                 foreach (ShiftInfo s in aryShift)
                 {
                     // A shift is added only when no stored shift overlaps it.
@@ -607,21 +619,20 @@ namespace jp.dip.pellara.Dakoku.Forms
                     }
 
                     // カウント更新
-                    this.prgHanei.PerformStep();
+                    this.Invoke(new MethodInvoker(this.prgHanei.PerformStep));
                 }
             }
 
-            // Controls are enabled again before the message box, which runs on the worker thread;
-            // only the final reload is marshalled to the UI thread.
-            this.setControlEnable(true);
+            // The controls stay disabled while the message is shown. Invoke blocks until the UI
+            // thread has enabled them and reloaded the rows, so the thread counts as alive until
+            // then and closing the form stays blocked.
             MessageBox.Show(this, (string)"反映しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-            // Invoke blocks until the UI thread has hidden the progress bar and reloaded the rows,
-            // so the thread counts as alive until then and closing the form stays blocked.
             this.Invoke(new EventEndHanei(onEndHanei));
         }
         private delegate void EventEndHanei();
         private void onEndHanei()
         {
+            this.setControlEnable(true);
             this.prgHanei.Visible = false;
             this.cboTarget_SelectedIndexChanged(this.cboTarget, null);
         }
