@@ -284,9 +284,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                     //値がNULLだったら、処理を終了する
                     if (this.dgvDakokuList.Rows[i].Cells[ColIndex].Value == DBNull.Value)
                     {
-                        // This break only leaves the inner loop, so the outer loop goes on to the
-                        // next row and the same column.
-                        break;
+                        return;
                     }
 
                     if (ColIndex == iStartColIndex)
