@@ -196,10 +196,10 @@ namespace jp.dip.pellara.FeLiCa
                             Byte[] data = new Byte[8];
                             felica_getidm(felicap, data);
 
-                            string tmp = "";
+                            string idm = "";
                             for (int i = 0; i < 8; i++)
                             {
-                                tmp = tmp + String.Format("{0:X2}", data[i]).ToUpper();
+                                idm = idm + String.Format("{0:X2}", data[i]);
                             }
                             // The polling result is freed right after the ID is copied out, so
                             // nothing leaks between polls.
@@ -208,10 +208,10 @@ namespace jp.dip.pellara.FeLiCa
 
                             // Handlers fire only when the ID changes. Holding a card on the reader
                             // yields one event, and removing it yields one event with "".
-                            if (mIdm != tmp)
+                            if (mIdm != idm)
                             {
                                 //違うカードを読んだ
-                                mIdm = tmp;
+                                mIdm = idm;
 
                                 if (FelicaCardChange != null)
                                 {
