@@ -179,8 +179,8 @@ namespace jp.dip.pellara.Data {
 				int index = key.IndexOf("@");
 				// Drops everything before the first "@", so a sort prefix such as "01@id" becomes
 				// "@id". A key with no "@" gives IndexOf -1 and Remove throws.
-				string MachK = key.Remove(0, index);
-				DbCmd.Parameters.AddWithValue(MachK, info[key]);
+				string paramName = key.Remove(0, index);
+				DbCmd.Parameters.AddWithValue(paramName, info[key]);
 			}
 		}
 
@@ -197,8 +197,8 @@ namespace jp.dip.pellara.Data {
 
 			foreach (string key in list) {
 				int index = key.IndexOf("@");
-				string MatchK = key.Remove(0, index);
-				DbCmd.Parameters.AddWithValue(MatchK, info[key]);
+				string paramName = key.Remove(0, index);
+				DbCmd.Parameters.AddWithValue(paramName, info[key]);
 			}
 
 			int ret = 0;

@@ -125,7 +125,7 @@ namespace jp.dip.pellara.Data {
 		}
 		
 		// *** シンングルトンの生成 ***
-		static public new CDataBase CreateInstance() {
+		static public CDataBase CreateInstance() {
 			// Returns whatever instance the base registered; the cast fails if that instance is
 			// not a CDataBase.
 			CSingleton Inst = CSingleton.GetInstance();

@@ -90,10 +90,10 @@ namespace jp.dip.pellara.Data {
 
 				// カラム設定
 				foreach (string lineStr in lineList) {
-					string CSVFileData = lineStr.Replace(colDemi, "\0");
-					CSVFileData = CSVFileData.Trim();
-					if (CSVFileData.Length != 0) {
-						string[] data = CSVFileData.Split('\0');
+					string lineData = lineStr.Replace(colDemi, "\0");
+					lineData = lineData.Trim();
+					if (lineData.Length != 0) {
+						string[] data = lineData.Split('\0');
 						for (int i = 0; i < data.Length; i++) {
 							if (i >= dt.Columns.Count) {
 								// カラムテンプレートにカラムを追加する
@@ -118,10 +118,10 @@ namespace jp.dip.pellara.Data {
 
 				lineList = fileData.Split('\0');
 				foreach (string lineStr in lineList) {
-					string CSVFileData = lineStr.Replace(colDemi, "\0");
-					CSVFileData = CSVFileData.Trim();
-					if (CSVFileData.Length != 0) {
-						string[] data = CSVFileData.Split('\0');
+					string lineData = lineStr.Replace(colDemi, "\0");
+					lineData = lineData.Trim();
+					if (lineData.Length != 0) {
+						string[] data = lineData.Split('\0');
 						// Fields past the format's columns are dropped when the format has no "..." at the end.
 						Array.Resize(ref data, Math.Min(data.Length, dt.Columns.Count));
 						dt.Rows.Add(data);

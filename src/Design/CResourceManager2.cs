@@ -14,7 +14,7 @@ namespace jp.dip.pellara.Design
         /// <summary>
         /// 操作用ハッシュテーブル
         /// </summary>
-        private Hashtable m_hsResouce;
+        private Hashtable m_hsResource;
 
         /// <summary>
         /// DB名キー
@@ -33,7 +33,7 @@ namespace jp.dip.pellara.Design
 		/// <param name="asm">アセンブリ</param>
 		public CResourceManager2(string resName, Assembly asm) : base(resName, asm)
         {
-			this.m_hsResouce = new Hashtable();
+			this.m_hsResource = new Hashtable();
         }
 
         /// <summary>
@@ -51,9 +51,9 @@ namespace jp.dip.pellara.Design
                  return this.GetConnectStr();
             }
 
-            if (this.m_hsResouce.Contains(key))
+            if (this.m_hsResource.Contains(key))
             {
-                return (string)this.m_hsResouce[key];
+                return (string)this.m_hsResource[key];
             }
             else
             {
@@ -71,17 +71,17 @@ namespace jp.dip.pellara.Design
 
             // When a database name has been added at run time, it replaces %P as given, with no
             // startup path in front of it.
-            if (this.m_hsResouce.Contains(DB_NAME))
+            if (this.m_hsResource.Contains(DB_NAME))
             {
                 // リソースをチェック
-                returnStr = base.GetString(CONNECT).Replace("%P", this.m_hsResouce[DB_NAME].ToString());
+                returnStr = base.GetString(CONNECT).Replace("%P", this.m_hsResource[DB_NAME].ToString());
             }
             else
             {
                 // "StartupPath" has to have been added beforehand. The path and file name are
                 // joined with no separator, so the path needs its own trailing separator.
-                string nyuroklocation = this.GetString("StartupPath");
-                returnStr = base.GetString(CONNECT).Replace("%P", nyuroklocation + base.GetString(DB_NAME));
+                string startupPath = this.GetString("StartupPath");
+                returnStr = base.GetString(CONNECT).Replace("%P", startupPath + base.GetString(DB_NAME));
                             
             }
 
@@ -96,13 +96,13 @@ namespace jp.dip.pellara.Design
         public void Add(string key, string value)
         {
             // Adding an existing key replaces its value, so the last value added wins.
-            if (this.m_hsResouce.Contains(key))
+            if (this.m_hsResource.Contains(key))
             {
                 // キーが重複していれば、削除する
-                this.m_hsResouce.Remove(key);
+                this.m_hsResource.Remove(key);
             }
 
-            this.m_hsResouce.Add(key, value);
+            this.m_hsResource.Add(key, value);
         }
 
         /// <summary>
@@ -112,7 +112,7 @@ namespace jp.dip.pellara.Design
         {
             // After a clear, every key except the connection string falls back to the embedded
             // resources.
-            this.m_hsResouce.Clear();
+            this.m_hsResource.Clear();
         }
 	}
 }
