@@ -123,8 +123,7 @@ namespace jp.dip.pellara.Dakoku.Com
         public const string LICENSE_TYPE_SHIFT = "OTg5M2JiMDFlNTExMGE3ZjNiNDNmZDc0Y2M1MzA0ZmY";
 
         /// <summary>
-        /// These values look like they are used by CLicenseInfo to choose which license screen to
-        /// show.
+        /// ライセンス画面（FormLicense）の表示モード
         /// </summary>
         public const int LICENSE_DISP_FIRST = 1;
         public const int LICENSE_DISP_WARNING = 2;
@@ -363,20 +362,20 @@ namespace jp.dip.pellara.Dakoku.Com
             /// <summary>
             /// 集計単位(名称区分 １：日付搭載　２：ユーザー搭載　３：シフト開始　４：シフト終了　５：休憩　６：統計、７：曜日区分）
             /// </summary>
-            MEISYO_KBN_DATE=((int)1),
+            MEISYO_KBN_DATE=1,
             /// <summary>
             /// Values 1 to 7 are the name categories listed above; 8 and 9 are the total unit and
             /// total type.
             /// </summary>
-            MEISYO_KBN_TARGET=((int)2),
-            MEISYO_KBN_SYUTAI=((int)3),
-            MEISYO_KBN_TAISEI=((int)4),
-            MEISYO_KBN_KYUKEI=((int)5),
-            MEISYO_KBN_TOUKEI=((int)6),
-            MEISYO_KBN_WEEK = ((int)7),
+            MEISYO_KBN_TARGET=2,
+            MEISYO_KBN_SYUTAI=3,
+            MEISYO_KBN_TAISEI=4,
+            MEISYO_KBN_KYUKEI=5,
+            MEISYO_KBN_TOUKEI=6,
+            MEISYO_KBN_WEEK = 7,
 
-            MEISYO_KBN_SYUKEI_UNIT=((int)8),
-            MEISYO_KBN_SYUKEI_TYPE=((int)9),
+            MEISYO_KBN_SYUKEI_UNIT=8,
+            MEISYO_KBN_SYUKEI_TYPE=9,
         }
 
         /// <summary>
@@ -403,23 +402,23 @@ namespace jp.dip.pellara.Dakoku.Com
             /// <summary>
             /// This value is -1, so it sits outside the range 0 to 7 used by the real work types.
             /// </summary>
-            KINMU_KBN_UNKOWN = ((int)-1), // 勤務区分　不明
+            KINMU_KBN_UNKOWN = -1, // 勤務区分　不明
 
-            KINMU_KBN_KYUKEI = ((int)0), // 勤務区分　休憩
+            KINMU_KBN_KYUKEI = 0, // 勤務区分　休憩
 
-            KINMU_KBN_TUJYO = ((int)1), // 勤務区分　通常
+            KINMU_KBN_TUJYO = 1, // 勤務区分　通常
 
-            KINMU_KBN_ZANGYO = ((int)2), // 勤務区分　残業
+            KINMU_KBN_ZANGYO = 2, // 勤務区分　残業
 
-            KINMU_KBN_TETUYA = ((int)3), // 勤務区分　徹夜
+            KINMU_KBN_TETUYA = 3, // 勤務区分　徹夜
 
-            KINMU_KBN_SOTYO = ((int)4), // 勤務区分　早朝
+            KINMU_KBN_SOTYO = 4, // 勤務区分　早朝
 
-            KINMU_KBN_GOZEN = ((int)5), // 勤務区分　午前
+            KINMU_KBN_GOZEN = 5, // 勤務区分　午前
 
-            KINMU_KBN_GOGO = ((int)6), // 勤務区分　午後
+            KINMU_KBN_GOGO = 6, // 勤務区分　午後
 
-            KINMU_KBN_KYUJITU = ((int)7), // 勤務区分　休日手当
+            KINMU_KBN_KYUJITU = 7, // 勤務区分　休日手当
 
         }
         /// <summary>
@@ -430,11 +429,11 @@ namespace jp.dip.pellara.Dakoku.Com
             /// <summary>
             /// 削除されていない
             /// </summary>
-            NODELETE = ((sbyte)0),
+            NODELETE = 0,
             /// <summary>
             /// 削除されている
             /// </summary>
-            DELETED = ((sbyte)1),
+            DELETED = 1,
         };
 
         /// <summary>
@@ -471,7 +470,7 @@ namespace jp.dip.pellara.Dakoku.Com
         /// <summary>
         /// ユーザー選択後に開く画面
         /// </summary>
-        public enum SUB_SCREEN_OPNE
+        public enum SUB_SCREEN_OPEN
         {
             OPEN_SUB_SCREEN_SHUDOU = SCREEN_ID_SHUDOUDAKOKU,
             OPEN_SUB_SCREEN_DAKOKU_EDIT = SCREEN_ID_DAKOKU_EDIT,
@@ -480,7 +479,7 @@ namespace jp.dip.pellara.Dakoku.Com
         /// <summary>
         /// 勤務時間設定の対象区分
         /// </summary>
-        public enum KINJOUBASE_TYPE
+        public enum KINMUBASE_TYPE
         {
             KINMUBASE_TYPE_PERSONAL = 2,
         }

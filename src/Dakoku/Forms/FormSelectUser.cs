@@ -293,7 +293,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 			int userId = (int)dgvUserList.Rows[index].Cells["USER_ID"].Value;
 
 			// NextScreen decides which screen opens for the chosen user.
-			if (NextScreen == (int)DakokuCom.SUB_SCREEN_OPNE.OPEN_SUB_SCREEN_SHUDOU)
+			if (NextScreen == (int)DakokuCom.SUB_SCREEN_OPEN.OPEN_SUB_SCREEN_SHUDOU)
 			{
 				// 手動処理一覧画面遷移
 				CUserInfo objUserInfo = new CUserInfo();
@@ -308,7 +308,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 					return;
 				}
 			}
-			else if (NextScreen == (int)DakokuCom.SUB_SCREEN_OPNE.OPEN_SUB_SCREEN_DAKOKU_EDIT)
+			else if (NextScreen == (int)DakokuCom.SUB_SCREEN_OPEN.OPEN_SUB_SCREEN_DAKOKU_EDIT)
 			{
 				// 打刻編集画面遷移
 				CUserInfo objUserInfo = new CUserInfo();
@@ -377,7 +377,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 			}
 			// 勤務基本情報削除
 			CSchedule objSchedule = new CSchedule();
-			if (res && objSchedule.DelKinmuBase((int)DakokuCom.KINJOUBASE_TYPE.KINMUBASE_TYPE_PERSONAL, userId) < 0)
+			if (res && objSchedule.DelKinmuBase((int)DakokuCom.KINMUBASE_TYPE.KINMUBASE_TYPE_PERSONAL, userId) < 0)
 			{
 				res = false;
 			}

@@ -54,7 +54,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         public bool commit { get; set; }
 
         /// <summary>
-        /// 次に開く画面（DakokuCom.SUB_SCREEN_OPNE）
+        /// 次に開く画面（DakokuCom.SUB_SCREEN_OPEN）
         /// </summary>
         public int NextScreen { get; set; }
 
