@@ -264,7 +264,7 @@ namespace jp.dip.pellara.Dakoku.Data
             return this._iDataBase.select("GET_DAKOKU_LIST", table, ref ds);
         }
 
-        public DakokuListInfo[] GetSummryDakokuList(DateTime start, DateTime end)
+        public DakokuListInfo[] GetSummaryDakokuList(DateTime start, DateTime end)
         {
             Hashtable table = new Hashtable();
             table.Add("1@START_DATE", string.Format("{0:yyyyMMdd}", start));

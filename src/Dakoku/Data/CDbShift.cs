@@ -354,23 +354,23 @@ namespace jp.dip.pellara.Dakoku.Data {
             Assembly executingAssemblies = Assembly.GetExecutingAssembly();
             // アプリケーションフォルダを取得
             // 1. asmフォルダを取得し
-            CResourceManager2 planret = new CResourceManager2(
+            CResourceManager2 ikouResource = new CResourceManager2(
                 executingAssemblies.GetName().Name + BASE_RESOURCE,
                 executingAssemblies);
-            planret.Add("DataBasefileName", dbName);
+            ikouResource.Add("DataBasefileName", dbName);
 
-            m_newIData = CDataBase.Create(planret);
+            m_newIData = CDataBase.Create(ikouResource);
 
             // All patches run in one transaction. The first failing patch stops the loop, and
             // everything is rolled back.
-            int iPatchCount = int.Parse(planret.GetString("IKOU_PATCH_COUNT"));
+            int iPatchCount = int.Parse(ikouResource.GetString("IKOU_PATCH_COUNT"));
             m_newIData.BeginTransaction();
 
             Hashtable paramIni = new Hashtable();
             int i = 1;
             for (; i <= iPatchCount; i++) {
                 // 内容を直書きに変更(オブジェクトの文字数制限を回避するため)
-                string strIni = planret.GetString("IKOU_PATCH_" + i.ToString());
+                string strIni = ikouResource.GetString("IKOU_PATCH_" + i.ToString());
 
                 // 失敗した場合移行中断
                 if (m_newIData.update2(strIni, paramIni) < 0) {

@@ -51,24 +51,24 @@ namespace jp.dip.pellara.Dakoku.Data
         // The timestamp names a fresh archive subfolder per run, so files archived by an earlier
         // run are never overwritten.
         　　string strDt = string.Format("{0:yyyyMMddHHmmss}", dt);
-            string folderPAth = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + @"\FPS打刻くん_for_PaSoRi";
-            if (Directory.Exists(folderPAth) == false)
+            string folderPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + @"\FPS打刻くん_for_PaSoRi";
+            if (Directory.Exists(folderPath) == false)
             {
-                Directory.CreateDirectory(folderPAth);
+                Directory.CreateDirectory(folderPath);
             }
-            folderPAth = folderPAth + @"/" + strDt;
-            if (Directory.Exists(folderPAth) == false)
+            folderPath = folderPath + @"/" + strDt;
+            if (Directory.Exists(folderPath) == false)
             {
-                Directory.CreateDirectory(folderPAth);
+                Directory.CreateDirectory(folderPath);
             }
 
             // Runs only after admins, users and punches all copied; any earlier failure returns
             // false and leaves the old files in place. Move throws if the source is missing or the
             // target exists.
-            Directory.Move(DakokuCom.DAKOKU_APP_PATH + "/conf", folderPAth + "/conf");
-            Directory.Move(DakokuCom.DAKOKU_APP_PATH + "/user", folderPAth + "/user");
-            File.Move(DakokuCom.DAKOKU_APP_PATH + "/dakoku.exe", folderPAth + "/dakoku.exe");
-            File.Move(DakokuCom.DAKOKU_APP_PATH + "/template.xls", folderPAth + "/template.xls");
+            Directory.Move(DakokuCom.DAKOKU_APP_PATH + "/conf", folderPath + "/conf");
+            Directory.Move(DakokuCom.DAKOKU_APP_PATH + "/user", folderPath + "/user");
+            File.Move(DakokuCom.DAKOKU_APP_PATH + "/dakoku.exe", folderPath + "/dakoku.exe");
+            File.Move(DakokuCom.DAKOKU_APP_PATH + "/template.xls", folderPath + "/template.xls");
 
             return true;
         }

@@ -377,12 +377,12 @@ namespace jp.dip.pellara.Dakoku.Data
 
             // If any period is all-day, it replaces all the others. Breaking right after Clear
             // keeps the enumerator from being used on the changed list.
-            foreach (KyukeiInfo worki in arrKyukeiInfo)
+            foreach (KyukeiInfo kyukeiInfo in arrKyukeiInfo)
             {
-                if (worki.blAllday)
+                if (kyukeiInfo.blAllday)
                 {
                     arrKyukeiInfo.Clear();
-                    arrKyukeiInfo.Add(worki);
+                    arrKyukeiInfo.Add(kyukeiInfo);
                     break;
                 }
             }

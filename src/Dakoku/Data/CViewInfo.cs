@@ -107,7 +107,7 @@ namespace jp.dip.pellara.Dakoku.Data
 
 
             int inuserID = -1; // 現在立ち入っているユーザーID
-            string strounuserID = string.Empty; //現在立ち入っている年月日
+            string inHizuke = string.Empty; //現在立ち入っている年月日
             KinmuShiftInfo kmSi = new KinmuShiftInfo(); //勤務応援情報
 
             ArrayList inal = new ArrayList();
@@ -129,7 +129,7 @@ namespace jp.dip.pellara.Dakoku.Data
                     string tmphizuke = (string)dr["HIZUKE_DATE2"];
 
                     //ユーザーIDが変更したか、または年月日が変更したか
-                    if (tmpUserID != inuserID || tmphizuke != strounuserID)
+                    if (tmpUserID != inuserID || tmphizuke != inHizuke)
                     {
                         //ユーザーID変更に伴って(初めてのときは除く)ユーザーIDと年月日を設定
                         if (kmSi.user_id != 0)
@@ -146,7 +146,7 @@ namespace jp.dip.pellara.Dakoku.Data
 
                         //値を再セット
                         inuserID = tmpUserID;
-                        strounuserID = tmphizuke;
+                        inHizuke = tmphizuke;
                     }
 
                     //勤務情報のオブジェクトを確保

@@ -506,9 +506,9 @@ namespace jp.dip.pellara.Dakoku.Data
             CDataBase i_db = CDataBase.CreateInstance();
             // The resource name is built from the executing assembly's name plus ".RAccess", so
             // renaming the assembly changes where the access settings are looked up.
-            Assembly ass = System.Reflection.Assembly.GetExecutingAssembly();
+            Assembly myAssembly = System.Reflection.Assembly.GetExecutingAssembly();
             CResourceManager2 resource = new CResourceManager2(
-                ass.GetName().Name + ".RAccess", ass);
+                myAssembly.GetName().Name + ".RAccess", myAssembly);
             // StartupPath is added so database settings can resolve paths relative to the
             // executable's folder.
             resource.Add("StartupPath", System.Windows.Forms.Application.StartupPath);

@@ -216,18 +216,18 @@ namespace jp.dip.pellara.Dakoku.Data
 
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
-                ShiftInfo resji = new ShiftInfo();
-                resji.shift_id = (int)dr["SHIFT_ID"];
-                resji.target_type = (DakokuCom.PROFILE_TYPE)(byte)(short)dr["TARGET_TYPE"];
-                resji.target_id = (int)dr["TARGET_ID"];
-                resji.kaishi_datetime = (string)dr["KAISHI_DATETIME"];
-                resji.syuryo_datetime = (string)dr["SYURYO_DATETIME"];
+                ShiftInfo info = new ShiftInfo();
+                info.shift_id = (int)dr["SHIFT_ID"];
+                info.target_type = (DakokuCom.PROFILE_TYPE)(byte)(short)dr["TARGET_TYPE"];
+                info.target_id = (int)dr["TARGET_ID"];
+                info.kaishi_datetime = (string)dr["KAISHI_DATETIME"];
+                info.syuryo_datetime = (string)dr["SYURYO_DATETIME"];
                 // ROUND_KBN is unboxed straight to the enum here, which works only when the column
                 // value's boxed type matches the enum's underlying type.
-                resji.round_kbn = (DakokuCom.KYUKEI_ROUND_KBN)dr["ROUND_KBN"];
-                resji.kinmu_kbn = (DakokuCom.KINMU_KBN)(int)dr["KINMU_KBN"];
+                info.round_kbn = (DakokuCom.KYUKEI_ROUND_KBN)dr["ROUND_KBN"];
+                info.kinmu_kbn = (DakokuCom.KINMU_KBN)(int)dr["KINMU_KBN"];
 
-                ar.Add(resji);
+                ar.Add(info);
             }
             return (ShiftInfo[])ar.ToArray(typeof(ShiftInfo));
         }

@@ -1058,7 +1058,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             CViewInfo.KinmuShiftInfo[] kinmu_shift_info = view.GetYukoKinmuAndShift(dt_end, dt_start);
 
             // 打刻データを取得する
-            CDakokuInfo.DakokuListInfo[] dakoku_list_info =  new CDakokuInfo().GetSummryDakokuList(dt_end, dt_start);
+            CDakokuInfo.DakokuListInfo[] dakoku_list_info =  new CDakokuInfo().GetSummaryDakokuList(dt_end, dt_start);
 
             // データ件数をプログレスバーに設定
             setProgress(dakoku_list_info.Length, 0);
@@ -1067,7 +1067,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             ArrayList time_array = new ArrayList();
             span_time last_time = new span_time();
             // Turns summed clock records into a list of span_time. Each record gets kinmu_kbn -1
-            // (not yet assigned). The list keeps the order returned by GetSummryDakokuList, and
+            // (not yet assigned). The list keeps the order returned by GetSummaryDakokuList, and
             // the later passes rely on that order: grouped by user and then by time.
             foreach (CDakokuInfo.DakokuListInfo span in dakoku_list_info)
             {
