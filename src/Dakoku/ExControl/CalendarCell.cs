@@ -80,24 +80,24 @@ namespace jp.dip.pellara.Dakoku.ExControl
         /// column, then the lookup tries the same row's end, then the next row's start, then the
         /// next row's end. On the last row the limit is the current time.
         /// </summary>
-        private DateTime GetNextData(int rowIndex, int columIndex)
+        private DateTime GetNextData(int rowIndex, int columnIndex)
         {
             int _strat_time_col_no = this.DataGridView.Columns["STRAT_TIME"].Index;
             int _end_time_col_no = this.DataGridView.Columns["END_TIME"].Index;
             
             // The date and time columns hold the same DateTime, so a date edit is bounded exactly
             // like its time column.
-            if (columIndex == this.DataGridView.Columns["STRAT_DATE"].Index)
+            if (columnIndex == this.DataGridView.Columns["STRAT_DATE"].Index)
             {
-                columIndex = _strat_time_col_no;
+                columnIndex = _strat_time_col_no;
             }
-            else if (columIndex == this.DataGridView.Columns["END_DATE"].Index)
+            else if (columnIndex == this.DataGridView.Columns["END_DATE"].Index)
             {
-                columIndex = _end_time_col_no;
+                columnIndex = _end_time_col_no;
             }
             
             
-            if (columIndex == _strat_time_col_no)
+            if (columnIndex == _strat_time_col_no)
             {
                 if (this.ChkRowData(rowIndex, _end_time_col_no))
                 {//同じレコードの終了項目がある
@@ -149,21 +149,21 @@ namespace jp.dip.pellara.Dakoku.ExControl
         /// row's end, then the previous row's start, and on the first row it falls back to the
         /// minimum date of the stored span.
         /// </summary>
-        private DateTime GetPrevData(int rowIndex, int columIndex)
+        private DateTime GetPrevData(int rowIndex, int columnIndex)
         {
             int _strat_time_col_no = this.DataGridView.Columns["STRAT_TIME"].Index;
             int _end_time_col_no = this.DataGridView.Columns["END_TIME"].Index;
 
-            if (columIndex == this.DataGridView.Columns["STRAT_DATE"].Index)
+            if (columnIndex == this.DataGridView.Columns["STRAT_DATE"].Index)
             {
-                columIndex = _strat_time_col_no;
+                columnIndex = _strat_time_col_no;
             }
-            else if (columIndex == this.DataGridView.Columns["END_DATE"].Index)
+            else if (columnIndex == this.DataGridView.Columns["END_DATE"].Index)
             {
-                columIndex = _end_time_col_no;
+                columnIndex = _end_time_col_no;
             }
 
-            if (columIndex == _strat_time_col_no)
+            if (columnIndex == _strat_time_col_no)
             {//開始日付
                 if (rowIndex == 0)
                 {//DataGridViewが最初行の場合は指定の最小値
@@ -211,12 +211,12 @@ namespace jp.dip.pellara.Dakoku.ExControl
         /// <summary>
         /// The cast throws on DBNull, so callers check the cell with ChkRowData first.
         /// </summary>
-        private DateTime GetRowData(int rowIndex, int columIndex)
+        private DateTime GetRowData(int rowIndex, int columnIndex)
         {
-            return (DateTime)this.DataGridView.Rows[rowIndex].Cells[columIndex].Value;
+            return (DateTime)this.DataGridView.Rows[rowIndex].Cells[columnIndex].Value;
         }
 
-        private bool ChkRowData(int rowIndex, int columIndex)
+        private bool ChkRowData(int rowIndex, int columnIndex)
         {
             // This tests the cell's own RowIndex, not the argument; a shared cell with index -1
             // reports no data for every row.
@@ -230,7 +230,7 @@ namespace jp.dip.pellara.Dakoku.ExControl
                 return false;
             }
 
-            if (this.DataGridView.Rows[rowIndex].Cells[columIndex].Value == System.DBNull.Value)
+            if (this.DataGridView.Rows[rowIndex].Cells[columnIndex].Value == System.DBNull.Value)
             {
                 return false;
             }

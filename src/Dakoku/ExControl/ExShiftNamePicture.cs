@@ -15,13 +15,13 @@ namespace jp.dip.pellara.Dakoku.ExControl {
         private void InitializeComponent() {
             ((System.ComponentModel.ISupportInitialize)(this)).BeginInit();
             this.SuspendLayout();
-            this.Paint += new System.Windows.Forms.PaintEventHandler(this.ExNamePicture_Paint);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.ExShiftNamePicture_Paint);
             ((System.ComponentModel.ISupportInitialize)(this)).EndInit();
             this.ResumeLayout(false);
 
         }
 
-        private void ExNamePicture_Paint(object sender, PaintEventArgs e) {
+        private void ExShiftNamePicture_Paint(object sender, PaintEventArgs e) {
             if (_aryData == null) {
                 return;
             }

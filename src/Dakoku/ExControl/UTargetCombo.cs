@@ -77,7 +77,7 @@ namespace jp.dip.pellara.Dakoku.ExControl
         /// </summary>
         private void cmb_SelectedIndexChanged(object sender, EventArgs e)
         {
-            this.cmbSub.Enabled = (getTragetSelectValue() == this.ownType);
+            this.cmbSub.Enabled = (getTargetSelectValue() == this.ownType);
             if (Changed != null)
             {
                 Changed(this, e);
@@ -140,7 +140,7 @@ namespace jp.dip.pellara.Dakoku.ExControl
         /// <summary>
         /// 選択された対象。未選択なら INIT
         /// </summary>
-        public DakokuCom.PROFILE_TYPE getTragetSelectValue()
+        public DakokuCom.PROFILE_TYPE getTargetSelectValue()
         {
             if (this.cmbMain.SelectedItem == null)
             {

@@ -88,7 +88,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         private void utcTarget_Changed(object sender, EventArgs e)
         {
             btnOK.Enabled = true;
-            numShime.Enabled = utcTarget.getTragetSelectValue() == targetType && utcTarget.getSettingSelectValue();
+            numShime.Enabled = utcTarget.getTargetSelectValue() == targetType && utcTarget.getSettingSelectValue();
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             }
 
             bool bRet = true;
-            if (utcTarget.getTragetSelectValue() != targetType)
+            if (utcTarget.getTargetSelectValue() != targetType)
             {
                 //上位の設定を使う場合は、自分の設定を削除する
                 if (DakokuCom.chkType(_ScreenType, (int)SCR_TYPE.SCR_TYPE_UPD))

@@ -158,7 +158,7 @@ namespace jp.dip.pellara.Dakoku.Forms {
       // Choosing a different target type than the one opened means this target should inherit, so
       // its own record is deleted, but only when one was loaded (bit 2); otherwise nothing is
       // written and flag stays true.
-      if (this.utcTarget.getTragetSelectValue() != this.targetType) {
+      if (this.utcTarget.getTargetSelectValue() != this.targetType) {
         if (DakokuCom.chkType(this._ScreenType, 2))
           flag = this.m_objCProfile.DeleteYukoRec(DakokuCom.PROFILE_KBN.PROFILE_KBN_SOUND, this.targetType, this.targetId);
       }
@@ -234,7 +234,7 @@ namespace jp.dip.pellara.Dakoku.Forms {
     /// </summary>
     private void utcTarget_Changed(object sender, EventArgs e) {
       this.btnInsert.Enabled = true;
-      if (this.utcTarget.getTragetSelectValue() == this.targetType) {
+      if (this.utcTarget.getTargetSelectValue() == this.targetType) {
         this.groupSyukkin.Enabled = this.utcTarget.getSettingSelectValue();
         this.groupTaikin.Enabled = this.utcTarget.getSettingSelectValue();
       }

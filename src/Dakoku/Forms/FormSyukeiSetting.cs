@@ -190,7 +190,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             string[] arrVal = new string[9];
             // Choosing a target other than the dialog's own saves no values. The existing record
             // is deleted only when the screen is in update mode, and otherwise bRet stays true.
-            if (utcTarget.getTragetSelectValue() != targetType)
+            if (utcTarget.getTargetSelectValue() != targetType)
             {
                 //対象が変更可能で、対象を変えた場合は、選択した対象のの設定は削除だけ行う
                 if (DakokuCom.chkType(_ScreenType, (int)SCR_TYPE.SCR_TYPE_UPD))
@@ -290,7 +290,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 
             // Inputs are editable only for the dialog's own target with the setting switched on.
             // For any other target, pressing OK only deletes.
-            if (utcTarget.getTragetSelectValue() == targetType)
+            if (utcTarget.getTargetSelectValue() == targetType)
             {
                 chkKyukei.Enabled = utcTarget.getSettingSelectValue() ? true : false;
                 groupBox1.Enabled = utcTarget.getSettingSelectValue() ? true : false;

@@ -330,12 +330,12 @@ namespace jp.dip.pellara.Dakoku.Forms
 			int set2 = 0;
 			// Choosing a level other than this target sets set1. Keeping this target while setting
 			// it to not in use sets set2.
-			if (ucbTarget.getTragetSelectValue() != this.targetType)
+			if (ucbTarget.getTargetSelectValue() != this.targetType)
 			{
 				// 対象プロファイルタイプが違った場合は保存フラグが変更になっているため値を設定
 				set1 = 1;
 			}
-			if (ucbTarget.getTragetSelectValue() == this.targetType && !ucbTarget.getSettingSelectValue())
+			if (ucbTarget.getTargetSelectValue() == this.targetType && !ucbTarget.getSettingSelectValue())
 			{
 				// 対象プロファイルタイプが同じで設定ステータスが使用する場合は値を設定
 				set2 = 1;
@@ -641,7 +641,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 			// Any change of the target enables registration. The tabs stay editable only while
 			// this target itself is selected and set to in use.
 			this.btnReg.Enabled = true;
-			if (this.ucbTarget.getTragetSelectValue() == this.targetType)
+			if (this.ucbTarget.getTargetSelectValue() == this.targetType)
 			{
 				// 設定変更時は自分自身の設定になっているのでデータのロール
 				this.tabMain.Enabled = this.ucbTarget.getSettingSelectValue();
