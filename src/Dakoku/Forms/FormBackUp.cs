@@ -47,11 +47,11 @@ namespace jp.dip.pellara.Dakoku.Forms
       if (this.txtSaveFile.Text != "" && !Directory.Exists(this.txtSaveFile.Text))
       {
         this.txtSaveFile.Text = this._strMyDocument + "\\FPS打刻くん_for_PaSoRi";
-        MessageBox.Show((IWin32Window) this, "バックアップ保存先フォルダが見つからないため\r\nデフォルトの設定を適応しました。\r\n(※登録ボタンを押さずに終了した場合\r\nデフォルトの設定は反映されません。)", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+        MessageBox.Show(this, "バックアップ保存先フォルダが見つからないため\r\nデフォルトの設定を適応しました。\r\n(※登録ボタンを押さずに終了した場合\r\nデフォルトの設定は反映されません。)", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
       }
       FormDirPickcerDialog pickcerDialog = new FormDirPickcerDialog();
       pickcerDialog.selectedPath = this.txtSaveFile.Text;
-      if (pickcerDialog.ShowDialog((IWin32Window) this) == DialogResult.OK)
+      if (pickcerDialog.ShowDialog(this) == DialogResult.OK)
         this.txtSaveFile.Text = pickcerDialog.selectedPath;
       pickcerDialog.Dispose();
     }
@@ -72,7 +72,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         {
           string str = row["column_name"].ToString();
           if (str == "dbbackup_span")
-            this.numUD.Value = (Decimal) int.Parse(row["column_value"].ToString());
+            this.numUD.Value = int.Parse(row["column_value"].ToString());
           if (str == "dbbackup_path")
           {
             this.txtSaveFile.Text = row["column_value"].ToString();
@@ -91,14 +91,14 @@ namespace jp.dip.pellara.Dakoku.Forms
     {
       if (this.rdbtnNoBack.Checked)
       {
-        if (MessageBox.Show((IWin32Window) this, "この設定で登録しますか？", this.Text, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
+        if (MessageBox.Show(this, "この設定で登録しますか？", this.Text, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
           return;
         if (!this._objCDbcon.DelBackUpInfo())
         {
-          MessageBox.Show((IWin32Window) this, "バックアップ設定の削除に失敗しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+          MessageBox.Show(this, "バックアップ設定の削除に失敗しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
           return;
         }
-        MessageBox.Show((IWin32Window) this, "登録しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+        MessageBox.Show(this, "登録しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         // Cleared so that re-enabling backups later in this session inserts a fresh setting rather
         // than updating the deleted one.
         this._bkupEnable = false;
@@ -108,10 +108,10 @@ namespace jp.dip.pellara.Dakoku.Forms
         // The path box is read-only, so an empty value means no folder was ever loaded or picked.
         if (this.txtSaveFile.Text == "")
         {
-          MessageBox.Show((IWin32Window) this, "出力先を設定して下さい", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+          MessageBox.Show(this, "出力先を設定して下さい", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
           return;
         }
-        if (MessageBox.Show((IWin32Window) this, "この設定で登録しますか？", this.Text, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
+        if (MessageBox.Show(this, "この設定で登録しますか？", this.Text, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
           return;
         Dictionary<string, string> dictionary = new Dictionary<string, string>();
         dictionary.Add("dbbackup_span", this.numUD.Value.ToString());
@@ -122,24 +122,24 @@ namespace jp.dip.pellara.Dakoku.Forms
         {
           if (!this._objCDbcon.AddDefaultInfo(dictionary))
           {
-            MessageBox.Show((IWin32Window) this, "登録に失敗しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show(this, "登録に失敗しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return;
           }
           this._bkupEnable = true;
         }
         else if (!this._objCDbcon.UpdDefaultInfo(dictionary))
         {
-          MessageBox.Show((IWin32Window) this, "登録に失敗しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+          MessageBox.Show(this, "登録に失敗しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
           return;
         }
         // The first backup runs only after the setting is saved, so a failure here still leaves
         // the schedule stored, but the dialog stays open.
         if (this.chkWithBackUp.Checked && !this._objCDbcon.StartBackUp(this.txtSaveFile.Text))
         {
-          MessageBox.Show((IWin32Window) this, "初回バックアップに失敗しました。\r\nディスク容量の残量等をご確認下さい。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+          MessageBox.Show(this, "初回バックアップに失敗しました。\r\nディスク容量の残量等をご確認下さい。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
           return;
         }
-        MessageBox.Show((IWin32Window) this, "登録しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+        MessageBox.Show(this, "登録しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
       }
       this.DialogResult = DialogResult.OK;
     }
@@ -166,7 +166,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 
     private void txtSaveFile_TextChanged(object sender, EventArgs e)
     {
-      this.toolTip1.SetToolTip((Control) this.txtSaveFile, this.txtSaveFile.Text);
+      this.toolTip1.SetToolTip(this.txtSaveFile, this.txtSaveFile.Text);
     }
 
     protected override void Dispose(bool disposing)
@@ -303,18 +303,18 @@ namespace jp.dip.pellara.Dakoku.Forms
       this.AutoScaleDimensions = this.CurrentAutoScaleDimensions;
       this.AutoScaleMode = AutoScaleMode.Font;
       this.ClientSize = new Size(464, 271);
-      this.Controls.Add((Control) this.btnClose);
-      this.Controls.Add((Control) this.chkWithBackUp);
-      this.Controls.Add((Control) this.label4);
-      this.Controls.Add((Control) this.btnOK);
-      this.Controls.Add((Control) this.txtSaveFile);
-      this.Controls.Add((Control) this.label3);
-      this.Controls.Add((Control) this.label2);
-      this.Controls.Add((Control) this.numUD);
-      this.Controls.Add((Control) this.label1);
-      this.Controls.Add((Control) this.rdbtnBackup);
-      this.Controls.Add((Control) this.rdbtnNoBack);
-      this.Controls.Add((Control) this.btnOpenFDialog);
+      this.Controls.Add(this.btnClose);
+      this.Controls.Add(this.chkWithBackUp);
+      this.Controls.Add(this.label4);
+      this.Controls.Add(this.btnOK);
+      this.Controls.Add(this.txtSaveFile);
+      this.Controls.Add(this.label3);
+      this.Controls.Add(this.label2);
+      this.Controls.Add(this.numUD);
+      this.Controls.Add(this.label1);
+      this.Controls.Add(this.rdbtnBackup);
+      this.Controls.Add(this.rdbtnNoBack);
+      this.Controls.Add(this.btnOpenFDialog);
       this.Name = nameof (FormBackUp);
       this.Text = "バックアップスケジュール";
       this.Load += new EventHandler(this.FormBackUp_Load);

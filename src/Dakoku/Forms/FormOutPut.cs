@@ -925,7 +925,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     if ((string)dr["param1"] == "shime_day"){
-                        this.numShime.Value = (decimal)int.Parse ((string)dr["param2"]);
+                        this.numShime.Value = int.Parse ((string)dr["param2"]);
                     }
                 }
             }
@@ -934,7 +934,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
                     if ((string)dr["param1"] == "round_kaishi_span"){
-                        this.numStart.Value = (decimal)int.Parse ((string)dr["param2"]);
+                        this.numStart.Value = int.Parse ((string)dr["param2"]);
                     }
                     if ((string)dr["param1"] == "round_kaishi_unit"){
                         this.cboStartUnit.SelectedValue = int.Parse ((string)dr["param2"]);
@@ -943,7 +943,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                         this.cboStartType.SelectedValue = int.Parse ((string)dr["param2"]);
                     }
                     if ((string)dr["param1"] == "round_syuryo_span"){
-                        this.numEnd.Value = (decimal)int.Parse ((string)dr["param2"]);
+                        this.numEnd.Value = int.Parse ((string)dr["param2"]);
                     }
                     if ((string)dr["param1"] == "round_syuryo_unit"){
                         this.cboEndUnit.SelectedValue = int.Parse ((string)dr["param2"]);

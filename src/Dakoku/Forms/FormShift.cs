@@ -348,9 +348,9 @@ namespace jp.dip.pellara.Dakoku.Forms
 
             int ret = this._objShift.DeleteSpan(this.dtpStart.Value, this.dtpEnd.Value);
             if (ret >= 0)
-                MessageBox.Show(this, (string)"削除しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(this, "削除しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             else
-                MessageBox.Show(this, (string)"失敗しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(this, "失敗しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 
             // Reloads the rows so that the deleted shifts disappear from the timeline.
             this.cboTarget_SelectedIndexChanged(this.cboTarget, null);
@@ -398,11 +398,11 @@ namespace jp.dip.pellara.Dakoku.Forms
             // open.
             if (objInfo.ChkRegistDate() == false)
             {
-                MessageBox.Show(this, (string)"このマシンの日付が不正です", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(this, "このマシンの日付が不正です", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
 
-            if (MessageBox.Show(this, (string)"登録しますか？", this.Text, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
+            if (MessageBox.Show(this, "登録しますか？", this.Text, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
                 return;
 
             if (commit == true)
@@ -410,7 +410,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                 this._objShift.Commit();
             }
 
-            MessageBox.Show(this, (string)"登録しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(this, "登録しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
             this.DialogResult = DialogResult.OK;
         }
@@ -626,7 +626,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             // The controls stay disabled while the message is shown. Invoke blocks until the UI
             // thread has enabled them and reloaded the rows, so the thread counts as alive until
             // then and closing the form stays blocked.
-            MessageBox.Show(this, (string)"反映しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(this, "反映しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             this.Invoke(new EventEndHanei(onEndHanei));
         }
         private delegate void EventEndHanei();

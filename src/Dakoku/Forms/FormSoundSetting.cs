@@ -83,7 +83,7 @@ namespace jp.dip.pellara.Dakoku.Forms {
       this.m_wavList = v;
       // Index 0 is always the empty entry meaning "no sound"; browsed or saved paths outside the
       // media list are kept at index 1.
-      this.m_wavList.Insert(0, (object)"");
+      this.m_wavList.Insert(0, "");
       this.cmbSyukkinSnd.Items.AddRange(this.m_wavList.ToArray());
       this.cmbTaikinSnd.Items.AddRange(this.m_wavList.ToArray());
       DakokuCom.PROFILE_TYPE _oType = DakokuCom.PROFILE_TYPE.PROFILE_TYPE_INIT;
@@ -122,13 +122,13 @@ namespace jp.dip.pellara.Dakoku.Forms {
     private void btnSansyo_Click(object sender, EventArgs e) {
       this.openFileDialog1.InitialDirectory = CSoundInfo.GetWinDir() + "\\Media";
       this.openFileDialog1.FileName = "";
-      if (this.openFileDialog1.ShowDialog((IWin32Window)this) != DialogResult.OK)
+      if (this.openFileDialog1.ShowDialog(this) != DialogResult.OK)
         return;
       // Only one browsed file is held at index 1; a second browse replaces it rather than growing
       // the list.
       if (this.m_cmbAddSyukkin)
         this.cmbSyukkinSnd.Items.RemoveAt(1);
-      this.cmbSyukkinSnd.Items.Insert(1, (object)this.openFileDialog1.FileName);
+      this.cmbSyukkinSnd.Items.Insert(1, this.openFileDialog1.FileName);
       this.cmbSyukkinSnd.SelectedIndex = 1;
       this.m_cmbAddSyukkin = true;
     }
@@ -136,11 +136,11 @@ namespace jp.dip.pellara.Dakoku.Forms {
     private void btnSansyo2_Click(object sender, EventArgs e) {
       this.openFileDialog1.InitialDirectory = CSoundInfo.GetWinDir() + "\\Media";
       this.openFileDialog1.FileName = "";
-      if (this.openFileDialog1.ShowDialog((IWin32Window)this) != DialogResult.OK)
+      if (this.openFileDialog1.ShowDialog(this) != DialogResult.OK)
         return;
       if (this.m_cmbAddTaikin)
         this.cmbTaikinSnd.Items.RemoveAt(1);
-      this.cmbTaikinSnd.Items.Insert(1, (object)this.openFileDialog1.FileName);
+      this.cmbTaikinSnd.Items.Insert(1, this.openFileDialog1.FileName);
       this.cmbTaikinSnd.SelectedIndex = 1;
       this.m_cmbAddTaikin = true;
     }
@@ -149,7 +149,7 @@ namespace jp.dip.pellara.Dakoku.Forms {
       string str = "登録";
       if (!this.commit)
         str = "反映";
-      if (MessageBox.Show((IWin32Window)this, "この設定を" + str + "しますか？", this.Text, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
+      if (MessageBox.Show(this, "この設定を" + str + "しますか？", this.Text, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
         return;
       bool flag = true;
       // Order matters to UpdProfile: setting flag, first greeting, second greeting, clock-out
@@ -168,13 +168,13 @@ namespace jp.dip.pellara.Dakoku.Forms {
         // Commit and rollback happen only when this form began the transaction in Load.
         if (this.commit)
           this.m_objCSound.Commit();
-        MessageBox.Show((IWin32Window)this, str + "しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+        MessageBox.Show(this, str + "しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         this.DialogResult = DialogResult.OK;
       }
       else {
         if (this.commit)
           this.m_objCSound.Rollback();
-        MessageBox.Show((IWin32Window)this, str + "中に問題が発生したため操作を終了します。\r\nお手数ですが再度登録をお願い致します。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        MessageBox.Show(this, str + "中に問題が発生したため操作を終了します。\r\nお手数ですが再度登録をお願い致します。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
         this.DialogResult = DialogResult.Abort;
       }
     }
@@ -207,18 +207,18 @@ namespace jp.dip.pellara.Dakoku.Forms {
         if (blSyukin) {
           this.cmbSyukkinSnd.Text = strWave;
           // Already listed, so setting Text has selected it and no extra entry is needed.
-          if (this.cmbSyukkinSnd.Items.Contains((object)strWave))
+          if (this.cmbSyukkinSnd.Items.Contains(strWave))
             return;
           this.m_cmbAddSyukkin = true;
-          this.cmbSyukkinSnd.Items.Insert(1, (object)strWave);
+          this.cmbSyukkinSnd.Items.Insert(1, strWave);
           this.cmbSyukkinSnd.SelectedIndex = 1;
         }
         else {
           this.cmbTaikinSnd.Text = strWave;
-          if (this.cmbTaikinSnd.Items.Contains((object)strWave))
+          if (this.cmbTaikinSnd.Items.Contains(strWave))
             return;
           this.m_cmbAddTaikin = true;
-          this.cmbTaikinSnd.Items.Insert(1, (object)strWave);
+          this.cmbTaikinSnd.Items.Insert(1, strWave);
           this.cmbTaikinSnd.SelectedIndex = 1;
         }
       }
@@ -245,11 +245,11 @@ namespace jp.dip.pellara.Dakoku.Forms {
     }
 
     private void cmbSyukkinSnd_SelectedIndexChanged(object sender, EventArgs e) {
-      this.toolTip1.SetToolTip((Control)this.cmbSyukkinSnd, this.cmbSyukkinSnd.Text);
+      this.toolTip1.SetToolTip(this.cmbSyukkinSnd, this.cmbSyukkinSnd.Text);
     }
 
     private void cmbTaikinSnd_SelectedIndexChanged(object sender, EventArgs e) {
-      this.toolTip2.SetToolTip((Control)this.cmbTaikinSnd, this.cmbTaikinSnd.Text);
+      this.toolTip2.SetToolTip(this.cmbTaikinSnd, this.cmbTaikinSnd.Text);
     }
 
     protected override void Dispose(bool disposing) {
@@ -286,14 +286,14 @@ namespace jp.dip.pellara.Dakoku.Forms {
       this.groupSyukkin.SuspendLayout();
       this.groupTaikin.SuspendLayout();
       this.SuspendLayout();
-      this.groupSyukkin.Controls.Add((Control)this.txtSecond);
-      this.groupSyukkin.Controls.Add((Control)this.txtFirst);
-      this.groupSyukkin.Controls.Add((Control)this.label3);
-      this.groupSyukkin.Controls.Add((Control)this.label2);
-      this.groupSyukkin.Controls.Add((Control)this.btnPlay);
-      this.groupSyukkin.Controls.Add((Control)this.btnSansyo);
-      this.groupSyukkin.Controls.Add((Control)this.cmbSyukkinSnd);
-      this.groupSyukkin.Controls.Add((Control)this.label1);
+      this.groupSyukkin.Controls.Add(this.txtSecond);
+      this.groupSyukkin.Controls.Add(this.txtFirst);
+      this.groupSyukkin.Controls.Add(this.label3);
+      this.groupSyukkin.Controls.Add(this.label2);
+      this.groupSyukkin.Controls.Add(this.btnPlay);
+      this.groupSyukkin.Controls.Add(this.btnSansyo);
+      this.groupSyukkin.Controls.Add(this.cmbSyukkinSnd);
+      this.groupSyukkin.Controls.Add(this.label1);
       this.groupSyukkin.Enabled = false;
       this.groupSyukkin.Font = new System.Drawing.Font("MS UI Gothic", 14f, FontStyle.Regular, GraphicsUnit.Point, (byte)128);
       this.groupSyukkin.Location = new Point(14, 116);
@@ -363,12 +363,12 @@ namespace jp.dip.pellara.Dakoku.Forms {
       this.label1.Size = new Size(47, 19);
       this.label1.TabIndex = 0;
       this.label1.Text = "音声";
-      this.groupTaikin.Controls.Add((Control)this.btnPlay2);
-      this.groupTaikin.Controls.Add((Control)this.btnSansyo2);
-      this.groupTaikin.Controls.Add((Control)this.txtTaikin);
-      this.groupTaikin.Controls.Add((Control)this.label5);
-      this.groupTaikin.Controls.Add((Control)this.cmbTaikinSnd);
-      this.groupTaikin.Controls.Add((Control)this.label4);
+      this.groupTaikin.Controls.Add(this.btnPlay2);
+      this.groupTaikin.Controls.Add(this.btnSansyo2);
+      this.groupTaikin.Controls.Add(this.txtTaikin);
+      this.groupTaikin.Controls.Add(this.label5);
+      this.groupTaikin.Controls.Add(this.cmbTaikinSnd);
+      this.groupTaikin.Controls.Add(this.label4);
       this.groupTaikin.Enabled = false;
       this.groupTaikin.Font = new System.Drawing.Font("MS UI Gothic", 14f, FontStyle.Regular, GraphicsUnit.Point, (byte)128);
       this.groupTaikin.Location = new Point(14, 262);
@@ -450,12 +450,12 @@ namespace jp.dip.pellara.Dakoku.Forms {
       this.AutoScaleDimensions = (this.CurrentAutoScaleDimensions);
       this.AutoScaleMode = AutoScaleMode.Font;
       this.ClientSize = new Size(571, 411);
-      this.Controls.Add((Control)this.utlTarget);
-      this.Controls.Add((Control)this.utcTarget);
-      this.Controls.Add((Control)this.btnClose);
-      this.Controls.Add((Control)this.btnInsert);
-      this.Controls.Add((Control)this.groupTaikin);
-      this.Controls.Add((Control)this.groupSyukkin);
+      this.Controls.Add(this.utlTarget);
+      this.Controls.Add(this.utcTarget);
+      this.Controls.Add(this.btnClose);
+      this.Controls.Add(this.btnInsert);
+      this.Controls.Add(this.groupTaikin);
+      this.Controls.Add(this.groupSyukkin);
       this.Name = "FormSoundSetting";
       this.Text = "音・メッセージ設定";
       this.Load += new System.EventHandler(this.FormSoundSetting_Load);
