@@ -287,7 +287,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             {
                 // Managers must present a card on every save, including edits; edited users may
                 // keep their current card.
-                MessageBox.Show(this as IWin32Window, String.Format("管理者の登録/更新時はICカードが必須です。"), this.Text,
+                MessageBox.Show(this, String.Format("管理者の登録/更新時はICカードが必須です。"), this.Text,
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
@@ -297,7 +297,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 
 
             //登録or更新しますか？
-            if (MessageBox.Show(this as IWin32Window, "この設定を" + _type + "として登録しますか？", this.Text,
+            if (MessageBox.Show(this, "この設定を" + _type + "として登録しますか？", this.Text,
                                     MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
                 return;
 
@@ -318,7 +318,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                     //コミット
                     _objCUserInfo.Commit();
 
-                MessageBox.Show(this as IWin32Window, "登録しました。", this.Text,
+                MessageBox.Show(this, "登録しました。", this.Text,
                                 MessageBoxButtons.OK, MessageBoxIcon.Information);
                 // Closing after a commit still runs FormClosed, which calls Rollback.
                 this.DialogResult = DialogResult.OK;
@@ -329,7 +329,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                     //ロールバック
                     _objCUserInfo.Rollback();
 
-                MessageBox.Show(this as IWin32Window, "登録中に問題が発生したため操作を終了します。" +
+                MessageBox.Show(this, "登録中に問題が発生したため操作を終了します。" +
                                                       "\r\nお手数ですが再度登録をお願い致します。", "締め日設定",
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
                 // Abort tells the caller the transaction was abandoned; the handlers below treat
@@ -354,7 +354,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             //入力チェック
             if (this.txtUserName.Text == string.Empty)
             {
-                MessageBox.Show(this as IWin32Window, 
+                MessageBox.Show(this, 
                                 "ユーザー氏名が入力されていません。\n(先頭および語尾のスペース（半角および全角）は無視されます)",
                                 this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
@@ -372,14 +372,14 @@ namespace jp.dip.pellara.Dakoku.Forms
             {
                 if (_felica_id == "")
                 {
-                    MessageBox.Show(this as IWin32Window, "カードをFeliCaにセットして下さい。", this.Text,
+                    MessageBox.Show(this, "カードをFeliCaにセットして下さい。", this.Text,
                                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return false;
                 }
 
                 if (_objCUserInfo.ChkUserFromFelicaID(_felica_id, _authrity))
                 {
-                    MessageBox.Show(this as IWin32Window, 
+                    MessageBox.Show(this, 
                                     "このICカードの" + _type + "はすでに存在しています。\r\n" +
                                     "一旦" + _type + "情報を削除してから登録して下さい。", this.Text,
                                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -395,7 +395,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                     // card was scanned.
                     if (_objCUserInfo.ChkUserFromFelicaID(_felica_id, _authrity))
                     {
-                        MessageBox.Show(this as IWin32Window,
+                        MessageBox.Show(this,
                                         "このICカードの" + _type + "はすでに存在しています。\r\n" +
                                         "一旦" + _type + "情報を削除してから登録して下さい。", this.Text,
                                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -403,7 +403,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                     }
 
                     //登録しますか？
-                    if (MessageBox.Show(this as IWin32Window, "ICカードが、変更されました。このICカードで登録しますか？", this.Text,
+                    if (MessageBox.Show(this, "ICカードが、変更されました。このICカードで登録しますか？", this.Text,
                                         MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
                         return false;
                 }
@@ -434,7 +434,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             FormAddGroup frmGroup = new FormAddGroup(17);
             // The child gets commit = false, the same flag this form checks before calling Commit.
             frmGroup.commit = false;
-            DialogResult col = frmGroup.ShowDialog(this as IWin32Window);
+            DialogResult col = frmGroup.ShowDialog(this);
             frmGroup.Dispose();
 
             //ICカードポーリング再開
@@ -481,7 +481,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             frmSimebi.targetName = this.txtUserName.Text;
             // In register mode this is the placeholder row created in Load.
             frmSimebi.userId = userId;
-            DialogResult col = frmSimebi.ShowDialog(this as IWin32Window);
+            DialogResult col = frmSimebi.ShowDialog(this);
             frmSimebi.Dispose();
 
             //ICカードポーリング再開
@@ -513,7 +513,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             frmSetting.commit = false;
             frmSetting.targetName = this.txtUserName.Text;
             frmSetting.userId = userId;
-            DialogResult col = frmSetting.ShowDialog(this as IWin32Window);
+            DialogResult col = frmSetting.ShowDialog(this);
             frmSetting.Dispose();
 
             //ICカードポーリング再開
@@ -546,7 +546,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             // A group must be selected; the unboxing cast fails when SelectedValue is null.
             frmSet.groupNo = (int)ecboSoshiki.SelectedValue;
             frmSet.userId = userId;
-            DialogResult col = frmSet.ShowDialog(this as IWin32Window);
+            DialogResult col = frmSet.ShowDialog(this);
             frmSet.Dispose();
 
             //ICカードポーリング再開
@@ -580,7 +580,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             // A group must be selected; the unboxing cast fails when SelectedValue is null.
             frmSet.groupNo = (int)ecboSoshiki.SelectedValue;
             frmSet.userId = userId;
-            DialogResult col = frmSet.ShowDialog(this as IWin32Window);
+            DialogResult col = frmSet.ShowDialog(this);
             frmSet.Dispose();
 
             //ICカードポーリング再開
