@@ -116,7 +116,7 @@ namespace jp.dip.pellara.Dakoku.Tests
             using (FormOutPut output = new FormOutPut())
             {
                 manage.Show();
-                opened.AddRange(OpenAndCancel(manage, "btnAddUser", "btnUpdateUser", "btnAddGroup", "btnUpdGroup", "btnDakokuEdit", "btnKyukei", "btnCalender", "btnCommon"));
+                opened.AddRange(OpenAndCancel(manage, "btnAddUser", "btnUpdateUser", "btnAddGroup", "btnUpdGroup", "btnDakokuEdit", "btnKyukei", "btnCalendar", "btnCommon"));
                 user.Show();
                 opened.AddRange(OpenAndCancel(user, "btnAddShozoku", "btnShime", "btnSyukei", "btnkyukei", "btnKokyu"));
                 group.Show();

@@ -163,7 +163,7 @@ namespace jp.dip.pellara.Dakoku.Tests
                 {
                     timer.Tick += delegate
                     {
-                        foreach (FormDirPickcerDialog picker in Application.OpenForms.OfType<FormDirPickcerDialog>().ToList())
+                        foreach (FormDirPickerDialog picker in Application.OpenForms.OfType<FormDirPickerDialog>().ToList())
                         {
                             picker.selectedPath = dir;
                             Find<Button>(picker, "btnOK").PerformClick();

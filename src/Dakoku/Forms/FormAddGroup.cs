@@ -237,7 +237,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         private void btnkyukei_Click(object sender, EventArgs e)
         {
             //勤務時間設定(組織)画面をモーダルで表示&戻り値を判定する
-            var f = new FormTaiseiSet(512)
+            var f = new FormTaiseiSet(DakokuCom.SCREEN_TYPE_SOSHIKI)
             {
                 commit = false,
                 targetName = this.txtGroup.Text,

@@ -17,7 +17,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         //ユーザー情報管理
         private CUserInfo _objCUserInfo;
         //権限
-        private int _authrity;
+        private int _authority;
         //入力されたＩＣカード
         private string _felica_id = "";
         //更新対象ユーザーのＩＣカード
@@ -91,16 +91,16 @@ namespace jp.dip.pellara.Dakoku.Forms
                 // because "登録" or "編集" is appended below.
                 this.Text = "";
                 this.Text += _type = "ユーザー";
-                // _authrity is stored with the user and passed to the duplicate-card check, so
+                // _authority is stored with the user and passed to the duplicate-card check, so
                 // that check uses the same value for users and managers separately.
-                _authrity = 1;
+                _authority = 1;
             }
             else if (DakokuCom.chkType(_ScreenType, 32))
             {
                 this.Text = "";
                 this.Text += _type = "管理者";
                 this.lblName.Text = "管理者氏名";
-                _authrity = 9;
+                _authority = 9;
 
                 //管理者の場合は、所属と勤務時間設定はいらない
                 this.ecboSoshiki.Visible     = false;
@@ -133,7 +133,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                 // card and group.
                 uInfo.shozoku = 1;
                 uInfo.idm = "9999";
-                uInfo.authrity = _authrity;
+                uInfo.authrity = _authority;
 
                 userId = _objCUserInfo.AddUser(uInfo);
             }
@@ -367,7 +367,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             }
 
             // Register mode needs a scanned card that is not already linked to an entry with the
-            // same _authrity.
+            // same _authority.
             if (DakokuCom.chkType(_ScreenType, 1))
             {
                 if (_felica_id == "")
@@ -377,7 +377,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                     return false;
                 }
 
-                if (_objCUserInfo.ChkUserFromFelicaID(_felica_id, _authrity))
+                if (_objCUserInfo.ChkUserFromFelicaID(_felica_id, _authority))
                 {
                     MessageBox.Show(this, 
                                     "このICカードの" + _type + "はすでに存在しています。\r\n" +
@@ -393,7 +393,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                 {
                     // In edit mode the duplicate check and confirmation run only when a different
                     // card was scanned.
-                    if (_objCUserInfo.ChkUserFromFelicaID(_felica_id, _authrity))
+                    if (_objCUserInfo.ChkUserFromFelicaID(_felica_id, _authority))
                     {
                         MessageBox.Show(this,
                                         "このICカードの" + _type + "はすでに存在しています。\r\n" +
@@ -540,7 +540,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             //カード変更通知解除
             felica.FelicaCardChange -= new EventDelegate(felicaChange);
 
-            FormTaiseiSet frmSet = new FormTaiseiSet(1024);
+            FormTaiseiSet frmSet = new FormTaiseiSet(DakokuCom.SCREEN_TYPE_KOJIN);
             frmSet.targetName = this.txtUserName.Text;
             frmSet.commit = false;
             // A group must be selected; the unboxing cast fails when SelectedValue is null.

@@ -5,6 +5,7 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using jp.dip.pellara.Dakoku.Com;
 using jp.dip.pellara.Dakoku.Data;
 
 namespace jp.dip.pellara.Dakoku.Forms
@@ -31,7 +32,7 @@ namespace jp.dip.pellara.Dakoku.Forms
     private ToolTip toolTip1;
 
     public FormBackUp()
-      : base(32)
+      : base(DakokuCom.SCREEN_TYPE_KANRI)
     {
       this.InitializeComponent();
       this._objCDbcon = new CDbConfig();
@@ -49,11 +50,11 @@ namespace jp.dip.pellara.Dakoku.Forms
         this.txtSaveFile.Text = this._strMyDocument + "\\FPS打刻くん_for_PaSoRi";
         MessageBox.Show(this, "バックアップ保存先フォルダが見つからないため\r\nデフォルトの設定を適応しました。\r\n(※登録ボタンを押さずに終了した場合\r\nデフォルトの設定は反映されません。)", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
       }
-      FormDirPickcerDialog pickcerDialog = new FormDirPickcerDialog();
-      pickcerDialog.selectedPath = this.txtSaveFile.Text;
-      if (pickcerDialog.ShowDialog(this) == DialogResult.OK)
-        this.txtSaveFile.Text = pickcerDialog.selectedPath;
-      pickcerDialog.Dispose();
+      FormDirPickerDialog pickerDialog = new FormDirPickerDialog();
+      pickerDialog.selectedPath = this.txtSaveFile.Text;
+      if (pickerDialog.ShowDialog(this) == DialogResult.OK)
+        this.txtSaveFile.Text = pickerDialog.selectedPath;
+      pickerDialog.Dispose();
     }
 
     private void FormBackUp_Load(object sender, EventArgs e)
@@ -70,10 +71,10 @@ namespace jp.dip.pellara.Dakoku.Forms
         this.rdbtnBackup.Checked = true;
         foreach (DataRow row in ds.Tables["GET_DEFAULT_INFO"].Rows)
         {
-          string str = row["column_name"].ToString();
-          if (str == "dbbackup_span")
+          string strColumn = row["column_name"].ToString();
+          if (strColumn == "dbbackup_span")
             this.numUD.Value = int.Parse(row["column_value"].ToString());
-          if (str == "dbbackup_path")
+          if (strColumn == "dbbackup_path")
           {
             this.txtSaveFile.Text = row["column_value"].ToString();
             this.FBDialog.SelectedPath = row["column_value"].ToString();

@@ -102,13 +102,13 @@ namespace jp.dip.pellara.Dakoku.Forms
 
 			if(saveFileDialog1.ShowDialog(this) == DialogResult.OK)
 			{
-				FileInfo fileOddObj = new FileInfo(strSource);
+				FileInfo fileSourceObj = new FileInfo(strSource);
 
 				// The database connection is closed before copying so the .mdb file is not locked
 				// or in the middle of a write.
 				m_objCData.close();
 				// true overwrites an existing file with the same name.
-				fileOddObj.CopyTo(saveFileDialog1.FileName,true);
+				fileSourceObj.CopyTo(saveFileDialog1.FileName,true);
 
 				MessageBox.Show(this,"保存しました。",
 					"バックアップ",MessageBoxButtons.OK,MessageBoxIcon.Information);

@@ -78,14 +78,14 @@ namespace jp.dip.pellara.Dakoku.Forms
 
             this._ObjDakokuInfo.BeginTransaction();
 
-            DisplyList();
+            DisplayList();
 
         }
 
         /// <summary>
         /// 打刻実績問い合わせ
         /// </summary>
-        private void DisplyList()
+        private void DisplayList()
         {
             DataTable a_objDatatable = new DataTable();
             a_objDatatable.Columns.Add("STRAT_DATE", System.Type.GetType("System.DateTime"));
@@ -214,7 +214,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                         if (e.RowIndex != 0 && Target.Rows[e.RowIndex - 1].Cells["END_TIME"].Value == DBNull.Value)
                         {
 
-                            this.changWorkDiv(e.RowIndex, "STRAT_TIME");
+                            this.changeWorkDiv(e.RowIndex, "STRAT_TIME");
                             Refresh = true;
                         }
                     }
@@ -238,7 +238,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                         // into an in-stamp and open its own row. Row 0 is excluded as well.
                         if (e.RowIndex != 0 && Target.Rows[e.RowIndex].Cells["STRAT_TIME"].Value == DBNull.Value)
                         {
-                            this.changWorkDiv(e.RowIndex, "END_TIME");
+                            this.changeWorkDiv(e.RowIndex, "END_TIME");
                             Refresh = true;
                         }
                     }
@@ -254,9 +254,9 @@ namespace jp.dip.pellara.Dakoku.Forms
                 Target.Columns[e.ColumnIndex].Name != "STRAT_TIME" && Target.Columns[e.ColumnIndex].Name != "END_TIME" &&
                  Refresh == true)
             {
-                // DisplyList replaces the DataSource, so the clicked position is restored by index
+                // DisplayList replaces the DataSource, so the clicked position is restored by index
                 // only when the rebuilt list still has that many rows.
-                this.DisplyList();
+                this.DisplayList();
                 if (Target.RowCount > e.RowIndex)
                 {
                     Target.FirstDisplayedScrollingRowIndex = e.RowIndex;
@@ -267,7 +267,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         /// <summary>
         /// 出退勤業務を変更する
         /// </summary>
-        private void changWorkDiv(int RowIndex, string ColumnName)
+        private void changeWorkDiv(int RowIndex, string ColumnName)
         {
             int ColIndex = this.dgvDakokuList.Columns[ColumnName].Index;
             int iStartColIndex = this.dgvDakokuList.Columns["STRAT_TIME"].Index;
@@ -355,7 +355,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             // The grid is rebuilt after every edit because the change can move the stamp in the
             // order and change how the stamps pair up. It is rebuilt once the edit has ended:
             // rebinding the grid inside its own commit commits the cell again, without end.
-            this.BeginInvoke(new MethodInvoker(this.DisplyList));
+            this.BeginInvoke(new MethodInvoker(this.DisplayList));
         }
 
         /// <summary>
@@ -426,7 +426,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             objForm.ShowDialog(this);
             objForm.Dispose();
 
-            this.DisplyList();
+            this.DisplayList();
         }
 
         /// <summary>

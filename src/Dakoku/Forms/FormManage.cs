@@ -26,7 +26,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         private Button btnSyukei;
         private Button btnAddIn;
         private Button btnManageEnd;
-        private Button btnCalender;
+        private Button btnCalendar;
         private Button btnToukei;
         private TabControl tabControl1;
         private TabPage tabPage1;
@@ -305,7 +305,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             }
         }
 
-        private void btnCalender_Click(object sender, EventArgs e)
+        private void btnCalendar_Click(object sender, EventArgs e)
         {
             // This is the only settings dialog here opened with commit false, unlike the group,
             // work-hour, shift and sound dialogs.
@@ -379,7 +379,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             this.btnSyukei = new Button();
             this.btnAddIn = new Button();
             this.btnManageEnd = new Button();
-            this.btnCalender = new Button();
+            this.btnCalendar = new Button();
             this.btnToukei = new Button();
             this.tabControl1 = new TabControl();
             this.tabPage1 = new TabPage();
@@ -578,16 +578,16 @@ namespace jp.dip.pellara.Dakoku.Forms
             this.btnManageEnd.UseVisualStyleBackColor = true;
             this.btnManageEnd.Click += new EventHandler(this.btnManageEnd_Click);
             // 
-            // btnCalender
+            // btnCalendar
             // 
-            this.btnCalender.Font = new System.Drawing.Font("MS UI Gothic", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
-            this.btnCalender.Location = new System.Drawing.Point(216, 79);
-            this.btnCalender.Name = "btnCalender";
-            this.btnCalender.Size = new System.Drawing.Size(165, 45);
-            this.btnCalender.TabIndex = 4;
-            this.btnCalender.Text = "カレンダー設定";
-            this.btnCalender.UseVisualStyleBackColor = true;
-            this.btnCalender.Click += new EventHandler(this.btnCalender_Click);
+            this.btnCalendar.Font = new System.Drawing.Font("MS UI Gothic", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+            this.btnCalendar.Location = new System.Drawing.Point(216, 79);
+            this.btnCalendar.Name = "btnCalendar";
+            this.btnCalendar.Size = new System.Drawing.Size(165, 45);
+            this.btnCalendar.TabIndex = 4;
+            this.btnCalendar.Text = "カレンダー設定";
+            this.btnCalendar.UseVisualStyleBackColor = true;
+            this.btnCalendar.Click += new EventHandler(this.btnCalendar_Click);
             // 
             // btnToukei
             // 
@@ -708,7 +708,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             this.tabPage6.Controls.Add(this.btnToukei);
             this.tabPage6.Controls.Add(btnBkUp);
             this.tabPage6.Controls.Add(this.btnSoundSet);
-            this.tabPage6.Controls.Add(this.btnCalender);
+            this.tabPage6.Controls.Add(this.btnCalendar);
             this.tabPage6.Controls.Add(this.btnAddIn);
             this.tabPage6.Location = new System.Drawing.Point(4, 29);
             this.tabPage6.Name = "tabPage6";

@@ -95,7 +95,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         /// <summary>
         /// コンストラクタ
         /// </summary>
-        public FormOutPut() : base(4096)
+        public FormOutPut() : base(DakokuCom.SCREEN_TYPE_SUB)
         {
             // この呼び出しはデザイナーで必要です。
             InitializeComponent();
@@ -752,7 +752,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         /// </summary>
         private void btnOutDir_Click(object sender, System.EventArgs e)
         {
-            FormDirPickcerDialog dialog = new FormDirPickcerDialog();
+            FormDirPickerDialog dialog = new FormDirPickerDialog();
             dialog.selectedPath = txtOutDir.Text;
             if (dialog.ShowDialog (this) == DialogResult.OK)
             {
@@ -807,7 +807,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         /// </summary>
         private void btnKinmu_Click(object sender, System.EventArgs e)
         {
-            FormTaiseiSet frmSub = new FormTaiseiSet(256);
+            FormTaiseiSet frmSub = new FormTaiseiSet(DakokuCom.SCREEN_TYPE_ALL);
             frmSub.commit = true;
             frmSub.ShowDialog(this);
             frmSub.Dispose();
@@ -1556,20 +1556,20 @@ namespace jp.dip.pellara.Dakoku.Forms
 
                         if (output_detail) {
 
-                            string dsetail_row = soDetail;
-                            dsetail_row = dsetail_row.Replace("@@kaishi@@", this.timeString2doubleString(item.date, item.start));
-                            dsetail_row = dsetail_row.Replace("@@syuryo@@", this.timeString2doubleString(item.date, item.end));
+                            string detail_row = soDetail;
+                            detail_row = detail_row.Replace("@@kaishi@@", this.timeString2doubleString(item.date, item.start));
+                            detail_row = detail_row.Replace("@@syuryo@@", this.timeString2doubleString(item.date, item.end));
                             if (item.start != null && item.end != null){
-                                dsetail_row = dsetail_row.Replace("@@kinmu@@", "x:fmla='=INDIRECT(\"RC[-1]\",FALSE)-INDIRECT(\"RC[-2]\",FALSE)'");
+                                detail_row = detail_row.Replace("@@kinmu@@", "x:fmla='=INDIRECT(\"RC[-1]\",FALSE)-INDIRECT(\"RC[-2]\",FALSE)'");
                             } else {
-                                dsetail_row = dsetail_row.Replace("@@kinmu@@", "");
-                                dsetail_row = dsetail_row.Replace("class=xl28d", "class=xl28e");
+                                detail_row = detail_row.Replace("@@kinmu@@", "");
+                                detail_row = detail_row.Replace("class=xl28d", "class=xl28e");
                             }
 
                             if (item.kinmu_kbn == 0){
-                                dsetail_row = dsetail_row.Replace("@@kyukei@@", "x:fmla='=INDIRECT(\"RC[-1]\",FALSE)'");
+                                detail_row = detail_row.Replace("@@kyukei@@", "x:fmla='=INDIRECT(\"RC[-1]\",FALSE)'");
                             } else {
-                                dsetail_row = dsetail_row.Replace("@@kyukei@@", "");
+                                detail_row = detail_row.Replace("@@kyukei@@", "");
                             }
                             // Each kinmu_kbn from -1 to 6 has a placeholder for a formula that
                             // points at a column to the left. kbn 0 maps to RC[-4], kbn 6 to
@@ -1580,17 +1580,17 @@ namespace jp.dip.pellara.Dakoku.Forms
                                     if (item.kinmu_kbn == -1){
                                        cell_col = -11;
                                     }
-                                    dsetail_row = dsetail_row.Replace(String.Format("@@syukei-{0}@@", item_row), String.Format("x:fmla='=INDIRECT(\"RC[{0}]\",FALSE)'", cell_col));
+                                    detail_row = detail_row.Replace(String.Format("@@syukei-{0}@@", item_row), String.Format("x:fmla='=INDIRECT(\"RC[{0}]\",FALSE)'", cell_col));
                                 } else {
-                                    dsetail_row = dsetail_row.Replace(String.Format("@@syukei-{0}@@", item_row), "");
+                                    detail_row = detail_row.Replace(String.Format("@@syukei-{0}@@", item_row), "");
                                 }
                             }
 
                             // Detail rows are inserted before the per-day detail comment in the
                             // order written. comment_start moves forward by the inserted length so
                             // the next row follows this one.
-                            soBlank = soBlank.Insert(comment_start, dsetail_row);
-                            comment_start += dsetail_row.Length;
+                            soBlank = soBlank.Insert(comment_start, detail_row);
+                            comment_start += detail_row.Length;
                             row_span++;
                             cnt_detail++;
                         }

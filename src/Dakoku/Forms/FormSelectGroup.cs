@@ -11,7 +11,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 {
     public class FormSelectGroup : SubFormBase
     {
-        private Hashtable m_hsTabel;
+        private Hashtable m_hsTable;
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.ListBox ListSyozoku;
         private System.Windows.Forms.Button btnUpd;
@@ -70,16 +70,16 @@ namespace jp.dip.pellara.Dakoku.Forms
                 if (ListSyozoku.SelectedItem != null)
                 {
                     //選択された組織NOをキーとして組織追加フォームを開く
-                    FormAddGroup FormAddG = new FormAddGroup(18);
+                    FormAddGroup frmGroup = new FormAddGroup(18);
                     //添付組織No設定
-                    FormAddG.groupNo = (int)m_hsTabel[ListSyozoku.SelectedItem.ToString()];
+                    frmGroup.groupNo = (int)m_hsTable[ListSyozoku.SelectedItem.ToString()];
                     // Opened modally with this form as owner; the list is refreshed only if the
                     // edit reports success.
-                    FormAddG.ShowDialog(this);
-                    FormAddG.Dispose();
+                    frmGroup.ShowDialog(this);
+                    frmGroup.Dispose();
 
                     //組織追加の場合はリストボックスの中身を更新
-                    if (FormAddG.Result == true)
+                    if (frmGroup.Result == true)
                     {
                         //試験用に再取得してみる
                         ListSyozoku.Items.Clear();
@@ -125,12 +125,12 @@ namespace jp.dip.pellara.Dakoku.Forms
                     // duplicate). Each later step runs only while sts is still true, so the first
                     // failure skips the remaining deletes. The result of this first call is
                     // assigned, not combined, so any later step can still set sts to false.
-                    sts = cSosh.DelGroup((int)m_hsTabel[ListSyozoku.SelectedItem.ToString()]);
+                    sts = cSosh.DelGroup((int)m_hsTable[ListSyozoku.SelectedItem.ToString()]);
 
                     ///プロフィールのデータを組織単位で全て削除
                     CProfile cPro = new CProfile();
                     if (cPro.Delete(1,
-                                    (int)m_hsTabel[ListSyozoku.SelectedItem.ToString()]) < 0)
+                                    (int)m_hsTable[ListSyozoku.SelectedItem.ToString()]) < 0)
                     {
                         sts = false;
                     }
@@ -140,7 +140,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                     if (sts == true)
                     {
                         if (cSch.DelKinmuBase(1,
-                                          (int)m_hsTabel[ListSyozoku.SelectedItem.ToString()]) < 0)
+                                          (int)m_hsTable[ListSyozoku.SelectedItem.ToString()]) < 0)
                         {
                             sts = false;
                         }
@@ -152,7 +152,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                     if (sts == true)
                     {
                         if (cSft.DeleteAll(DakokuCom.PROFILE_TYPE.PROFILE_TYPE_GROUP,
-                                           (int)m_hsTabel[ListSyozoku.SelectedItem.ToString()]) < 0)
+                                           (int)m_hsTable[ListSyozoku.SelectedItem.ToString()]) < 0)
                         {
                             sts = false;
                         }
@@ -163,7 +163,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                     if (sts == true)
                     {
                         if (cWeek.Delete(DakokuCom.PROFILE_TYPE.PROFILE_TYPE_GROUP,
-                                         (int)m_hsTabel[ListSyozoku.SelectedItem.ToString()]) < 0)
+                                         (int)m_hsTable[ListSyozoku.SelectedItem.ToString()]) < 0)
                         {
                             sts = false;
                         }
@@ -210,7 +210,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         private void FormSelectGroup_Load(object sender, EventArgs e)
         {
             // Called again after an edit or delete without a new Hashtable check, so the caller
-            // must clear ListSyozoku first or items would be listed twice; m_hsTabel is rebuilt
+            // must clear ListSyozoku first or items would be listed twice; m_hsTable is rebuilt
             // here either way.
             DataSet dSet = new DataSet();
             DataTable dTable = new DataTable();
@@ -218,7 +218,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             CSoshikiInfo cSosh = new CSoshikiInfo();
 
             // 1.組織番号を取得（ハッシュテーブル）
-            m_hsTabel = new Hashtable();
+            m_hsTable = new Hashtable();
 
             // 2.組織リストの取得＆組織名をリストボックスに設定
             if (cSosh.GetAllGroup(ref dSet))
@@ -229,10 +229,10 @@ namespace jp.dip.pellara.Dakoku.Forms
                 for (i = 0; i < dTable.Rows.Count; i++)
                 {
                     ListSyozoku.Items.Add(dTable.Rows[i]["GROUP_NAME"]);
-                    // Names are the keys of m_hsTabel and the list shows names only, so every
+                    // Names are the keys of m_hsTable and the list shows names only, so every
                     // later lookup turns the selected text back into GROUP_NO. A duplicate
                     // GROUP_NAME makes Hashtable.Add throw here.
-                    m_hsTabel.Add(dTable.Rows[i]["GROUP_NAME"], dTable.Rows[i]["GROUP_NO"]);
+                    m_hsTable.Add(dTable.Rows[i]["GROUP_NAME"], dTable.Rows[i]["GROUP_NO"]);
                 }
             }
             else
@@ -378,7 +378,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             {
                 SoshikiInfo info;
                 info = new SoshikiInfo();
-                info.group_no = (int)m_hsTabel[ListSyozoku.Items[i].ToString()];  //組織番号
+                info.group_no = (int)m_hsTable[ListSyozoku.Items[i].ToString()];  //組織番号
                 // Orders are rewritten for every row as a 1-based sequence, e.g. three groups get
                 // 1, 2, 3, so gaps left by deletions are closed.
                 info.group_order = i + 1;  //表示順序=リスト上の順序+1

@@ -24,7 +24,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         private CSchedule _objSch = new CSchedule();
 
         // 祝祭日データ取得
-        private CWeekHoliday _objHori = new CWeekHoliday();
+        private CWeekHoliday _objHoliday = new CWeekHoliday();
 
         // シフトデータ保存
         private CShift _objShift = new CShift();
@@ -499,7 +499,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                 this._objSch.GetKinmuForDefault(ref aryTarget);
                 // Loads the default templates, which are keyed by date type alone, and one row for
                 // each day in the period.
-                int cnt = this._objHori.GetCalendarBySpanForDefault(dtStart, dtEnd, ref dsHoli);
+                int cnt = this._objHoliday.GetCalendarBySpanForDefault(dtStart, dtEnd, ref dsHoli);
                 if (cnt > 0)
                 {
                     this.Invoke(new MethodInvoker(delegate { this.prgHanei.Maximum = cnt; this.prgHanei.Value = 0; }));
@@ -527,7 +527,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                 // keys and the old day rows are cleared first.
                 this._objSch.GetKinmuForGroup(ref aryTarget);
                 dsHoli.Tables.Clear();
-                cnt = this._objHori.GetCalendarBySpanForGroup(dtStart, dtEnd, ref dsHoli);
+                cnt = this._objHoliday.GetCalendarBySpanForGroup(dtStart, dtEnd, ref dsHoli);
                 if (cnt > 0)
                 {
                     this.Invoke(new MethodInvoker(delegate { this.prgHanei.Maximum = cnt; this.prgHanei.Value = 0; }));
@@ -568,7 +568,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             {
                 this._objSch.GetKinmuForUser(ref aryTarget);
                 dsHoli.Tables.Clear();
-                int cnt = this._objHori.GetCalendarBySpanForUser(dtStart, dtEnd,
+                int cnt = this._objHoliday.GetCalendarBySpanForUser(dtStart, dtEnd,
                     sosiki_id, ref dsHoli);
                 if (cnt > 0)
                 {

@@ -86,10 +86,10 @@ namespace jp.dip.pellara.Dakoku.Forms {
       this.m_wavList.Insert(0, "");
       this.cmbSyukkinSnd.Items.AddRange(this.m_wavList.ToArray());
       this.cmbTaikinSnd.Items.AddRange(this.m_wavList.ToArray());
-      DakokuCom.PROFILE_TYPE _oType = DakokuCom.PROFILE_TYPE.PROFILE_TYPE_INIT;
-      DakokuCom.PROFILE_TYPE[] v1 = this.m_objCProfile.GetSelectTargetType(DakokuCom.PROFILE_KBN.PROFILE_KBN_SOUND, this.targetType, this.targetId, ref _oType);
-      this.utcTarget.addComb(v1);
-      this.utcTarget.changeCmbMainSelection(_oType);
+      DakokuCom.PROFILE_TYPE defProfType = DakokuCom.PROFILE_TYPE.PROFILE_TYPE_INIT;
+      DakokuCom.PROFILE_TYPE[] comBData = this.m_objCProfile.GetSelectTargetType(DakokuCom.PROFILE_KBN.PROFILE_KBN_SOUND, this.targetType, this.targetId, ref defProfType);
+      this.utcTarget.addComb(comBData);
+      this.utcTarget.changeCmbMainSelection(defProfType);
       if (this.m_objCProfile.GetProfile(DakokuCom.PROFILE_KBN.PROFILE_KBN_SOUND, this.targetType, this.targetId, ref this.m_data) > 0) {
         // A saved profile exists for this exact target, so the screen switches from new-entry to
         // existing-record mode: bit 1 is flipped off and bit 2 set, which the save path later
@@ -106,14 +106,14 @@ namespace jp.dip.pellara.Dakoku.Forms {
 
     private void btnPlay_Click(object sender, EventArgs e) {
       // A blank selection means no sound, so there is nothing to preview.
-      if (!(this.cmbSyukkinSnd.Text != string.Empty))
+      if (this.cmbSyukkinSnd.Text == string.Empty)
         return;
       string waveName = this.cmbSyukkinSnd.Text;
       new CSoundInfo().Play(waveName);
     }
 
     private void btnPlay2_Click(object sender, EventArgs e) {
-      if (!(this.cmbTaikinSnd.Text != string.Empty))
+      if (this.cmbTaikinSnd.Text == string.Empty)
         return;
       string waveName = this.cmbTaikinSnd.Text;
       new CSoundInfo().Play(waveName);
@@ -146,35 +146,35 @@ namespace jp.dip.pellara.Dakoku.Forms {
     }
 
     private void btnInsert_Click(object sender, EventArgs e) {
-      string str = "登録";
+      string strAction = "登録";
       if (!this.commit)
-        str = "反映";
-      if (MessageBox.Show(this, "この設定を" + str + "しますか？", this.Text, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
+        strAction = "反映";
+      if (MessageBox.Show(this, "この設定を" + strAction + "しますか？", this.Text, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
         return;
-      bool flag = true;
+      bool blRet = true;
       // Order matters to UpdProfile: setting flag, first greeting, second greeting, clock-out
       // greeting, clock-in sound, clock-out sound, and a trailing null slot.
       string[] arrVal = new string[7]{ this.utcTarget.getSettingSelectValue().ToString(), this.txtFirst.Text, this.txtSecond.Text, this.txtTaikin.Text, this.cmbSyukkinSnd.Text, this.cmbTaikinSnd.Text, null };
       // Choosing a different target type than the one opened means this target should inherit, so
       // its own record is deleted, but only when one was loaded (bit 2); otherwise nothing is
-      // written and flag stays true.
+      // written and blRet stays true.
       if (this.utcTarget.getTargetSelectValue() != this.targetType) {
         if (DakokuCom.chkType(this._ScreenType, 2))
-          flag = this.m_objCProfile.DeleteYukoRec(DakokuCom.PROFILE_KBN.PROFILE_KBN_SOUND, this.targetType, this.targetId);
+          blRet = this.m_objCProfile.DeleteYukoRec(DakokuCom.PROFILE_KBN.PROFILE_KBN_SOUND, this.targetType, this.targetId);
       }
       else
-        flag = this.m_objCProfile.UpdProfile(DakokuCom.PROFILE_KBN.PROFILE_KBN_SOUND, this.targetType, this.targetId, arrVal);
-      if (flag) {
+        blRet = this.m_objCProfile.UpdProfile(DakokuCom.PROFILE_KBN.PROFILE_KBN_SOUND, this.targetType, this.targetId, arrVal);
+      if (blRet) {
         // Commit and rollback happen only when this form began the transaction in Load.
         if (this.commit)
           this.m_objCSound.Commit();
-        MessageBox.Show(this, str + "しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+        MessageBox.Show(this, strAction + "しました。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         this.DialogResult = DialogResult.OK;
       }
       else {
         if (this.commit)
           this.m_objCSound.Rollback();
-        MessageBox.Show(this, str + "中に問題が発生したため操作を終了します。\r\nお手数ですが再度登録をお願い致します。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        MessageBox.Show(this, strAction + "中に問題が発生したため操作を終了します。\r\nお手数ですが再度登録をお願い致します。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
         this.DialogResult = DialogResult.Abort;
       }
     }

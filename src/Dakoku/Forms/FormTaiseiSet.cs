@@ -188,7 +188,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 			int ret3 = this._objCSchedule.GetKinmuBase(DakokuCom.PROFILE_TYPE.PROFILE_TYPE_PERSONAL, this.userId, ref objKinmuInfo3);
 
 			// 管理者設定を見て対象プロファイルの作成
-			DakokuCom.PROFILE_TYPE SelctedType = DakokuCom.PROFILE_TYPE.PROFILE_TYPE_INIT;
+			DakokuCom.PROFILE_TYPE selectedType = DakokuCom.PROFILE_TYPE.PROFILE_TYPE_INIT;
 			bool blSetting = false;
 			// The screen-type flags decide which profile levels are offered: company only, company
 			// and group, or, for the remaining type, the effective group or company level plus
@@ -199,7 +199,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 				this.ucbTarget.addComb(DakokuCom.PROFILE_TYPE.PROFILE_TYPE_DEFAULT);
 				if(ret1 > 0)
 				{
-					SelctedType = DakokuCom.PROFILE_TYPE.PROFILE_TYPE_DEFAULT;
+					selectedType = DakokuCom.PROFILE_TYPE.PROFILE_TYPE_DEFAULT;
 					// The sub-selection shows "in use" when the profile's muko_flg is not set.
 					blSetting = !objKinmuInfo1.muko_flg;
 				}
@@ -210,12 +210,12 @@ namespace jp.dip.pellara.Dakoku.Forms
 				if (ret1 > 0)
 				{
 					this.ucbTarget.addComb(DakokuCom.PROFILE_TYPE.PROFILE_TYPE_DEFAULT);
-					SelctedType = DakokuCom.PROFILE_TYPE.PROFILE_TYPE_DEFAULT;
+					selectedType = DakokuCom.PROFILE_TYPE.PROFILE_TYPE_DEFAULT;
 				}
 				this.ucbTarget.addComb(DakokuCom.PROFILE_TYPE.PROFILE_TYPE_GROUP);
 				if (ret2 > 0 && !objKinmuInfo2.del_flg)
 				{
-					SelctedType = DakokuCom.PROFILE_TYPE.PROFILE_TYPE_GROUP;
+					selectedType = DakokuCom.PROFILE_TYPE.PROFILE_TYPE_GROUP;
 					blSetting = !objKinmuInfo2.muko_flg;
 				}
 			}
@@ -225,21 +225,21 @@ namespace jp.dip.pellara.Dakoku.Forms
 				if (ret2 > 0 && !objKinmuInfo2.del_flg)
 				{
 					this.ucbTarget.addComb(DakokuCom.PROFILE_TYPE.PROFILE_TYPE_GROUP);
-					SelctedType = DakokuCom.PROFILE_TYPE.PROFILE_TYPE_GROUP;					
+					selectedType = DakokuCom.PROFILE_TYPE.PROFILE_TYPE_GROUP;					
 				}
 				else if (ret1 > 0)
 				{
 					this.ucbTarget.addComb(DakokuCom.PROFILE_TYPE.PROFILE_TYPE_DEFAULT);
-					SelctedType = DakokuCom.PROFILE_TYPE.PROFILE_TYPE_DEFAULT;
+					selectedType = DakokuCom.PROFILE_TYPE.PROFILE_TYPE_DEFAULT;
 				}
 				this.ucbTarget.addComb(DakokuCom.PROFILE_TYPE.PROFILE_TYPE_PERSONAL);
 				if (ret3 > 0 && !objKinmuInfo3.del_flg)
 				{
-					SelctedType = DakokuCom.PROFILE_TYPE.PROFILE_TYPE_PERSONAL;
+					selectedType = DakokuCom.PROFILE_TYPE.PROFILE_TYPE_PERSONAL;
 					blSetting = !objKinmuInfo3.muko_flg;
 				}
 			}
-			this.ucbTarget.changeCmbMainSelection(SelctedType);
+			this.ucbTarget.changeCmbMainSelection(selectedType);
 			this.ucbTarget.changeCmbSubSelection(blSetting);
 
 			for (int i = 0; i < cmbShubetu.Length; i ++)

@@ -7,7 +7,7 @@ namespace jp.dip.pellara.Dakoku.Forms
     /// <summary>
     /// フォルダ選択画面
     /// </summary>
-    public class FormDirPickcerDialog : Form
+    public class FormDirPickerDialog : Form
     {
         private TextBox txtPath;
         private Button btnBrowse;
@@ -26,7 +26,7 @@ namespace jp.dip.pellara.Dakoku.Forms
         /// <summary>
         /// 画面を作成する
         /// </summary>
-        public FormDirPickcerDialog()
+        public FormDirPickerDialog()
         {
             InitializeComponent();
         }
@@ -103,7 +103,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             this.btnCancel.TabIndex = 3;
             this.btnCancel.Text = "キャンセル";
             // 
-            // FormDirPickcerDialog
+            // FormDirPickerDialog
             // 
             this.AcceptButton = this.btnOK;
             this.CancelButton = this.btnCancel;
@@ -115,7 +115,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "FormDirPickcerDialog";
+            this.Name = "FormDirPickerDialog";
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "フォルダの選択";
