@@ -434,7 +434,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             FormAddGroup frmGroup = new FormAddGroup(17);
             // The child gets commit = false, the same flag this form checks before calling Commit.
             frmGroup.commit = false;
-            DialogResult col = frmGroup.ShowDialog(this);
+            DialogResult result = frmGroup.ShowDialog(this);
             frmGroup.Dispose();
 
             //ICカードポーリング再開
@@ -443,7 +443,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             felica.FelicaCardChange += new EventDelegate(felicaChange);
 
             //アプリケーションエラー
-            if (System.Windows.Forms.DialogResult.Abort == col)
+            if (System.Windows.Forms.DialogResult.Abort == result)
             {
                 // Close does not return early; the OK check below then returns, because Abort is
                 // not OK.
@@ -451,7 +451,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             }
 
             //組織データが登録されていない場合は、何もしない
-            if (System.Windows.Forms.DialogResult.OK != col)
+            if (System.Windows.Forms.DialogResult.OK != result)
             {
                 return;
             }
@@ -481,7 +481,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             frmSimebi.targetName = this.txtUserName.Text;
             // In register mode this is the placeholder row created in Load.
             frmSimebi.userId = userId;
-            DialogResult col = frmSimebi.ShowDialog(this);
+            DialogResult result = frmSimebi.ShowDialog(this);
             frmSimebi.Dispose();
 
             //ICカードポーリング再開
@@ -490,7 +490,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             felica.FelicaCardChange += new EventDelegate(felicaChange);
 
             //アプリケーションエラー
-            if (System.Windows.Forms.DialogResult.Abort == col)
+            if (System.Windows.Forms.DialogResult.Abort == result)
             {
                 this.Close();
             }
@@ -513,7 +513,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             frmSetting.commit = false;
             frmSetting.targetName = this.txtUserName.Text;
             frmSetting.userId = userId;
-            DialogResult col = frmSetting.ShowDialog(this);
+            DialogResult result = frmSetting.ShowDialog(this);
             frmSetting.Dispose();
 
             //ICカードポーリング再開
@@ -522,7 +522,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             felica.FelicaCardChange += new EventDelegate(felicaChange);
 
             //アプリケーションエラー
-            if (System.Windows.Forms.DialogResult.Abort == col)
+            if (System.Windows.Forms.DialogResult.Abort == result)
             {
                 this.Close();
             }
@@ -546,7 +546,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             // A group must be selected; the unboxing cast fails when SelectedValue is null.
             frmSet.groupNo = (int)ecboSoshiki.SelectedValue;
             frmSet.userId = userId;
-            DialogResult col = frmSet.ShowDialog(this);
+            DialogResult result = frmSet.ShowDialog(this);
             frmSet.Dispose();
 
             //ICカードポーリング再開
@@ -555,7 +555,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             felica.FelicaCardChange += new EventDelegate(felicaChange);
 
             //アプリケーションエラー
-            if (System.Windows.Forms.DialogResult.Abort == col)
+            if (System.Windows.Forms.DialogResult.Abort == result)
             {
                 this.Close();
             }
@@ -580,7 +580,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             // A group must be selected; the unboxing cast fails when SelectedValue is null.
             frmSet.groupNo = (int)ecboSoshiki.SelectedValue;
             frmSet.userId = userId;
-            DialogResult col = frmSet.ShowDialog(this);
+            DialogResult result = frmSet.ShowDialog(this);
             frmSet.Dispose();
 
             //ICカードポーリング再開
@@ -589,7 +589,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             felica.FelicaCardChange += new EventDelegate(felicaChange);
 
             //アプリケーションエラー
-            if (System.Windows.Forms.DialogResult.Abort == col)
+            if (System.Windows.Forms.DialogResult.Abort == result)
             {
                 this.Close();
             }

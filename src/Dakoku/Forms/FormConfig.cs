@@ -66,9 +66,9 @@ namespace jp.dip.pellara.Dakoku.Forms
 				"初期化",
 				MessageBoxButtons.OKCancel,MessageBoxIcon.Question) == DialogResult.OK)
 			{
-				System.Collections.Generic.Dictionary<string, string> colum = new System.Collections.Generic.Dictionary<string, string>();
-				colum.Add("reset_fg","True");
-				if(m_objCDbCon.AddDefaultInfo(colum))
+				System.Collections.Generic.Dictionary<string, string> column = new System.Collections.Generic.Dictionary<string, string>();
+				column.Add("reset_fg","True");
+				if(m_objCDbCon.AddDefaultInfo(column))
 				{
 					_retCode = DialogResult.Retry;
 					// Setting DialogResult closes the modal form. FormClosing then applies
@@ -130,10 +130,10 @@ namespace jp.dip.pellara.Dakoku.Forms
 					"リストア",
 					MessageBoxButtons.OKCancel,MessageBoxIcon.Question) == DialogResult.OK)
 				{
-					System.Collections.Generic.Dictionary<string, string> colum = new System.Collections.Generic.Dictionary<string, string>();
+					System.Collections.Generic.Dictionary<string, string> column = new System.Collections.Generic.Dictionary<string, string>();
 					// Only the chosen path is stored. The file is swapped in after the restart.
-					colum.Add("restore_path",opFD.FileName);
-					if(m_objCDbCon.AddDefaultInfo(colum))
+					column.Add("restore_path",opFD.FileName);
+					if(m_objCDbCon.AddDefaultInfo(column))
 					{
 						_retCode = DialogResult.Retry;
 						DialogResult = DialogResult.Retry;
