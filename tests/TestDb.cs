@@ -118,7 +118,7 @@ namespace jp.dip.pellara.Dakoku.Tests
             u.user_name = name;
             u.idm = idm;
             u.shozoku = group;
-            u.authrity = authority;
+            u.authority = authority;
             return new CUserInfo().AddUser(u);
         }
     }

@@ -19,7 +19,7 @@ namespace jp.dip.pellara.Dakoku.Data
         /// <summary>所属番号</summary>
         public int shozoku;
         /// <summary>権限</summary>
-        public int authrity;
+        public int authority;
         /// <summary>表示順</summary>
         public int order_id;
 
@@ -29,7 +29,7 @@ namespace jp.dip.pellara.Dakoku.Data
             user_id = 0;
             user_name = "";
             shozoku = 0;
-            authrity = 0;
+            authority = 0;
             order_id = 0;
         }
     }
@@ -246,7 +246,7 @@ namespace jp.dip.pellara.Dakoku.Data
                 // exactly int.
                 obj.user_id = int.Parse(dt.Rows[0]["USER_ID"].ToString());
                 obj.user_name = dt.Rows[0]["USER_NAME"].ToString();
-                // authrity and order_id are not filled here and keep their previous values.
+                // authority and order_id are not filled here and keep their previous values.
                 obj.shozoku = int.Parse(dt.Rows[0]["GROUP_NO"].ToString());
 
                 return true;
@@ -323,7 +323,7 @@ namespace jp.dip.pellara.Dakoku.Data
             ht.Clear();
 
             ht.Add("1@USER_NAME", obj.user_name);
-            ht.Add("2@AUTHORITY", obj.authrity);
+            ht.Add("2@AUTHORITY", obj.authority);
             ht.Add("3@FELICA_ID", obj.idm);
             ht.Add("4@GROUP_NO", obj.shozoku);
             // New users are always created with the delete flag cleared.

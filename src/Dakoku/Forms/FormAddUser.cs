@@ -133,7 +133,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                 // card and group.
                 uInfo.shozoku = 1;
                 uInfo.idm = "9999";
-                uInfo.authrity = _authority;
+                uInfo.authority = _authority;
 
                 userId = _objCUserInfo.AddUser(uInfo);
             }
