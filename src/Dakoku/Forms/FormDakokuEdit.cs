@@ -200,7 +200,7 @@ namespace jp.dip.pellara.Dakoku.Forms
             CDakokuInfo objCheckDakoku = new CDakokuInfo();
 
             DataGridView Target = (DataGridView)sender;
-            bool Refresh = false;
+            bool blRefresh = false;
             if (Target.Columns[e.ColumnIndex].Name == "btnShuryo" || Target.Columns[e.ColumnIndex].Name == "btnKaishiDel")
             {
                 if (Target.Rows[e.RowIndex].Cells["STRAT_DATE"].Value != DBNull.Value
@@ -215,7 +215,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                         {
 
                             this.changeWorkDiv(e.RowIndex, "STRAT_TIME");
-                            Refresh = true;
+                            blRefresh = true;
                         }
                     }
                     else if (Target.Columns[e.ColumnIndex].Name == "btnKaishiDel")
@@ -223,7 +223,7 @@ namespace jp.dip.pellara.Dakoku.Forms
                         // The DB is changed inside the open transaction, and the grid is rebuilt
                         // from the DB afterwards instead of being edited in place.
                         this._ObjDakokuInfo.DelDakokuTime(this.userId, 1, (DateTime)Target.Rows[e.RowIndex].Cells["STRAT_TIME"].Value);
-                        Refresh = true;
+                        blRefresh = true;
                     }
                 }
             }
@@ -239,20 +239,20 @@ namespace jp.dip.pellara.Dakoku.Forms
                         if (e.RowIndex != 0 && Target.Rows[e.RowIndex].Cells["STRAT_TIME"].Value == DBNull.Value)
                         {
                             this.changeWorkDiv(e.RowIndex, "END_TIME");
-                            Refresh = true;
+                            blRefresh = true;
                         }
                     }
                     else if (Target.Columns[e.ColumnIndex].Name == "btnShuryoDel")
                     {
                         this._ObjDakokuInfo.DelDakokuTime(this.userId, 2, (DateTime)Target.Rows[e.RowIndex].Cells["END_TIME"].Value);
-                        Refresh = true;
+                        blRefresh = true;
                     }
                 }
             }
             //日付と時間以外がクリックされたにもかかわらず、画面を再描画しなければならない場合(RowAdded,	RowDeleted)
             if (Target.Columns[e.ColumnIndex].Name != "STRAT_DATE" && Target.Columns[e.ColumnIndex].Name != "END_DATE" &&
                 Target.Columns[e.ColumnIndex].Name != "STRAT_TIME" && Target.Columns[e.ColumnIndex].Name != "END_TIME" &&
-                 Refresh == true)
+                 blRefresh == true)
             {
                 // DisplayList replaces the DataSource, so the clicked position is restored by index
                 // only when the rebuilt list still has that many rows.

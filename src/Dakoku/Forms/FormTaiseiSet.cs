@@ -698,18 +698,18 @@ namespace jp.dip.pellara.Dakoku.Forms
 				string strEndTime5 = syuryo_time;
 				string strEndTime6 = kaishi_time;
 				string strShubetu2 = dgvRow.Cells["KINMU_NAME" + this.tabMain.SelectedIndex.ToString()].Value.ToString();
-				bool blJ = false;
+				bool blOverMidnight = false;
 				// An existing row that runs past midnight is split into two parts for the checks:
 				// [start, 2400) and [0000, end). For example, 2200–0600 gives strEndTime2 "2400",
 				// strStartTime3 "0000" and strEndTime3 "0600".
 				if (strEndTime.CompareTo(strStartTime) < 0)
 				{
-					blJ = true;
+					blOverMidnight = true;
 
 
 					// An existing row ending exactly at 0000 has no part after midnight, so its
 					// second part shrinks to 0000–0000.
-					if (strEndTime.ToString() == "0000")
+					if (strEndTime == "0000")
 					{
 						strEndTime2 = "2400";
 						strStartTime3 = "0000"; //開始時間
@@ -728,8 +728,8 @@ namespace jp.dip.pellara.Dakoku.Forms
                 // bounds of the second part are 0000.
                 if (syuryo_time.CompareTo(kaishi_time) < 0)
 				{
-					blJ = true;
-					if (syuryo_time.ToString() == "0000")
+					blOverMidnight = true;
+					if (syuryo_time == "0000")
 					{
 						strEndTime4 = "2400";
 						strEndTime5 = "0000";
@@ -773,7 +773,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 					}
 					// The checks on the after-midnight parts run only when either the existing row
 					// or the new slot crosses midnight.
-					if (blJ)
+					if (blOverMidnight)
 					{
 						if ((strStartTime3.CompareTo(strEndTime6) <= 0 && strEndTime3.CompareTo(strEndTime6) > 0) ||
 							(strStartTime3.CompareTo(strEndTime5) < 0 && strEndTime3.CompareTo(strEndTime5) >= 0))
@@ -785,7 +785,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 							}
 						}
 					}
-					if (blJ)
+					if (blOverMidnight)
 					{
 						// 開始時間か終了時間がかぶっている場合は同じ種別ならば×
 						if (strStartTime3.CompareTo(strEndTime6) == 0 || strEndTime3.CompareTo(strEndTime6) == 0 ||
@@ -797,7 +797,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 							}
 						}
 					}
-					if (blJ)
+					if (blOverMidnight)
 					{
 						// 開始時間と終了時間をかぶっている場合
 						if (strStartTime3.CompareTo(strEndTime6) > 0 && strEndTime2.CompareTo(strEndTime5) < 0)
@@ -830,7 +830,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 					{
 						blCheck = true;
 					}
-					if (blJ)
+					if (blOverMidnight)
 					{
 						if ((strStartTime3.CompareTo(strEndTime6) <= 0 && strEndTime3.CompareTo(strEndTime6) > 0) ||
 							(strStartTime3.CompareTo(strEndTime5) < 0 && strEndTime3.CompareTo(strEndTime5) >= 0))
@@ -838,7 +838,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 							blCheck = true;
 						}
 					}
-					if (blJ)
+					if (blOverMidnight)
 					{
 						if (strStartTime3.CompareTo(strEndTime6) == 0 || strEndTime3.CompareTo(strEndTime6) == 0 ||
 							strStartTime3.CompareTo(strEndTime5) == 0 || strEndTime3.CompareTo(strEndTime5) == 0)
@@ -849,7 +849,7 @@ namespace jp.dip.pellara.Dakoku.Forms
 							}
 						}
 					}
-					if (blJ && strStartTime3.CompareTo(strEndTime6) > 0 && strEndTime2.CompareTo(strEndTime5) < 0)
+					if (blOverMidnight && strStartTime3.CompareTo(strEndTime6) > 0 && strEndTime2.CompareTo(strEndTime5) < 0)
 					{
 						blCheck = true;
 					}
